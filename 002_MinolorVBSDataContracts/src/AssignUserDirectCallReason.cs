@@ -1,0 +1,22 @@
+using System;
+
+namespace Minolor.VBS.DataContracts
+{
+    /// <summary>
+    /// Numbered codes sent to the client; add new values, never renumber existing ones.
+    /// </summary>
+    public enum AssignUserDirectCallReason
+    {
+        Success = 1,
+        CalleeNotFound = 2,
+        InputParametersNull = 3,
+        UserCalleeOfflineBusy = 4,
+        DalmevelUserNotFree = 5,
+        CalleeNotInGroup = 6,
+        CallerNotFound = 7,
+        CallerIsNotGroupMember = 8,
+        LocationTagNotFound = 9,
+        ContractIsFinished = 10,
+        Exception = 11
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Minolor.VBS.DataContracts
+{
+    /// <summary>
+    /// Numbering jumps from 6 to 10; keep existing values stable.
+    /// </summary>
+    public enum UpdateMemberNewReason
+    {
+        Success = 1,
+        UserNotFound = 2,
+        ParametersNull = 3,
+        ServerException = 4,
+        ZeroRoomForSeat = 5,
+        RoomIsFinished = 6,
+        Exception= 10
+    }
+}

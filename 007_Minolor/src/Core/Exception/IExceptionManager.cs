@@ -1,0 +1,16 @@
+using System;
+using Microsoft.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace Minolor.Core.Exception
+{
+    /// <summary>
+    /// Mirrors ExceptionManager's static methods so callers can depend on an instance.
+    /// </summary>
+    public interface IExceptionManager
+    {
+        void HandleException(String source, ExceptionBase exception);
+
+        Task HandleExceptionAsync(String source, ExceptionBase exception);
+    }
+}

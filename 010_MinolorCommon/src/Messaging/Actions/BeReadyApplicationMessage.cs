@@ -1,0 +1,14 @@
+namespace Minolor.Common.Messaging.Actions
+{
+    /// <summary>
+    /// Network channel command with only the common request fields.
+    /// </summary>
+    public class BeReadyApplicationMessage : NetworkChannelMessage
+    {
+        public BeReadyApplicationMessage(string requestId, string callerType, string date, string terminalCode)
+            : base(requestId, callerType, date, terminalCode)
+        {
+
+        }
+    }
+}

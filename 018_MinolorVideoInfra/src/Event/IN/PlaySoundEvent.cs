@@ -1,0 +1,9 @@
+namespace Minolor.VideoInfra.Event.IN
+{
+    /// <summary>
+    /// Incoming request to play a sound; it carries no data.
+    /// </summary>
+    public class PlaySoundEvent : VendorEventBase
+    {
+    }
+}

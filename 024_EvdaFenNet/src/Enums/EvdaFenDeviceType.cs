@@ -1,0 +1,13 @@
+namespace EvdaFen.Net.Enums
+{
+    public enum EvdaFenDeviceType
+    {
+        /// <summary>
+        /// Starts at 1.
+        /// </summary>
+        EVDAFEN_DEVICE_TYPE_AUDIO_OUT = 1,
+        EVDAFEN_DEVICE_TYPE_AUDIO_IN = 2,
+        EVDAFEN_DEVICE_TYPE_VIDEO = 3,
+        EVDAFEN_DEVICE_TYPE_RING_TONE = 4,
+    }
+}

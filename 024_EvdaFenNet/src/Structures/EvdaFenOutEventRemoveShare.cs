@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace EvdaFen.Net.Structures
+{
+    /// <summary>
+    /// Gives the URI of the share that was removed, at most 256 characters.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct EvdaFenOutEventRemoveShare
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 257)]
+        public string URI;
+    }
+}
