@@ -13,6 +13,11 @@ namespace Minolor.Configuration
         /// <summary>
         /// normal rendering mode (16 bit per-pixel, no heavy animation)
         /// </summary>
-        Normal
+        Normal,
+
+        /// <summary>
+        /// hardware rendering is left on (the default WPF render mode)
+        /// </summary>
+        EnableHardwareRendering
     }
 }

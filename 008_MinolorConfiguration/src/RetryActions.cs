@@ -97,5 +97,15 @@ namespace Minolor.Configuration
             get { return (int)this["directCallBusyRetryWaitInterval"]; }
             set { this["directCallBusyRetryWaitInterval"] = value * Second; }
         }
+
+        /// <summary>
+        ///  seconds to wait before a busy direct call is dialed again
+        /// </summary>
+        [ConfigurationProperty("directCallBusyWaitDelay", DefaultValue = 5)]
+        public int DirectCallBusyWaitDelay
+        {
+            get { return (int)this["directCallBusyWaitDelay"]; }
+            set { this["directCallBusyWaitDelay"] = value; }
+        }
     }
 }

@@ -83,5 +83,15 @@ namespace Minolor.Configuration
          get { return (TimeSpan)this["retryDelay"]; }
          set { this["retryDelay"] = value; }
       }
+
+      /// <summary>
+      /// Wait between two security checks of the connection
+      /// </summary>
+      [ConfigurationProperty("heartBeat", DefaultValue = "00:00:50")]
+      public TimeSpan HeartBeat
+      {
+         get { return (TimeSpan)this["heartBeat"]; }
+         set { this["heartBeat"] = value; }
+      }
    }
 }

@@ -10,7 +10,7 @@ namespace midaDex
   using System.Text;
   using System.Threading;
   using global::SharpCompress.Common;
-  using global::SharpCompress.Reader;
+  using global::SharpCompress.Readers;
 
   public class Program
   {
@@ -201,10 +201,10 @@ namespace midaDex
         using (FileStream fileStream = File.OpenRead(newPath))
         {
           //Use standard options.
-          Options options = Options.KeepStreamsOpen | Options.None;
+          ReaderOptions options = new ReaderOptions { LeaveStreamOpen = true };
 
           //Use overwrite options.
-          ExtractOptions extractOptions = ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite;
+          ExtractionOptions extractOptions = new ExtractionOptions { ExtractFullPath = true, Overwrite = true };
 
           // The reader moves forward only through the stream, so entries are checked and written
           // one at a time in archive order.

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace Minolor.Core.Exception
