@@ -13,7 +13,7 @@ namespace Minolor.Configuration
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             var name = value as string;
-            return string.IsNullOrEmpty(name) ? null : Type.GetType(name, true);
+            return string.IsNullOrEmpty(name) ? null : Type.GetType(name, false);
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
