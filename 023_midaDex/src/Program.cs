@@ -209,6 +209,7 @@ namespace midaDex
           // The reader moves forward only through the stream, so entries are checked and written
           // one at a time in archive order.
           IReader reader = ReaderFactory.Open(fileStream, options);
+          Directory.CreateDirectory(TempFolderpath);
           while (reader.MoveToNextEntry())
           {
             // Every entry is checked before anything is written for it. The first rejected entry
