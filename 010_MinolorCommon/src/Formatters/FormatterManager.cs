@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Practices.Unity;
 using System.Xml.Linq;
 using System.Xml;
 using Newtonsoft.Json.Linq;

@@ -9,6 +9,8 @@ using Minolor.Common.Loggers;
 
 namespace Minolor.Common.Helpers
 {
+    using Log = Minolor.Common.Loggers.Log;
+
     public static class ApplicationHelper
     {
         /// <summary>

@@ -10,11 +10,13 @@ using Minolor.Common.ServiceLocators;
 
 namespace Minolor.Common.Helpers
 {
+    using Log = Minolor.Common.Loggers.Log;
+
     /// <summary>
     /// Registers this class as the implementation of IApplicationSettingsHelper for the service
     /// locator.
     /// </summary>
-    [Dependency(typeof(IApplicationSettingsHelper), typeof(ApplicationSettingsHelper))]
+    [ServiceLocators.Dependency(typeof(IApplicationSettingsHelper), typeof(ApplicationSettingsHelper))]
     public class ApplicationSettingsHelper : IApplicationSettingsHelper
     {
         private const String SETTINGS_FILE_NAME = "context.bin";

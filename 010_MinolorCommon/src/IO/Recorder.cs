@@ -14,6 +14,8 @@ using Minolor.Common.Loggers;
 
 namespace Minolor.Common.IO
 {
+    using Log = Minolor.Common.Loggers.Log;
+
     /// <summary>
     /// Single shared recorder that drives an external ffmpeg process for screen capture and uses
     /// NAudio for microphone, loopback and test-sound work; every temporary file lives in the

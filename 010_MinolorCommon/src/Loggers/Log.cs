@@ -126,6 +126,14 @@ namespace Minolor.Common.Loggers
        }
 
        /// <summary>
+       /// Info entry with only a code and a hint; it names no reader and no category.
+       /// </summary>
+       public static void SetInfolog(Int32 logCode, String hint)
+       {
+           SetInfolog(logCode, hint, WhoisLog.UnspecifiedUse, CategoryLog.Empty);
+       }
+
+       /// <summary>
        /// Warning entry that carries elapsed milliseconds, computed the same way as the timed info
        /// overload.
        /// </summary>
@@ -391,19 +399,19 @@ namespace Minolor.Common.Loggers
                var logFilePath = Path.Combine(Path.Combine(root, "taldeRio"), logFile);
                var logFilePathUnhandelException = Path.Combine(Path.Combine(root, "taldeRioUNEX"), logFile);
                var logFilePathHandelException = Path.Combine(Path.Combine(root, "taldeRioHEX"), logFile);
-               while (!Directory.Exists(Path.Combine(root, "taldeRio")))
+               while (!System.IO.Directory.Exists(Path.Combine(root, "taldeRio")))
                {
-                   Directory.CreateDirectory(Path.Combine(root, "taldeRio"));
+                   System.IO.Directory.CreateDirectory(Path.Combine(root, "taldeRio"));
                }
 
-               while (!Directory.Exists(Path.Combine(root, "taldeRioUNEX")))
+               while (!System.IO.Directory.Exists(Path.Combine(root, "taldeRioUNEX")))
                {
-                   Directory.CreateDirectory(Path.Combine(root, "taldeRioUNEX"));
+                   System.IO.Directory.CreateDirectory(Path.Combine(root, "taldeRioUNEX"));
                }
 
-               while (!Directory.Exists(Path.Combine(root, "taldeRioHEX")))
+               while (!System.IO.Directory.Exists(Path.Combine(root, "taldeRioHEX")))
                {
-                   Directory.CreateDirectory(Path.Combine(root, "taldeRioHEX"));
+                   System.IO.Directory.CreateDirectory(Path.Combine(root, "taldeRioHEX"));
                }
                // The active path fields are set only when the file is newly created. If the file
                // already exists, the fields keep their previous values.

@@ -4,6 +4,8 @@ using System;
 
 namespace Minolor.Common.Messaging
 {
+    using Log = Minolor.Common.Loggers.Log;
+
     public abstract class Channel : IChannel
     {
 

@@ -42,7 +42,7 @@ namespace Minolor.Common.Messaging
                         return true;
                     }
                 }
-                var tcpChannelElement = Minolor.Configuration.ConfigurationManager.GetChannels().FirstOrDefault(c => c.ChannelType == Minolor.Configuration.ChannelType.TCP);
+                var tcpChannelElement = Minolor.Configuration.ConfigurationManager.GetChannels().FirstOrDefault(c => c.ChannelType == Minolor.Configuration.ChannelType.Network);
                 if (tcpChannelElement == null || !tcpChannelElement.Enable)
                     return false;
 

@@ -1,4 +1,3 @@
-using Microsoft.Practices.Unity;
 using System.Windows;
 using Minolor.Common.Context;
 using Minolor.Common.Log;

@@ -39,7 +39,7 @@ namespace Minolor.Common.Messaging
         {
             Options = options as RabbitMQChannelOptions;
             _rabbitMQConnectionFactory = new ConnectionFactory();
-            _rabbitMQConnectionFactory.RequestedHeartbeat = 10;
+            _rabbitMQConnectionFactory.RequestedHeartbeat = TimeSpan.FromSeconds(10);
             _rabbitMQConnectionFactory.HostName = this.Options.Host;
             _rabbitMQConnectionFactory.Port = this.Options.PortNumber;
             _rabbitMQConnectionFactory.UserName = this.Options.UserName;
@@ -136,7 +136,7 @@ namespace Minolor.Common.Messaging
                     basicConsumer = new EventingBasicConsumer(_rabbitMQModel);
                     ((EventingBasicConsumer)basicConsumer).Received += RabbitMQQueue_Received;
 
-                    _rabbitMQModel.BasicConsume(queue: Options.QueueName, noAck: false, consumer: basicConsumer);
+                    _rabbitMQModel.BasicConsume(queue: Options.QueueName, autoAck: false, consumer: basicConsumer);
 
                     Log.LogManager.Instance.LogInfo(new Log.LogData("vbs", "برقراری ارتباط با ربیط انجام شد"));
                     Loggers.Log.SetInfolog(1002, currLogTime, "End OnOpening Method in RabbitMqChannel", WhoisLog.Support, CategoryLog.Methods, "connected To RabbitMq SuccessFully");
@@ -187,9 +187,9 @@ namespace Minolor.Common.Messaging
 
 
             var message = string.Empty;
-            if (e.Body != null && e.Body.Length > 0)
+            if (e.Body.Length > 0)
             {
-                message = Encoding.UTF8.GetString(e.Body);
+                message = Encoding.UTF8.GetString(e.Body.ToArray());
             }
 
             Log.LogManager.Instance.LogInfo(new Log.LogData("vbs", $"از ربیط پیغامی دریافت شد {message}"));

@@ -6,12 +6,15 @@ using System.Net.Mail;
 using Minolor.Common.Context;
 using Minolor.Common.Loggers;
 using Minolor.Configuration;
-using SharpCompress.Archive;
-using SharpCompress.Archive.Zip;
+using SharpCompress.Archives;
+using SharpCompress.Archives.Zip;
 using SharpCompress.Common;
+using SharpCompress.Writers;
 
 namespace Minolor.Common.Network
 {
+    using Log = Minolor.Common.Loggers.Log;
+
     public sealed class MailManager
     {
         /// <summary>
@@ -77,10 +80,10 @@ namespace Minolor.Common.Network
                             // the whole send.
                             if (fi.Length > 0)
                             {
-                                // The entry name drops everything before the first backslash, so a
-                                // drive letter such as "C:" is removed and the leading separator
-                                // stays.
-                                zip.AddEntry(item.Remove(0, item.IndexOf('\\')),
+                                // The entry name drops everything before the first directory
+                                // separator, so a drive letter such as "C:" is removed and the
+                                // leading separator stays.
+                                zip.AddEntry(item.Remove(0, item.IndexOf(Path.DirectorySeparatorChar)),
                                 new FileStream(item, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                             }
 
@@ -88,7 +91,7 @@ namespace Minolor.Common.Network
                         // The old archive is deleted first because CreateNew throws if the file
                         // already exists.
                         File.Delete(dataDirectory + "\\logs.zip");
-                        zip.SaveTo(new FileStream(dataDirectory + "\\logs.zip", FileMode.CreateNew), new CompressionInfo() { Type = CompressionType.Deflate });
+                        zip.SaveTo(new FileStream(dataDirectory + "\\logs.zip", FileMode.CreateNew), new WriterOptions(CompressionType.Deflate) { LeaveStreamOpen = false });
                     }
                     email.Attachments.Add(new Attachment(dataDirectory + "\\logs.zip"));
                     email.Body = "";

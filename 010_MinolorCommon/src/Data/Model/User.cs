@@ -62,5 +62,13 @@ namespace Minolor.Common.Data.Model
                 RaisedPropertyChanged(() => MobileNumber);
             }
         }
+
+        /// <summary>
+        /// The name the user is known by on the server, which is the mobile number.
+        /// </summary>
+        public string Username
+        {
+            get { return MobileNumber; }
+        }
     }
 }
