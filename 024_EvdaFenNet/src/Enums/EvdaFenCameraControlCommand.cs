@@ -18,5 +18,6 @@ namespace EvdaFen.Net.Enums
         EVDAFEN_CAMERA_CONTROL_POSITION = 6,/* move camera to the presetedn position */
         EVDAFEN_CAMERA_CONTROL_VISCACOMMAND = 7, /* VISCA Control Command/Parameters.  Need *data point to VISCA command, data size is command size in bytes */
         EVDAFEN_CAMERA_CONTROL_VISCARESPONSE = 8, /* VISCA Control Response/Parameters. Need *data point to a buffer the VISCA response will be copied to, data size is size of buffer */
+        EVDAFEN_CAMERA_CONTROL_PREPOSITION_GOTO = 9,
     }
 }

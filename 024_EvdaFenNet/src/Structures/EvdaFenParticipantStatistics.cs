@@ -33,5 +33,31 @@ namespace EvdaFen.Net.Structures
         public uint videoFrameRate;
         public uint videoDecodedFrameRate;
         public uint videoDisplayedFrameRate;
+
+        /// <summary>
+        /// The name and URI spans hold NUL-ended UTF-8.
+        /// </summary>
+        public unsafe string Getname()
+        {
+            fixed (Name* p = &name)
+            {
+                return ReadString((byte*) p, 128);
+            }
+        }
+
+        public unsafe string Geturi()
+        {
+            fixed (URI* p = &uri)
+            {
+                return ReadString((byte*) p, 257);
+            }
+        }
+
+        private static unsafe string ReadString(byte* p, int size)
+        {
+            var length = 0;
+            while (length < size && p[length] != 0) length++;
+            return new string((sbyte*) p, 0, length, System.Text.Encoding.UTF8);
+        }
     }
 }

@@ -136,6 +136,35 @@ namespace EvdaFen.Net.Structures
 
     public DalmevelBool haveDockedContentsShare;
     public DalmevelBool haveFloatingContentsShare;
+
+    /// <summary>
+    /// Reads numberParticipants entries; names and URIs each follow one another in their buffer,
+    /// every one ended by a NUL.
+    /// </summary>
+    public unsafe Participant[] GetParticipants()
+    {
+        var participants = new System.Collections.Generic.List<Participant>();
+        fixed (byte* names = Name.FixedElementField, uris = URI.FixedElementField)
+        {
+            char* name = (char*) names, nameEnd = name + 768;
+            char* uri = (char*) uris, uriEnd = uri + 3084;
+            while (participants.Count < numberParticipants && name < nameEnd && uri < uriEnd)
+            {
+                var participant = new Participant { Name = ReadString(ref name, nameEnd), URI = ReadString(ref uri, uriEnd) };
+                participants.Add(participant);
+            }
+        }
+        return participants.ToArray();
+    }
+
+    private static unsafe string ReadString(ref char* p, char* end)
+    {
+        var start = p;
+        while (p < end && *p != '\0') p++;
+        var s = new string(start, 0, (int) (p - start));
+        p++;
+        return s;
+    }
   };
 
   public struct EvdaFenRequestSecureConnection : IEvdaFenRequest
