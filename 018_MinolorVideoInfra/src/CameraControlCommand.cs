@@ -13,6 +13,7 @@ namespace Minolor.VideoInfra
         ZOOMOUT,
         POSITION,
         VISCACOMMAND,
-        VISCARESPONSE
+        VISCARESPONSE,
+        PREPOSITION_GOTO
     }
 }
