@@ -61,9 +61,7 @@ namespace Minolor.Core.Controller
             EventAggregatorManager.Current.GetEvent<UserSignedOutEvent>().Subscribe(UserSignedOutHandler);
             EventAggregatorManager.Current.GetEvent<ApplicationShutdownEvent>().Subscribe(ApplicationShutedDownHandler);
             ViewModelCore.LoadCommand=new RelayCommand(LoadAction);
-            // Close destroys the controller through the host, using the runtime type. This matches
-            // the key that RunController stored only when the controller was resolved by that same
-            // concrete type.
+            // Close destroys the controller through the host, using the runtime type.
             ViewModelCore.CloseCommand = new RelayCommand(Action => Host.DestroyController(GetType()));
             ViewModelCore.MoveWindowCommand = new RelayCommand(MoveWindowAction);
             // This handler is never removed in Destroy; it is only dropped when ViewModelCore is

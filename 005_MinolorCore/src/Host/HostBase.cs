@@ -147,6 +147,10 @@ namespace Minolor.Core.Host
         {
             try
             {
+                // A controller that closes itself passes its own type, while it may have been run
+                // under an interface: the key is then the one whose controller has that type.
+                if (!_activeControllers.ContainsKey(controllerType))
+                    controllerType = _activeControllers.Keys.FirstOrDefault(key => _activeControllers[key].GetType() == controllerType) ?? controllerType;
                 if (_activeControllers.ContainsKey(controllerType))
                 {
                     var controller = _activeControllers[controllerType];

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows;
-using Minolor.VideoInfra.Entity;
 using Minolor.Core.View;
 using Minolor.Common.Collections;
 

@@ -1,0 +1,8 @@
+using Minolor.Core.View;
+
+namespace Minolor.UI.WPF.Common.Views
+{
+    public interface IConferenceToolbarView : IView
+    {
+    }
+}
