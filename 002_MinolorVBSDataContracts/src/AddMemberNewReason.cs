@@ -15,6 +15,7 @@ namespace Minolor.VBS.DataContracts
         SeatIsFinished = 6,
         GroupIsInvalid = 7,
         ServerException = 8,
-        Exception = 10
+        Exception = 10,
+        AddMemberNewThrowException = 11
     }
 }

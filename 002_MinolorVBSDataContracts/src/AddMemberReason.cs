@@ -13,6 +13,9 @@ namespace Minolor.VBS.DataContracts
         UserNotFound = 2,
         Exception = 3,
         InvalidGroup = 4,
-        CustomerNotFound = 6
+        CustomerNotFound = 6,
+        ConferenceNotStarted = 7,
+        ConferenceUnavailable = 8,
+        AccessDenied = 9
     }
 }

@@ -17,6 +17,17 @@ namespace Minolor.VBS.DataContracts
         CallerIsNotGroupMember = 8,
         LocationTagNotFound = 9,
         ContractIsFinished = 10,
-        Exception = 11
+        Exception = 11,
+        InternalServerError = 12,
+        CalledUserBusy = 13,
+        CalleeGroupNotExist = 14,
+        CalleeIsNotAvailable = 15,
+        CalleeUserTypeIsNotSupported = 16,
+        CallerTypeIsNotDirectCallEnable = 17,
+        CannotAssignWrongLangue = 18,
+        EquivalentGroupNotFound = 19,
+        GroupNotRunning = 21,
+        InternalError = 22,
+        WasNotInteractionStartedByConference = 23
     }
 }

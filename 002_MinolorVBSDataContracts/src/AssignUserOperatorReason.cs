@@ -16,5 +16,6 @@ namespace Minolor.VBS.DataContracts
         OutOfRangeException = 5,
         LocationTagNoutFound = 6,
         ContractIsFinished = 7,
+        InternalServerError = 8
     }
 }

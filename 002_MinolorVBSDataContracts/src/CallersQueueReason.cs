@@ -8,6 +8,7 @@ namespace Minolor.VBS.DataContracts
     public enum CallersQueueReason
     {
         Success = 1,
-        Exception = 11
+        Exception = 11,
+        InternalServerError = 12
     }
 }

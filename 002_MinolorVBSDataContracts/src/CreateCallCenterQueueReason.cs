@@ -11,6 +11,7 @@ namespace Minolor.VBS.DataContracts
         Failed = 2,
         NullInputParameters = 3,
         ContractFinished = 4,
-        Exception = 5
+        Exception = 5,
+        ExceptionOccurred = 6
     }
 }

@@ -15,6 +15,9 @@ namespace Minolor.VBS.DataContracts
         UserNotOnline = 6,
         LocationTagNotFound = 7,
         ContractIsFinished = 8,
-        Exception = 11
+        Exception = 11,
+        InternalServerError = 12,
+        ExceptionOccurred = 13,
+        DequeueCallCenterException = 14
     }
 }

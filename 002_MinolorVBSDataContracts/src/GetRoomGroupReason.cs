@@ -9,6 +9,7 @@ namespace Minolor.VBS.DataContracts
     {
         Success = 1,
         ServerException = 2,
-        Exception = 3
+        Exception = 3,
+        Failure = 4
     }
 }

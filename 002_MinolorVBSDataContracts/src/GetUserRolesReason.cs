@@ -10,5 +10,6 @@ namespace Minolor.VBS.DataContracts
         ParametersNull = 3,
         NoneRole = 4,
         ServerException = 5,
+        Exception = 6
     }
 }

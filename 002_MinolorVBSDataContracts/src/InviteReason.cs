@@ -13,5 +13,11 @@ namespace Minolor.VBS.DataContracts
         LocationTagNotFound = 4,
         ContractIsFinished = 5,
         Exception = 6,
+        InternalServerError = 7,
+        NotAllowedToSelfInvite = 8,
+        NotFindAnyMemberToInvite = 9,
+        NotSentAnyRequest = 10,
+        WrongReceiverMobileNumber = 11,
+        WrongSenderMobileNumber = 12
     }
 }

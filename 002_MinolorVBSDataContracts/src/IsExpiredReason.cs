@@ -9,6 +9,8 @@ namespace Minolor.VBS.DataContracts
     {
         Success = 1,
         ServerException = 2,
-        Exception = 3
+        Exception = 3,
+        Expired = 4,
+        NothExpired = 5
     }
 }

@@ -14,6 +14,7 @@ namespace Minolor.VBS.DataContracts
         NotFoundFreeUser = 5,
         LocationTagNotFound = 6,
         ContractIsFinished = 7,
-        Exception = 8
+        Exception = 8,
+        JoinToMemberRoomException = 9
     }
 }

@@ -18,6 +18,18 @@ namespace Minolor.VBS.DataContracts
         NotAssignedDalmevelUser = 9,
         LocationTagNotFound = 10,
         ContractIsFinished = 11,
-        Exception = 12
+        Exception = 12,
+        InternalServerError = 13,
+        InvalidGroup = 14,
+        NoUserAvailable = 15,
+        NodHourAssigned = 16,
+        NodMarakezAssigned = 17,
+        QuotaAssigined = 18,
+        RoomUnavailable = 19,
+        StatusIsNotValid = 21,
+        UnavailableResourceOrLCParameter = 22,
+        UserMapEmpty = 23,
+        UserMemberMapEmpty = 24,
+        UserUnableToReceiveCall = 25
     }
 }

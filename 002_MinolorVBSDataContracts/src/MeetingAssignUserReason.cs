@@ -14,6 +14,7 @@ namespace Minolor.VBS.DataContracts
         NotFoundFreeDalmevelUser = 5,
         LocationTagNotFound = 6,
         ContractIsFinished =7,
-        Exception = 11
+        Exception = 11,
+        InternalServerError = 12
     }
 }

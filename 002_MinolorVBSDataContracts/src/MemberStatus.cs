@@ -7,6 +7,16 @@ namespace Minolor.VBS.DataContracts
     {
         Online = 1,
         Offline = 2,
-        Busy = 3
+        Busy = 3,
+        NoResponse = 4,
+        OnLine = Online,
+        Available = Online,
+        Connected = Online,
+        Free = Online,
+        Idle = Online,
+        NotDec = Online,
+        OffLine = Offline,
+        Unavailable = Offline,
+        Urgent = Busy
     }
 }

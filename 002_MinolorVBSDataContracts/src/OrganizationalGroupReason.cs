@@ -10,6 +10,8 @@ namespace Minolor.VBS.DataContracts
         Success = 1,
         EmptyGroup = 2,
         ServerException = 3,
-        Exception = 4
+        Exception = 4,
+        GetGroupsException = 5,
+        GetOrganizationalGroupException = 6
     }
 }

@@ -6,6 +6,8 @@ namespace Minolor.VBS.DataContracts
     public enum RoomSeat
     {
         SEAT5 = 5,
-        SEAT10 = 10
+        SEAT10 = 10,
+        small = SEAT5,
+        large = SEAT10
     }
 }

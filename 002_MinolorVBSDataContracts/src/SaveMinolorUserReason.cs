@@ -11,6 +11,7 @@ namespace Minolor.VBS.DataContracts
         UserExists = 2,
         ParametersNull = 3,
         ServerException = 4,
-        Exception=10
+        Exception=10,
+        InvalidOperation = 11
     }
 }

@@ -13,6 +13,9 @@ namespace Minolor.VBS.DataContracts
         NullParameters = 3,
         ServerError = 4,
         MobileLength = 5,
-        LockTry = 6
+        LockTry = 6,
+        DuplicateRequest = LockTry,
+        InvalidNumber = MobileLength,
+        SmsServerError = ServerError
     }
 }

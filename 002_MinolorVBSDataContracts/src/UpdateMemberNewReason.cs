@@ -13,6 +13,12 @@ namespace Minolor.VBS.DataContracts
         ServerException = 4,
         ZeroRoomForSeat = 5,
         RoomIsFinished = 6,
-        Exception= 10
+        Exception= 10,
+        Error = 11,
+        GroupAllocationFailed = 12,
+        MemberIdIsNullOrEmpty = 13,
+        MemberIdNotGreaterThanZero = 14,
+        MemberNotExist = 15,
+        SaveMemberFailed = 16
     }
 }

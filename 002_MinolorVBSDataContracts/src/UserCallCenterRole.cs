@@ -9,6 +9,10 @@ namespace Minolor.VBS.DataContracts
         Unknown = 0,
         Caller = 7,
         Supervisor = 8,
-        Operator = 9
+        Operator = 9,
+        CallCenterMember = 10,
+        Admin = 11,
+        SystemAdmin = 12,
+        Callee = Operator
     }
 }
