@@ -45,10 +45,10 @@ namespace Minolor.Common.IO
             using (var isolatedStorage = GetIsolatedFileStorage())
             {
                 // The store's root path is read from the non-public RootDirectory property by
-                // reflection, because no public member gives it.
-                BRABETRO_ISOLATED_ROOT_DIRECTORY = (string)isolatedStorage.GetType()
-                    .GetProperty("RootDirectory", BindingFlags.NonPublic |
-                            BindingFlags.Instance | BindingFlags.FlattenHierarchy)
+                // reflection, because no public member gives it; Mono names that property Root.
+                var rootFlags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+                BRABETRO_ISOLATED_ROOT_DIRECTORY = (string)(isolatedStorage.GetType().GetProperty("RootDirectory", rootFlags)
+                    ?? isolatedStorage.GetType().GetProperty("Root", rootFlags))
                     .GetValue(isolatedStorage, null);
                 isolatedStorage.Close();
             }
