@@ -4,7 +4,6 @@ using System.Linq;
 using Minolor.Common;
 using Minolor.Common.Loggers;
 using Minolor.VBS.DataContracts;
-using Minolor.VBS.Services.Security;
 using Minolor.VBS.Services.VBS;
 
 namespace Minolor.VBS.ServiceContracts
@@ -201,7 +200,7 @@ namespace Minolor.VBS.ServiceContracts
                 {
                     if (response.tlRoomGroupList != null)
                     {
-	                    roomGroupList = AutoMapper.Mapper.Map<IEnumerable<Services.VBS.TlRoomGroup>, IEnumerable<RoomGroup>>(response.tlRoomGroupList);
+	                    roomGroupList = Mapper.Map<IEnumerable<Services.VBS.TlRoomGroup>, IEnumerable<RoomGroup>>(response.tlRoomGroupList);
                     }
                     else
                     {
@@ -359,7 +358,7 @@ namespace Minolor.VBS.ServiceContracts
 				if (result.retCode.Equals(1))
                 {
 					if (result.tlMinolorUsers!=null)
-					userProfile = AutoMapper.Mapper.Map<Services.VBS.TlMinolorUsers, UserProfile>(result.tlMinolorUsers);
+					userProfile = Mapper.Map<Services.VBS.TlMinolorUsers, UserProfile>(result.tlMinolorUsers);
                 }
                 return userProfile;
             }
@@ -483,13 +482,13 @@ namespace Minolor.VBS.ServiceContracts
 	                else if (resp.retCode.Equals(40))
 		                Log.SetInfolog(28, "VBS_Request_Error", WhoisLog.Server, CategoryLog.VbsService, "retCode Exception");
 					Log.SetInfolog(28,time,"retCode : "+resp.retCode, WhoisLog.Server, CategoryLog.VbsService, "retCode : " + resp.retCode);
-	                return AutoMapper.Mapper.Map<IEnumerable<Services.VBS.TlVCallCenter>, IEnumerable<CallCenter>>(resp.tlVCallCenterList);
+	                return Mapper.Map<IEnumerable<Services.VBS.TlVCallCenter>, IEnumerable<CallCenter>>(resp.tlVCallCenterList);
                 }
 				Log.SetInfolog(28,time,"Result: "+resp.retCode, WhoisLog.Server, CategoryLog.VbsService, "retCode : " + resp.retCode);
                 // On success, a missing list becomes an empty sequence rather than null.
                 if (resp.tlVCallCenterList == null)
                     return Enumerable.Empty<CallCenter>();
-                return AutoMapper.Mapper.Map<IEnumerable<Services.VBS.TlVCallCenter>, IEnumerable<CallCenter>>(resp.tlVCallCenterList);
+                return Mapper.Map<IEnumerable<Services.VBS.TlVCallCenter>, IEnumerable<CallCenter>>(resp.tlVCallCenterList);
 
             }
             catch (Exception ex)

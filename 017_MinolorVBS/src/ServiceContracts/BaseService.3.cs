@@ -106,11 +106,6 @@ namespace Minolor.VBS.ServiceContracts
             }
         }
 
-        public async Task<bool> LogoutTaskAsync(string mobile, long sessionId)
-        {
-            return false;
-        }
-
         public int SaveEid(string mobileNumber, string macAddress, long apptId)
         {
             try

@@ -8,7 +8,6 @@ using Minolor.Common;
 using Minolor.Common.Loggers;
 using Minolor.Common.ServiceLocators;
 using Minolor.Core.Exception;
-using Minolor.Core.Utility;
 using Minolor.VBS.Services.VBS;
 using Minolor.VBS.DataContracts;
 
@@ -419,7 +418,7 @@ namespace Minolor.VBS.ServiceContracts
 
                 // Access denied is detected by comparing the string with the enum value written as
                 // text. A different text form of the number would not match.
-                while (version.Equals(((int)VbsCodeSatatus.AccessDenied).ToString()) && Counter < 5)
+                while (version.Equals(((int)VBS_RetCode.Access_Denied).ToString()) && Counter < 5)
                 {
                     Counter++;
                     version = GetVbsProxy(Counter)
@@ -427,12 +426,12 @@ namespace Minolor.VBS.ServiceContracts
                     Log.SetInfolog(LogCode.CheckVersionCodeDoining, start, "Result: " + version,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "result : " + version + "Counter" + Counter);
                 }
-                if (version.Equals(((int)VbsCodeSatatus.AccessDenied).ToString()))
+                if (version.Equals(((int)VBS_RetCode.Access_Denied).ToString()))
                 {
                     Log.SetInfolog(LogCode.CheckVersionCodeDoining, LogCode.VbsErrCodeAccessDenied, WhoisLog.VbsService,
                         CategoryLog.VbsOut, "retCode Access Denied");
                 }
-                else if (version.Equals(((int)VbsCodeSatatus.Exception).ToString()))
+                else if (version.Equals(((int)VBS_RetCode.Request_Error).ToString()))
                 {
                     Log.SetInfolog(LogCode.CheckVersionCodeDoining, LogCode.VbsErrCodeRequestError,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Exception");
@@ -590,7 +589,7 @@ namespace Minolor.VBS.ServiceContracts
             }
             catch (Exception e)
             {
-                Log.SetException(LogCode.UnHandledCode, LogCode.UnHandledCode,
+                Log.SetException(LogCode.UnHandledCode, nameof(LogCode.UnHandledCode),
                     WhoisLog.VbsService, CategoryLog.VbsException, e.Message, e.StackTrace);
                 userRoles.TrySetResult(-1);
                 userRoles.TrySetException(e);
@@ -657,7 +656,7 @@ namespace Minolor.VBS.ServiceContracts
             }
             catch (ExceptionBase e)
             {
-                Log.SetException(LogCode.UnHandledCode, LogCode.UnHandledCode, WhoisLog.VbsService, CategoryLog.VbsException, e.Message, e.StackTrace);
+                Log.SetException(LogCode.UnHandledCode, nameof(LogCode.UnHandledCode), WhoisLog.VbsService, CategoryLog.VbsException, e.Message, e.StackTrace);
                 return -1;
             }
             catch (Exception e)

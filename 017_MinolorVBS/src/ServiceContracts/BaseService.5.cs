@@ -326,12 +326,12 @@ namespace Minolor.VBS.ServiceContracts
             return result;
         }
         /// <summary>
-        /// Runs the synchronous dequeue on a thread-pool task with TaskEx (Microsoft.Bcl.Async,
-        /// .NET 4.0). No mobile number is passed, so the call is not filtered by caller.
+        /// Runs the synchronous dequeue on a thread-pool task with Task.Run. No mobile number is
+        /// passed, so the call is not filtered by caller.
         /// </summary>
         public async Task<DequeueCallCenterResponse> DequeueCallCenterTaskAsync(long roomId, long callCenterId)
         {
-            return await TaskEx.Run(() => DequeueCallCenter(roomId, callCenterId, null));
+            return await Task.Run(() => DequeueCallCenter(roomId, callCenterId, null));
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace Minolor.VBS.ServiceContracts
         /// </summary>
         public async Task<string> CheckVersionTaskAsync(string userName, string password, string currentVersion)
         {
-            return await TaskEx.Run(() => CheckVersion(userName, password, currentVersion));
+            return await Task.Run(() => CheckVersion(userName, password, currentVersion));
         }
 
         /// <summary>

@@ -7,17 +7,12 @@ namespace Minolor.VBS.ServiceContracts
     using System.Linq;
     using System.Threading.Tasks;
 
-    using Microsoft.Runtime.CompilerServices;
-
     using Minolor.Common;
-    using Minolor.Common.Exceptions;
     using Minolor.Common.Loggers;
 
     using Services.VBS;
 
     using Minolor.Common.ServiceLocators;
-
-    using Minolor.VBS.Biz;
 
     using AutoMapper;
 
@@ -163,14 +158,14 @@ namespace Minolor.VBS.ServiceContracts
                 Log.SetInfolog(33, LogEvent.Info_VBS_LOGIN_ASYNC, WhoisLog.Services, CategoryLog.DataAccess,
                                "mobile is : " + mobile + "installationcode is : " + installationCode + "applicationid is : " + applicationId + "apptId is : " + apptId);
                 await Task.Factory.StartNew(() =>
-                               GetVbsProxy(Counter).ResponseLogin(mobile, installationCode, applicationId,
+                               GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId,
                                                       true, apptId, true));
                 long result = 0;
                 while (result.Equals(20) && Counter < 5)
                 {
                     Counter++;
                     await Task.Factory.StartNew(() =>
-                               GetVbsProxy(Counter).ResponseLogin(mobile, installationCode, applicationId,
+                               GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId,
                                                       true, apptId, true));
                     Log.SetInfolog(33, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "Counter" + Counter);
@@ -471,66 +466,6 @@ namespace Minolor.VBS.ServiceContracts
                 return Enumerable.Empty<CallCenter>();
             }
         }
-
-        /// <summary>
-        /// Task-based form of GetOperatorCallCenters. It uses the proxy's own async method, not a
-        /// pool thread, and one proxy is reused for every attempt.
-        /// </summary>
-        public async Task<IEnumerable<CallCenter>> GetOperatorCallCentersAsync(string mobileNumber,
-            UserCallCenterRole role)
-        {
-            try
-            {
-                var proxy = GetVbsProxy();
-                var serviceCall = DateTime.Now;
-                Log.SetInfolog(66, LogEvent.Info_VBS_GET_OPERATOR_CALL_CENTERS_ASYNC, WhoisLog.Services,
-                               CategoryLog.DataAccess, null);
-
-                ResponseGetCallCenterOperator result = await proxy.getCallCenterOperatorAsync(mobileNumber
-                    , (long)role, true);
-
-                while (result.retCode.Equals(20))
-                {
-                    result = await proxy.getCallCenterOperatorAsync(mobileNumber
-                    , (long)role, true);
-                }
-
-                // From here on the rules match the synchronous version: null means empty, 1 and 2
-                // are accepted, and other codes throw into the catch.
-                if (result.retCode == null)
-                {
-                    Log.SetInfolog(64, serviceCall, "Result: -1", WhoisLog.Services,
-                                  CategoryLog.DataAccess, "Result : " + -1);
-                    return Enumerable.Empty<CallCenter>();
-                }
-                if (!result.retCode.Value.Equals(1) && !result.retCode.Value.Equals(2))
-                {
-                    {
-                        throw new Exception("parameters is null or server was throw error, return code is : " +
-                                            result.retCode);
-                    }
-                }
-                if (result.tlVUserCallCenterList == null ||
-                    !result.tlVUserCallCenterList.Any())
-                {
-                    return Enumerable.Empty<CallCenter>();
-                }
-
-                Log.SetInfolog(3, serviceCall, "Result: " + result.tlVUserCallCenterList.Count(), WhoisLog.Services, CategoryLog.DataAccess,
-                         "Result : " + result.tlVUserCallCenterList.Count());
-                return
-                    Mapper.Map<IEnumerable<TlVUserCallCenter>, IEnumerable<CallCenter>>
-                        (result.tlVUserCallCenterList);
-            }
-            catch (Exception ex)
-            {
-                Log.SetException(98043, LogEvent.EXP_VBS_SERVICE_GET_OPERATOR_CALL_CENTERS_ASYNC, WhoisLog.Services,
-                                 CategoryLog.Management, ex.Message, ex.StackTrace);
-                return Enumerable.Empty<CallCenter>();
-
-            }
-        }
-
 
         /// <summary>
         /// Creates a queue for the session in the given call center. The queue id is returned only

@@ -11,7 +11,7 @@ namespace Minolor.VBS.ServiceContracts
 {
     using VBS = Minolor.VBS.Services.VBS;
 
-    public partial class BaseService : IBaseService, IObdalinService, IAuthenticationService, IAuthenticationServiceAsync, IUserProfileService, IGroupManagementService, IConferenceService, ICallCenterService, ICallCenterServiceAsync, IMeetginService, IVersionControlService, IVersionControlServiceAsync
+    public partial class BaseService : IBaseService, IZamanakService, IAuthenticationService, IAuthenticationServiceAsync, IUserProfileService, IGroupManagementService, IConferenceService, ICallCenterService, ICallCenterServiceAsync, IMeetginService, IVersionControlService, IVersionControlServiceAsync
     {
         #region public Method
         #region Version
@@ -41,18 +41,18 @@ namespace Minolor.VBS.ServiceContracts
                 VBS.RetGeneralModel retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
                 // Retries only while the reply is Denied, at most five times after the first
                 // request, moving to the proxy chosen by Counter each time (0, then 1 through 5).
-                while (retCode.retCode.Equals(VBS.ResponseVersion.Denied) && Counter < 5)
+                while (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
                 {
                     Counter = Counter + 1;
                     retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
                 }
 
-                if (retCode.retCode.Equals(VBS.ResponseVersion.Denied))
+                if (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied))
                 {
                     Log.SetInfolog(60, "VBS_Access_Denied", WhoisLog.VBSService, CategoryLog.Function, "retCode Access Denied");
 
                 }
-                else if (retCode.retCode.Equals(VBS.ResponseVersion.Error))
+                else if (retCode.retCode.Equals((int)VBS_RetCode.Request_Error))
                 {
                     Log.SetInfolog(60, "VBS_Request_Error", WhoisLog.VBSService, CategoryLog.Function, "retCode Exception");
                 }
@@ -103,18 +103,18 @@ namespace Minolor.VBS.ServiceContracts
                 // The loop runs at most five more requests after the first, each on the proxy
                 // chosen by the current Counter (0, then 1 through 5); it stops early as soon as a
                 // reply is not Denied.
-                while (retCode.Equals(VBS.ResponseVersion.Denied) && Counter < 5)
+                while (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
                 {
                     Counter = Counter + 1;
                     retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter)
            .responseDequeueCallCenter(sessionId, roomId, callCenterId));
                 }
-                if (retCode.Equals(VBS.ResponseVersion.Denied))
+                if (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied))
                 {
                     Log.SetInfolog(56, "VBS_Access_Denied", WhoisLog.VBSService, CategoryLog.Function, "retCode Access Denied");
 
                 }
-                else if (retCode.Equals(VBS.ResponseVersion.Error))
+                else if (retCode.retCode.Equals((int)VBS_RetCode.Request_Error))
                 {
                     Log.SetInfolog(56, "VBS_Request_Error", WhoisLog.VBSService, CategoryLog.Function, "retCode Exception");
                 }

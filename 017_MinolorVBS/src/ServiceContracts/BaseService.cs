@@ -4,7 +4,6 @@ using Minolor.Common.Loggers;
 using Minolor.Common.ServiceLocators;
 using Minolor.VBS.DataContracts;
 using Minolor.VBS.Services;
-using Minolor.VBS.Services.Services;
 using Minolor.VBS.Services.VBS;
 
 namespace Minolor.VBS.ServiceContracts
@@ -40,6 +39,14 @@ namespace Minolor.VBS.ServiceContracts
         {
             AutoMapperConfig.Configure();
             vbsService = new VBSService();
+        }
+
+        /// <summary>
+        /// This assembly's own maps (AutoMapperConfig), read by every Mapper.Map call of this class.
+        /// </summary>
+        private static IMapper Mapper
+        {
+            get { return AutoMapperConfig.Mapper; }
         }
 
         public void SetURL(string PortalUrl, int PortalPort)

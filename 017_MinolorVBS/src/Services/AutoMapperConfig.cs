@@ -8,17 +8,23 @@ namespace Minolor.VBS.Services
     class AutoMapperConfig
     {
         /// <summary>
-        /// All maps are registered on the static Mapper, so this must run once before any
-        /// Mapper.Map call for these types; a call made before this has run fails because the map
-        /// has not been created.
+        /// This assembly's own maps, built by Configure. It is null until Configure has run, so
+        /// Configure must run once before any Mapper.Map call for these types.
+        /// </summary>
+        internal static IMapper Mapper { get; private set; }
+
+        /// <summary>
+        /// Registers all maps on a MapperConfiguration of this assembly and keeps its mapper.
         /// </summary>
         public static void Configure()
         {
+            var config = new MapperConfiguration(cfg =>
+            {
             #region old
             // A missing status defaults to NoResponse and a missing roleId to CallCenterMember.
             // Present values are cast straight to the enums, so a code outside the enum's defined
             // values is kept as an undefined enum value rather than rejected.
-            Mapper.CreateMap<VBS.TlVUserCallCenter, UserCallCenter>()
+            cfg.CreateMap<VBS.TlVUserCallCenter, UserCallCenter>()
                 .ForMember(dest => dest.CallCenterId, opt => opt.MapFrom(src => src.callCenterId))
                 .ForMember(dest => dest.CallCenterName, opt => opt.MapFrom(src => src.callCenterName))
                 .ForMember(dest => dest.FirstName, opt => opt.MapFrom(src => src.firstName))
@@ -34,12 +40,12 @@ namespace Minolor.VBS.Services
             // The same call-centre user row also maps to a CallCenter. Here Id comes from
             // callCenterId, not from the row's own id, so the result identifies the centre rather
             // than the user.
-            Mapper.CreateMap<VBS.TlVUserCallCenter, CallCenter>()
+            cfg.CreateMap<VBS.TlVUserCallCenter, CallCenter>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.callCenterId))
                 .ForMember(dest => dest.LogoFileName, opt => opt.MapFrom(src => src.fileUrl))
                 .ForMember(dest => dest.CallCenterName, opt => opt.MapFrom(src => src.callCenterName));
 
-            Mapper.CreateMap<VBS.TlVSchedule, MeetingSchdule>()
+            cfg.CreateMap<VBS.TlVSchedule, MeetingSchdule>()
                 .ForMember(dest => dest.CheckBoxSelected, opt => opt.MapFrom(src => src.checkBoxSelected))
                 .ForMember(dest => dest.CsprId, opt => opt.MapFrom(src => src.csprId))
                 .ForMember(dest => dest.Description, opt => opt.MapFrom(src => src.description))
@@ -61,20 +67,20 @@ namespace Minolor.VBS.Services
 
             // userMapId is cast explicitly to long here; the other AssignUser source maps rely on
             // AutoMapper's own conversion for the same member.
-            Mapper.CreateMap<VBS.AssignUserModel, AssignUser>()
+            cfg.CreateMap<VBS.AssignUserModel, AssignUser>()
                 .ForMember(dest => dest.Password, opt => opt.MapFrom(src => src.realUserPass))
                 .ForMember(dest => dest.PortalUrl, opt => opt.MapFrom(src => src.portalUrl))
                 .ForMember(dest => dest.UserName, opt => opt.MapFrom(src => src.realUserName))
                 .ForMember(dest => dest.UserMapId, opt => opt.MapFrom(src => (long)src.userMapId));
 
-            Mapper.CreateMap<VBS.AssignOwnUserModel, AssignUser>()
+            cfg.CreateMap<VBS.AssignOwnUserModel, AssignUser>()
                 .ForMember(dest => dest.PortalUrl, opt => opt.MapFrom(src => src.portalUrl))
                 .ForMember(dest => dest.Password, opt => opt.MapFrom(src => src.realUserPass))
                 .ForMember(dest => dest.UserName, opt => opt.MapFrom(src => src.realUserName))
                 .ForMember(dest => dest.UserMapId, opt => opt.MapFrom(src => src.userMapId))
                 .ForMember(dest => dest.RoomId, opt => opt.MapFrom(src => src.roomId));
 
-            Mapper.CreateMap<VBS.TlVCallCenter, CallCenter>()
+            cfg.CreateMap<VBS.TlVCallCenter, CallCenter>()
                 .ForMember(dest => dest.AgreementId, opt => opt.MapFrom(src => src.agreementId))
                 .ForMember(dest => dest.CallCenterName, opt => opt.MapFrom(src => src.callCenterName))
                 .ForMember(dest => dest.CsprId, opt => opt.MapFrom(src => src.csprId))
@@ -84,7 +90,7 @@ namespace Minolor.VBS.Services
                 .ForMember(dest => dest.LogoFileName, opt => opt.MapFrom(src => src.fileUrl));
                   
 
-            Mapper.CreateMap<VBS.AssignUserConferenceModel, AssignUser>()
+            cfg.CreateMap<VBS.AssignUserConferenceModel, AssignUser>()
                 .ForMember(dest => dest.MemberId, opt => opt.MapFrom(src => src.memberId))
                 .ForMember(dest => dest.PortalUrl, opt => opt.MapFrom(src => src.portalUrl))
                 .ForMember(dest => dest.Password, opt => opt.MapFrom(src => src.realUserPass))
@@ -93,7 +99,7 @@ namespace Minolor.VBS.Services
 
             // Success is true only when retCode is present and equals 1; a null code and every
             // other value, including 0 and negative codes, are treated as failure.
-            Mapper.CreateMap<VBS.ResponseDeQueue, DequeueCallCenterResponse>()
+            cfg.CreateMap<VBS.ResponseDeQueue, DequeueCallCenterResponse>()
                 .ForMember(dest => dest.Success, opt => opt.MapFrom(src => src.retCode.HasValue &&
                                                             src.retCode.Equals(1) ? true : false))
                 .ForMember(dest => dest.MobileNumber, opt => opt.MapFrom(src => src.mobileNumber));
@@ -101,7 +107,7 @@ namespace Minolor.VBS.Services
 
             // A missing roomId or userMapId becomes -1, so callers of this mapping must treat -1
             // as "not assigned" rather than a real id.
-            Mapper.CreateMap<VBS.ResponseAssignUserOperator, AssignUser>()
+            cfg.CreateMap<VBS.ResponseAssignUserOperator, AssignUser>()
                 .ForMember(dest => dest.PortalUrl, opt => opt.MapFrom(src => src.portalUrl))
                 .ForMember(dest => dest.Password, opt => opt.MapFrom(src => src.realUserPass))
                 .ForMember(dest => dest.UserName, opt => opt.MapFrom(src => src.realUserName))
@@ -112,7 +118,7 @@ namespace Minolor.VBS.Services
             // A missing roleType defaults to Admin here, while the user-call-centre mapping
             // defaults a missing roleId to CallCenterMember; the two fallbacks differ, so change
             // them with care.
-            Mapper.CreateMap<VBS.TlVRole, UserRole>()
+            cfg.CreateMap<VBS.TlVRole, UserRole>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id.HasValue ? src.id.Value : 0))
                 .ForMember(dest => dest.MobileNumber, opt => opt.MapFrom(src => src.mobileNumber))
                 .ForMember(dest => dest.Role, opt => opt.MapFrom(src => src.roleType.HasValue ? (UserCallCenterRole)src.roleType : UserCallCenterRole.Admin));
@@ -123,7 +129,7 @@ namespace Minolor.VBS.Services
 
             // A missing moderator flag means not an admin, and a missing participantID becomes 0,
             // so 0 here means no participant rather than a real id.
-            Mapper.CreateMap<VBS.UserScheduleStatus, UserMeetingSchdule>()
+            cfg.CreateMap<VBS.UserScheduleStatus, UserMeetingSchdule>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
                 .ForMember(dest => dest.IsAdmin, opt => opt.MapFrom(src => src.moderator.HasValue ? src.moderator.Value : false))
                 .ForMember(dest => dest.MobileNumber, opt => opt.MapFrom(src => src.mobile))
@@ -136,7 +142,7 @@ namespace Minolor.VBS.Services
             // Both times go through TimeSpan.Parse with no null or format check, so a row whose
             // startTime or endTime is null or not a time string (for example "09:30" gives 9h30m)
             // throws during mapping and fails the whole Map call rather than yielding a default.
-            Mapper.CreateMap<VBS.TlVShurUrmp, ScheduleUserAttendance>()
+            cfg.CreateMap<VBS.TlVShurUrmp, ScheduleUserAttendance>()
                 .ForMember(dest => dest.EndTime, opt => opt.MapFrom(src => TimeSpan.Parse(src.endTime)))
                 .ForMember(dest => dest.FirstName, opt => opt.MapFrom(src => src.firstName))
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
@@ -148,7 +154,7 @@ namespace Minolor.VBS.Services
             // Only roleId 3 counts as moderator, and only roomStatus 1 counts as having a room;
             // null and all other values give false. Null seat counts become 0 so that count
             // arithmetic in consumers never meets a null.
-            Mapper.CreateMap<VBS.TlVGroup, OrganizationalGroup>()
+            cfg.CreateMap<VBS.TlVGroup, OrganizationalGroup>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
                 .ForMember(dest => dest.Name, opt => opt.MapFrom(src => src.name))
                 .ForMember(dest => dest.GroupId, opt => opt.MapFrom(src => src.groupId))
@@ -171,7 +177,7 @@ namespace Minolor.VBS.Services
             // exactly 5 or 10 leaves both Is5Seat and Is10Seat false. A missing roomStatus makes
             // HasRoom and HasNoRoom both false, so the two flags are not always opposites; a null
             // roomStatus means unknown rather than no room.
-            Mapper.CreateMap<VBS.TlVMemberGroup, OrganizationalGroupMember>()
+            cfg.CreateMap<VBS.TlVMemberGroup, OrganizationalGroupMember>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
                 .ForMember(dest => dest.GroupId, opt => opt.MapFrom(src => src.groupId))
                 .ForMember(dest => dest.LastName, opt => opt.MapFrom(src => src.lastName))
@@ -189,7 +195,7 @@ namespace Minolor.VBS.Services
             // a user record with a missing or malformed birthDate fails the mapping; the reverse
             // map below writes it back with ToString, so the two directions must keep the same
             // text format.
-            Mapper.CreateMap<VBS.TlMinolorUsers, MinolorUser>()
+            cfg.CreateMap<VBS.TlMinolorUsers, MinolorUser>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
                 .ForMember(dest => dest.LastName, opt => opt.MapFrom(src => src.lastName))
                 .ForMember(dest => dest.FirstName, opt => opt.MapFrom(src => src.firstName))
@@ -204,7 +210,7 @@ namespace Minolor.VBS.Services
             // This is the only map that writes back to a service type. It must stay consistent
             // with the map above: sex is sent as 1 for male and 2 otherwise, matching the read
             // side where only 1 means male, and Status is sent as its enum's integer value.
-            Mapper.CreateMap<MinolorUser, VBS.TlMinolorUsers>()
+            cfg.CreateMap<MinolorUser, VBS.TlMinolorUsers>()
                 .ForMember(dest => dest.id, opt => opt.MapFrom(src => src.Id))
                 .ForMember(dest => dest.lastName, opt => opt.MapFrom(src => src.LastName))
                 .ForMember(dest => dest.firstName, opt => opt.MapFrom(src => src.FirstName))
@@ -219,7 +225,7 @@ namespace Minolor.VBS.Services
 
             // Status and Sex are copied as raw values here, unlike the MinolorUser map, which
             // turns them into MemberStatus and IsMale with defaults for null.
-            Mapper.CreateMap<VBS.TlMinolorUsers, UserProfile>()
+            cfg.CreateMap<VBS.TlMinolorUsers, UserProfile>()
            .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.id))
             .ForMember(dest => dest.BirthDate, opt => opt.MapFrom(src => src.birthDate))
             .ForMember(dest => dest.CheckBoxSelected, opt => opt.MapFrom(src => src.checkBoxSelected))
@@ -239,7 +245,7 @@ namespace Minolor.VBS.Services
             .ForMember(dest => dest.Password, opt => opt.MapFrom(src => src.password))
             .ForMember(dest => dest.PrimaryKey, opt => opt.MapFrom(src => src.primaryKey));
 
-            Mapper.CreateMap<VBS.ResponseCallCenterQueueModel, CallerInfo>()
+            cfg.CreateMap<VBS.ResponseCallCenterQueueModel, CallerInfo>()
                 .ForMember(dest => dest.DisplayName, opt => opt.MapFrom(src => src.userName))
                 .ForMember(dest => dest.MobileNumber, opt => opt.MapFrom(src => src.mobileNumber));
 
@@ -248,7 +254,7 @@ namespace Minolor.VBS.Services
 
 
             // The source member is spelled gropId and is mapped to Id as it stands.
-            Mapper.CreateMap<VBS.TlRoomGroup, RoomGroup>()
+            cfg.CreateMap<VBS.TlRoomGroup, RoomGroup>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.gropId))
                 .ForMember(dest => dest.CountRoom, opt => opt.MapFrom(src => src.countRoom))
                 .ForMember(dest => dest.SeatOfRoom, opt => opt.MapFrom(src => src.seatOfRoom));
@@ -257,7 +263,8 @@ namespace Minolor.VBS.Services
 
 
             #endregion
-
+            });
+            Mapper = config.CreateMapper();
         }
     }
 }
