@@ -12,7 +12,7 @@ namespace Minolor.DalmevelWrapper
     /// each mapping adds or strips the client's prefix and parses by name, so the two enums must
     /// keep identical suffixes.
     /// </summary>
-    static class AutoMapperConfig
+    static partial class AutoMapperConfig
     {
         /// <summary>
         /// Static constructor, so the maps are registered once, on first access to this class.
@@ -20,17 +20,17 @@ namespace Minolor.DalmevelWrapper
         static AutoMapperConfig()
         {
             Mapper.CreateMap<VendorCofiguration, EvdaFenVideoPreferences>()
-           .ForMember(dest => dest, opt => opt.MapFrom(src =>(EvdaFenVideoPreferences)Enum.Parse(typeof(EvdaFenVideoPreferences), string.Format(@"EVDAFEN_VIDEO_PREFERENCES_{0}", src.VideoPrefrences.ToString()))));
+           .ConvertUsing(src =>(EvdaFenVideoPreferences)Enum.Parse(typeof(EvdaFenVideoPreferences), string.Format(@"EVDAFEN_VIDEO_PREFERENCES_{0}", src.VideoPrefrences.ToString())));
             Mapper.CreateMap<EvdaFenRequestConfiguration, VideoPreferences>()
-                .ForMember(dest => dest, opt => opt.MapFrom(src => (Minolor.VideoInfra.VideoPreferences)Enum.Parse(typeof(Minolor.VideoInfra.VideoPreferences), src.videoPreferences.ToString().Replace("EVDAFEN_VIDEO_PREFERENCES_",""))));
+                .ConvertUsing(src => (Minolor.VideoInfra.VideoPreferences)Enum.Parse(typeof(Minolor.VideoInfra.VideoPreferences), src.videoPreferences.ToString().Replace("EVDAFEN_VIDEO_PREFERENCES_","")));
             
             Mapper.CreateMap<EvdaFenRequestSessionDisplayInfo, SessionDisplayContext>()
-                .ForMember(dest => dest, opt => opt.MapFrom(src => (Minolor.VideoInfra.SessionDisplayContext)Enum.Parse(typeof(Minolor.VideoInfra.SessionDisplayContext), src.sessionDisplayContext.ToString().Replace("EVDAFEN_SESSION_DISPLAY_CONTEXT_", ""))));
+                .ConvertUsing(src => (Minolor.VideoInfra.SessionDisplayContext)Enum.Parse(typeof(Minolor.VideoInfra.SessionDisplayContext), src.sessionDisplayContext.ToString().Replace("EVDAFEN_SESSION_DISPLAY_CONTEXT_", "")));
             
             Mapper.CreateMap<EvdaFenRequestConnectivityInfo, ProxyType>()
-            .ForMember(dest => dest, opt => opt.MapFrom(src => (Minolor.VideoInfra.ProxyType)src.proxyType));
+            .ConvertUsing(src => (Minolor.VideoInfra.ProxyType)src.proxyType);
             Mapper.CreateMap<SnapResizeModel, EvdaFenResizingMethod>()
-            .ForMember(dest => dest, opt => opt.MapFrom(src => (EvdaFenResizingMethod)Enum.Parse(typeof(EvdaFenResizingMethod), string.Format("EVDAFEN_RESIZING_METHOD_{0}", src.SizingMode.ToString()))));
+            .ConvertUsing(src => (EvdaFenResizingMethod)Enum.Parse(typeof(EvdaFenResizingMethod), string.Format("EVDAFEN_RESIZING_METHOD_{0}", src.SizingMode.ToString())));
         }
     }
 }

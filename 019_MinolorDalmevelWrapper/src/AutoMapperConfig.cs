@@ -12,11 +12,22 @@ namespace Minolor.DalmevelWrapper
     /// This holds all object mappings between the native client structures and the application's
     /// event and model types.
     /// </summary>
-    static class AutoMapperConfig
+    static partial class AutoMapperConfig
     {
         /// <summary>
-        /// This registers every map on the static Mapper. It has to run before any Mapper.Map call
-        /// that uses these types.
+        /// This assembly's own map registry. Both halves of the class register their maps on it,
+        /// and MapObjects builds Instance from it, so other libraries' maps never mix with these.
+        /// </summary>
+        private static readonly AutoMapper.Configuration.MapperConfigurationExpression Mapper = new AutoMapper.Configuration.MapperConfigurationExpression();
+
+        /// <summary>
+        /// The mapper APIHandler maps with, built at the end of MapObjects.
+        /// </summary>
+        internal static IMapper Instance { get; private set; }
+
+        /// <summary>
+        /// This registers every map and builds Instance. It has to run before any map call that
+        /// uses these types.
         /// </summary>
         public static void MapObjects()
         {
@@ -73,7 +84,7 @@ namespace Minolor.DalmevelWrapper
                 .ForMember(dest => dest.Name, opt => opt.MapFrom(src => src.Name))
                 .ForMember(dest => dest.URI, opt => opt.MapFrom(src => src.URI));
 
-            // SizingMethod is cast to int because the native request stores the sizing method as a
+            // SizingMode is cast to int because the native request stores the sizing method as a
             // plain number. Both sides must keep the same numeric meaning for each method.
             Mapper.CreateMap<Minolor.VideoInfra.Models.SnapResizeModel, EvdaFenRequestSnapResize>()
                 .ForMember(dest => dest.width, opt => opt.MapFrom(src => src.Width))
@@ -84,7 +95,7 @@ namespace Minolor.DalmevelWrapper
                 .ForMember(dest => dest.maxWidth, opt => opt.MapFrom(src => src.MaxWidth))
                 .ForMember(dest => dest.minHeight, opt => opt.MapFrom(src => src.MinHeight))
                 .ForMember(dest => dest.minWidth, opt => opt.MapFrom(src => src.MinWidth))
-                .ForMember(dest => dest.sizingmethod, opt => opt.MapFrom(src => (int)src.SizingMethod));
+                .ForMember(dest => dest.sizingmethod, opt => opt.MapFrom(src => (int)src.SizingMode));
             #endregion
 
             #region 1 way second
@@ -298,7 +309,7 @@ namespace Minolor.DalmevelWrapper
             // still converts, as an unnamed enum value, so code reading Context should not assume
             // it is one of the declared names.
             Mapper.CreateMap<EvdaFenRequestSessionDisplayInfo, Minolor.VideoInfra.Models.SessionDisplayInfoModel>()
-                .ForMember(dest => dest.Context, opt => opt.MapFrom(src => (Minolor.VideoInfra.Models.SessionDisplayContext)src.sessionDisplayContext))
+                .ForMember(dest => dest.Context, opt => opt.MapFrom(src => (Minolor.VideoInfra.SessionDisplayContext)src.sessionDisplayContext))
                 .ForMember(dest => dest.DisplayText, opt => opt.MapFrom(src => src.sessionDisplayText));
 
             // Recording and webcast are tested with != 0, so any nonzero value counts as true.
@@ -387,10 +398,10 @@ namespace Minolor.DalmevelWrapper
             // The speaker mute state is sent to the client as the DalmevelBool enum rather than as a
             // bare integer.
             Mapper.CreateMap<SpeakerEvent, EvdaFenInEventMute>()
-            .ForMember(dest => dest.willMute, m => m.MapFrom(src => src.IsMuted ? DalmevelBool.DALMEVEL_BOOL_TRUE : DalmevelBool.DALMEVEL_BOOL_FALSE));
+            .ForMember(dest => dest.willMute, m => m.MapFrom(src => src.IsMuted ? DalmevelBool.DALMEVEL_TRUE : DalmevelBool.DALMEVEL_FALSE));
 
-            // Any nonzero willMute counts as muted. The reverse map always writes DALMEVEL_BOOL_TRUE
-            // or DALMEVEL_BOOL_FALSE, so only those two values come back unchanged.
+            // Any nonzero willMute counts as muted. The reverse map always writes DALMEVEL_TRUE
+            // or DALMEVEL_FALSE, so only those two values come back unchanged.
             Mapper.CreateMap<EvdaFenInEventMute, SpeakerEvent>()
             .ForMember(dest => dest.IsMuted, m => m.MapFrom(source => ((int)source.willMute == 0) ? false : true));
 
@@ -399,13 +410,15 @@ namespace Minolor.DalmevelWrapper
             // The microphone uses the same true and false encoding as the speaker mute event
             // above.
             Mapper.CreateMap<MicrophoneEvent, EvdaFenInEventMute>()
-            .ForMember(dest => dest.willMute, m => m.MapFrom(source => source.IsMuted ? DalmevelBool.DALMEVEL_BOOL_TRUE : DalmevelBool.DALMEVEL_BOOL_FALSE));
+            .ForMember(dest => dest.willMute, m => m.MapFrom(source => source.IsMuted ? DalmevelBool.DALMEVEL_TRUE : DalmevelBool.DALMEVEL_FALSE));
 
             // Same rule as for the speaker: a willMute of 0 means unmuted and anything else means
             // muted.
             Mapper.CreateMap<EvdaFenInEventMute, MicrophoneEvent>()
             .ForMember(dest => dest.IsMuted, m => m.MapFrom(source => ((int)source.willMute == 0) ? false : true));
             #endregion
+
+            Instance = new MapperConfiguration(Mapper).CreateMapper();
         }
     }
 }

@@ -1,5 +1,4 @@
 using AutoMapper;
-using Microsoft.Runtime.CompilerServices;
 using Minolor.Common;
 using Minolor.Common.Context;
 using Minolor.Common.Event;
@@ -473,13 +472,13 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                     // states are just logged.
                     switch (state.callState)
                     {
-                        case EvdaFenCallState.EVDAFEN_CALL_IDLE:
+                        case EvdaFenCallState.EVDAFEN_CALL_STATE_IDLE:
                         {
                             EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
                                 .Publish(new IdleStateEvent());
                         }
                             break;
-                        case EvdaFenCallState.EVDAFEN_CALL_CLICK2CALL:
+                        case EvdaFenCallState.EVDAFEN_CALL_STATE_CLICK2CALL:
                         {
                             EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
                                 .Publish(new DirectCallingEvent());
@@ -544,7 +543,7 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
             // CreateDirectory does nothing if the folder already exists. The same folder holds
             // logs and dumps and also serves as the program and client directories below.
-            Directory.CreateDirectory(path);
+            System.IO.Directory.CreateDirectory(path);
 
             EvdaFenLogParams logParams = new EvdaFenLogParams();
             // 10485760 bytes is 10 × 1024 × 1024, which is 10 MiB per log file.
@@ -727,10 +726,10 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_CALL_STATE, ref request);
             requestCallState = (EvdaFenRequestCallState) request;
             Type typeFromHandle = typeof (CallState);
-            string str = "EVDAFEN_CALL_{0}";
-            object[] objArray1 = new object[1] {requestCallState.callState.ToString()};
-            // CallState must have a member named "EVDAFEN_CALL_" followed by the client
-            // state's enum name. Enum.Parse throws ArgumentException for any state without one.
+            string str = "{0}";
+            object[] objArray1 = new object[1] {requestCallState.callState.ToString().Replace("EVDAFEN_CALL_", "")};
+            // Strips the client prefix, so EVDAFEN_CALL_STATE_IDLE parses as CallState.STATE_IDLE.
+            // Enum.Parse throws ArgumentException for any state without a matching member.
             return (CallState?) Enum.Parse(typeFromHandle, string.Format(str, objArray1));
         }
 
@@ -1391,7 +1390,7 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
         public bool RecommendedRingtoneDevice(uint index)
         {
-            return RecommendedDevice(EvdaFenDeviceType.EVDAFEN_DEVICE_TYPE_RINGTONE, index);
+            return RecommendedDevice(EvdaFenDeviceType.EVDAFEN_DEVICE_TYPE_RING_TONE, index);
         }
 
         public void SetParticipantVideoMode(string uri, ParticipantVideoMode video_mode, ActionMode type)

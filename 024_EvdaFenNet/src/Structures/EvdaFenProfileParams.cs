@@ -22,7 +22,7 @@ namespace EvdaFen.Net.Structures
         private String DALMEVEL_DIR;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constants.URI_LEN)]
         private String INSTALLED_APP_DIR;
-        public UInt32 portNumber;
+        public Int32 portNumber;
 
         public void setPROGFILES_DIR(String value) { PROGFILES_DIR = value; }
         public void setCONFIG_KEY_PATH(String value) { CONFIG_KEY_PATH = value; }
