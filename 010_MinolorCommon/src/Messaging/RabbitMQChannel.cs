@@ -171,6 +171,7 @@ namespace Minolor.Common.Messaging
             DateTime currLogTime = default(DateTime);
 
             Loggers.Log.SetInfolog(1003, "start Onclosing Method in RabbitMqChannel", WhoisLog.Support, CategoryLog.Methods, "connected To RabbitMq SuccessFully");
+            StopRabbitTimer();
             if (_rabbitMQModel != null && _rabbitMQModel.IsOpen)
             {
                 _rabbitMQModel.Close();
@@ -336,10 +337,29 @@ ActionsHelper.CreateDisAllowShareResponseMessage(Options.QueueName));
 
         private void CreateRabbitTimer()
         {
-            _rabbitTimer = new DispatcherTimer(DispatcherPriority.Normal, Application.Current.Dispatcher);
+            _rabbitTimer = new DispatcherTimer(DispatcherPriority.Normal, RabbitTimerDispatcher());
             _rabbitTimer.Interval = TimeSpan.Parse("00:00:10");
             _rabbitTimer.Tick += _rabbitTimer_Tick;
             StartRabbitTimer();
+        }
+
+        // The WPF application's dispatcher; where WPF is absent (Mono has no PresentationFramework) the creating thread's.
+        private static Dispatcher RabbitTimerDispatcher()
+        {
+            try
+            {
+                return ApplicationDispatcher();
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                return Dispatcher.CurrentDispatcher;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Dispatcher ApplicationDispatcher()
+        {
+            return Application.Current.Dispatcher;
         }
 
 

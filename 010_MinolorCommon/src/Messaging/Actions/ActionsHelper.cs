@@ -110,9 +110,6 @@ namespace Minolor.Common.Messaging.Actions
             return CreateResponseMessage(source, "cancelshare");
         }
 
-        /// <summary>
-        /// The count goes at index 4 here, while the handler reads handcount from index 3.
-        /// </summary>
         public static string CreateHandCountRequestMessage(string source, int requestCount)
         {
             return CreateRequestMessage(source, "handcount", requestCount.ToString());

@@ -190,7 +190,7 @@ namespace Minolor.Common.Messaging.MessageHandlers
         }
 
         /// <summary>
-        /// Request layout matches responses: [1] source, [2] action, [3] marker or count, [4]
+        /// Request layout matches responses: [1] source, [2] action, [3] the "req" marker, [4]
         /// onward are extras.
         /// </summary>
         private void HandlRequests(string[] splitedMessage)
@@ -209,9 +209,8 @@ namespace Minolor.Common.Messaging.MessageHandlers
                     EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new TalkRequestMessage(source, true));
                     break;
                 case "handcount":
-                    // For handcount, field 3 carries the requested count, not the "req" marker; an
-                    // empty or non-numeric value gives 0.
-                    string count = splitedMessage[3];
+                    // Field 4 carries the requested count; an empty or non-numeric value gives 0.
+                    string count = splitedMessage[4];
                     int reqCount = 0;
                     if (!string.IsNullOrEmpty(count))
                     {

@@ -68,7 +68,7 @@ namespace Minolor.Common.Messaging.MessageHandlers
                 long roomId = long.Parse(splittedMessage[5]);
                 long userMappId = long.Parse(splittedMessage[6]);
                 string source = splittedMessage[7];
-                EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new InvitetoRoomMessage(url, source, roomId, senderName, userName, password, userMappId));
+                EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new InvitetoRoomMessage(source, senderName, roomId, userName, password, url, userMappId));
                 return true;
 
             }
@@ -83,7 +83,7 @@ namespace Minolor.Common.Messaging.MessageHandlers
                 string password = splittedMessage[3];
                 string url = splittedMessage[4];
                 long userMappedId = long.Parse(splittedMessage[5]);
-                EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new DirectCallResponseMessage(string.Empty, url, senderName, userName, password, userMappedId));
+                EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new DirectCallResponseMessage(string.Empty, senderName, userName, password, url, userMappedId));
                 return true;
             }
             LogManager.Instance.LogInfo(new LogData("vbs", "پیغام مربوط به وی بی اس نبود"));
