@@ -98,6 +98,7 @@ namespace Minolor.Common.Messaging
                 // Listening and the first accept run on a task, so OnOpening returns once the
                 // socket is bound.
                 Task.Factory.StartNew(() => { Startlistening(); });
+                IsOpen = true;
             }
         }
 

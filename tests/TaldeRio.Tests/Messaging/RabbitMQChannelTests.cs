@@ -102,13 +102,13 @@ namespace TaldeRio.Tests.Messaging
             Assert.False(TcpIntegrationChannelTests.CanConnect(TcpIntegrationChannelTests.ListenPort));
         }
 
-        private static RabbitMQChannel ProgramChannel()
+        /// <summary>The signed-in client's channel, "98-9120000002", as the program builds it.</summary>
+        private static void ProgramChannel()
         {
             CommonSetup.Init();
             ClientContext.Current.Session["AreaCode"] = "0098";
             ClientContext.Current.Session["mobile"] = "09120000002";
             Assert.True(ChannelFactory.VerifyRabbitMQChannel());
-            return (RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
         }
 
         /// <summary>Runs send and returns the first T published on the aggregator within 10 s.</summary>

@@ -26,6 +26,7 @@ namespace TaldeRio.Tests.Messaging
         {
             CommonSetup.Init();
             Assert.True(ChannelFactory.VerifyTcpIntegrationChannel());
+            Assert.True(ChannelFactory.VerifyTcpIntegrationChannel());
             var channel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.TcpChannel);
             Assert.True(RabbitMQChannelTests.Eventually(() => CanConnect(ListenPort)));
 
