@@ -39,7 +39,7 @@ namespace Minolor.Common.Context
             return new User
             {
                 MobileNumber = mobile.ToString(),
-                AreaCode = Session[SessionKeys.Area_Code_SESSION_KEY] as string
+                AreaCode = System.Convert.ToString(Session[SessionKeys.Area_Code_SESSION_KEY])
             };
         }
     }
