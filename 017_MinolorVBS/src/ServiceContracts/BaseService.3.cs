@@ -173,7 +173,7 @@ namespace Minolor.VBS.ServiceContracts
                 // The service returns a model, not a bare code. Its retCode is nullable, and
                 // returnId carries the new identifier.
                 Minolor.VBS.Services.VBS.RetGeneralModel result = GetVbsProxy(Counter).saveApp(apptId, true, installationCode, mobile);
-                while (result.Equals(20) & Counter < 5)
+                while (result.retCode.Equals(20) & Counter < 5)
                 {
                     Counter++;
                     result = GetVbsProxy(Counter).saveApp(apptId, true, installationCode, mobile);
