@@ -19,22 +19,23 @@ using System.Xml.Linq;
 namespace VbsServer
 {
     /// <summary>
-    /// A SOAP service on one path: gets the request element of the SOAP body, returns the response
-    /// element. An exception becomes a SOAP fault.
+    /// A SOAP service on one path: gets the request element of the SOAP body (and the HTTP request,
+    /// for its headers), returns the response element. An exception becomes a SOAP fault.
     /// </summary>
     public interface ISoapHandler
     {
         string Path { get; }
-        XElement Handle(XElement request);
+        XElement Handle(XElement request, HttpListenerRequest http);
     }
 
     /// <summary>
-    /// What every handler gets when it is made: the seed data, the server's own base address and
-    /// the output for its lines.
+    /// What every handler gets when it is made: the state that all handlers share (loaded from the
+    /// seed file, changed by the requests), the server's own base address and the output for its
+    /// lines. Requests are answered one at a time.
     /// </summary>
     public class ServerContext
     {
-        public XElement Seed;
+        public XElement State;
         public string BaseUrl;
         public TextWriter Out;
     }
@@ -54,7 +55,7 @@ namespace VbsServer
             string seedFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.xml");
             var context = new ServerContext
             {
-                Seed = XElement.Load(seedFile),
+                State = XElement.Load(seedFile),
                 BaseUrl = "http://127.0.0.1:" + port,
                 Out = Console.Out
             };
@@ -87,7 +88,7 @@ namespace VbsServer
             try
             {
                 var request = XDocument.Load(http.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
-                body = handler.Handle(request);
+                body = handler.Handle(request, http.Request);
             }
             catch (Exception e)
             {

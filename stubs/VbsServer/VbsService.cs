@@ -1,12 +1,14 @@
 // The VBS service of the stand-in (see Program.cs): document/literal SOAP at
-// /admin/services/BaseServiceWebService. State is the seed XML, changed in memory by the requests.
-// Every operation but altLogin answers 20 (access denied) until altLogin succeeds and again once
-// the alt session has been idle for sessionMinutes; a missing or unreadable number argument
-// answers 40 (request error). Other codes are those the client's reason enums name.
+// /admin/services/BaseServiceWebService. State is the seed XML (ServerContext.State), changed in
+// memory by the requests. Every operation but altLogin answers 20 (access denied) until altLogin
+// succeeds and again once the alt session has been idle for sessionMinutes; a missing or
+// unreadable number argument answers 40 (request error). Other codes are those the client's
+// reason enums name.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Xml.Linq;
 
 namespace VbsServer
@@ -34,11 +36,11 @@ namespace VbsServer
         public VbsService(ServerContext context)
         {
             this.context = context;
-            db = new XElement(context.Seed);
+            db = context.State;
             Register();
         }
 
-        public XElement Handle(XElement request)
+        public XElement Handle(XElement request, HttpListenerRequest http)
         {
             ns = request.Name.Namespace;
             string name = request.Name.LocalName;
