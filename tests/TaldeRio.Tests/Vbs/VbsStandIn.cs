@@ -89,7 +89,7 @@ namespace TaldeRio.Tests.Vbs
         /// read (the logger's, in every BaseService call) throws. The client configuration system is
         /// put back; .NET on Windows never swaps it.
         /// </summary>
-        private static void KeepClientConfiguration()
+        internal static void KeepClientConfiguration()
         {
             RuntimeHelpers.RunClassConstructor(typeof(BaseService).TypeHandle);
             var manager = typeof(ConfigurationManager);
