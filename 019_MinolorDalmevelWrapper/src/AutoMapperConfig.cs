@@ -32,10 +32,9 @@ namespace Minolor.DalmevelWrapper
         public static void MapObjects()
         {
             #region 2 way
-            // The camera mute flag is copied as is in both directions, with no conversion between
-            // numbers and true or false.
+            // The camera mute flag goes both ways; read back, only DALMEVEL_TRUE counts as muted.
             Mapper.CreateMap<EvdaFenRequestGetMuted, CameraEvent>()
-                .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted));
+                .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted == DalmevelBool.DALMEVEL_TRUE));
 
             // The EID is copied from the client request into the event with no change.
             Mapper.CreateMap<EvdaFenRequestGetEID, EIDEvent>()
@@ -67,7 +66,7 @@ namespace Minolor.DalmevelWrapper
 
             // Microphone and speaker mute events share the one native GetMuted request type.
             Mapper.CreateMap<EvdaFenRequestGetMuted, MicrophoneEvent>()
-               .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted));
+               .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted == DalmevelBool.DALMEVEL_TRUE));
 
             // This is the speaker half of the shared GetMuted request mapping.
             Mapper.CreateMap<SpeakerEvent, EvdaFenRequestGetMuted>()
@@ -75,7 +74,7 @@ namespace Minolor.DalmevelWrapper
 
             // This reads the speaker mute state out of the shared GetMuted request.
             Mapper.CreateMap<EvdaFenRequestGetMuted, SpeakerEvent>()
-               .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted));
+               .ForMember(dest => dest.IsMuted, opt => opt.MapFrom(src => src.isMuted == DalmevelBool.DALMEVEL_TRUE));
 
 
             // This copies only Name and URI from the application participant into the client's

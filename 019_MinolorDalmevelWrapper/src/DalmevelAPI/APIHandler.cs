@@ -697,7 +697,7 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             IEvdaFenRequest request = new EvdaFenRequestConfiguration();
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_CONFIGURATION, ref request);
 
-            var model = Mapper.Map<VendorCofiguration, IEvdaFenRequest>(config, request);
+            IEvdaFenRequest model = Mapper.Map<VendorCofiguration, EvdaFenRequestConfiguration>(config, (EvdaFenRequestConfiguration) request);
             var param = (EvdaFenRequestConfiguration)model;
             // With IE proxy off, the web proxy is forced off whatever the caller passed in.
             if(!param.ProxyWebIE)

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Text;
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
@@ -9,8 +10,7 @@ namespace Minolor.DalmevelWrapper.DalmevelWebService
 {
     /// <summary>
     /// Client of the video portal's user SOAP service (document/literal, bare messages), with the
-    /// operations the wrapper calls. The portal answers as the signed-in portal user, sent as HTTP
-    /// basic credentials.
+    /// operations the wrapper calls, made as the signed-in portal user (HTTP basic credentials).
     /// </summary>
     [WebServiceBinding(Name = "DalmevelPortalUserServiceBinding", Namespace = Namespace)]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -23,14 +23,25 @@ namespace Minolor.DalmevelWrapper.DalmevelWebService
         /// </summary>
         public const string ServicePath = "/services/v1_1/DalmevelPortalUserService";
 
+        private string _authorization;
+
         public static DalmevelServiceProxy CreateRequest(string portalUri, string userName, string password)
         {
             return new DalmevelServiceProxy
             {
                 Url = portalUri.TrimEnd('/') + ServicePath,
-                Credentials = new NetworkCredential(userName, password),
-                PreAuthenticate = true
+                _authorization = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(userName + ":" + password))
             };
+        }
+
+        /// <summary>
+        /// The credentials go with every request; the portal does not ask for them first.
+        /// </summary>
+        protected override WebRequest GetWebRequest(Uri uri)
+        {
+            var request = base.GetWebRequest(uri);
+            request.Headers[HttpRequestHeader.Authorization] = _authorization;
+            return request;
         }
 
         [SoapDocumentMethod("getParticipants", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
