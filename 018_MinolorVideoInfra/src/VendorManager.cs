@@ -887,12 +887,16 @@ namespace Minolor.VideoInfra
             }
         }
 
-        /// <summary>
-        /// The body is empty: it calls nothing and logs nothing.
-        /// </summary>
         public void MuteAllMicrophone(string conferenceId, params string[] except)
         {
-
+            try
+            {
+                _currentVendor.MuteAllMicrophone(conferenceId, except);
+            }
+            catch (Exception ex)
+            {
+                Log.SetException(97055, "VENDOR_MUTE_ALL_MICROPHONE_EXCEPTION_CODE", WhoisLog.MediaController, CategoryLog.Feature, ex.Message, ex.StackTrace);
+            }
         }
 
         /// <summary>

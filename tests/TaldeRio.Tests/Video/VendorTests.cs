@@ -187,8 +187,7 @@ namespace TaldeRio.Tests.Video
         }
 
         /// <summary>
-        /// What the call-center operator does to the caller in the room, at the portal. (Mute-all is
-        /// not reachable: VendorManager.MuteAllMicrophone has an empty body and no caller.)
+        /// What the call-center operator does to the caller in the room, at the portal.
         /// </summary>
         [Fact]
         public void PortalListsMutesAndLeavesAParticipant()
@@ -203,6 +202,9 @@ namespace TaldeRio.Tests.Video
             Assert.False(Vendor.GetParticipants(Room.ToString()).Single(p => p.Id == reza.Id).Audio);
             Assert.True(Vendor.UnMuteMicrophone(Room.ToString(), reza.Id));
             Assert.True(Vendor.GetParticipants(Room.ToString()).Single(p => p.Id == reza.Id).Audio);
+
+            Vendor.MuteAllMicrophone(Room.ToString());
+            Assert.All(Vendor.GetParticipants(Room.ToString()), p => Assert.False(p.Audio));
 
             Assert.True(Vendor.LeaveConference(Room, reza.Id));
             Assert.Equal(new[] {Sara}, Vendor.GetParticipants(Room.ToString()).Select(p => p.EntityID));
