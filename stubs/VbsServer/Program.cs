@@ -20,7 +20,8 @@ namespace VbsServer
 {
     /// <summary>
     /// A SOAP service on one path: gets the request element of the SOAP body (and the HTTP request,
-    /// for its headers), returns the response element. An exception becomes a SOAP fault.
+    /// for its headers), returns the response element. An exception becomes a SOAP fault (HTTP 401
+    /// for an UnauthorizedAccessException, 500 otherwise).
     /// </summary>
     public interface ISoapHandler
     {
@@ -93,7 +94,7 @@ namespace VbsServer
             catch (Exception e)
             {
                 Console.WriteLine("fault: " + e.Message);
-                http.Response.StatusCode = 500;
+                http.Response.StatusCode = e is UnauthorizedAccessException ? 401 : 500;
                 body = new XElement(Soap + "Fault",
                     new XElement("faultcode", "soap:Server"),
                     new XElement("faultstring", e.Message));

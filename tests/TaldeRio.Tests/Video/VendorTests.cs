@@ -52,6 +52,7 @@ namespace TaldeRio.Tests.Video
             var refused = Expect<LoginEvent>();
             Assert.True(refused.HasError);
             Assert.Equal(PortalUser, refused.UserName);
+            Assert.Equal(401u, refused.Error);
             Assert.Equal(EndpointStatus.INACTIVE, Vendor.GetEndpointStatus());
         }
 
