@@ -7,45 +7,21 @@ namespace Minolor.Common.Commands
     /// Command that runs the given action; without a can-execute function it can always execute.
     /// WPF re-queries CanExecute through CommandManager.RequerySuggested.
     /// </summary>
-    public class RelayCommand : ICommand
+    public class RelayCommand : RelayCommand<object>
     {
-        private readonly Action<object> _execute;
-        private readonly Func<object, bool> _canExecute;
-
         public RelayCommand(Action<object> execute)
-            : this(execute, null)
+            : base(execute, null)
         {
         }
 
         public RelayCommand(Action<object> execute, Func<object, bool> canExecute)
+            : base(execute, canExecute)
         {
-            if (execute == null)
-            {
-                throw new ArgumentNullException("execute");
-            }
-            _execute = execute;
-            _canExecute = canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return _canExecute == null || _canExecute(parameter);
-        }
-
-        public void Execute(object parameter)
-        {
-            _execute(parameter);
         }
     }
 
     /// <summary>
-    /// Typed form of RelayCommand; the command parameter is cast to T.
+    /// Command whose parameter is cast to T.
     /// </summary>
     public class RelayCommand<T> : ICommand
     {
