@@ -2,6 +2,7 @@ using TaldeRio.Views;
 using System.Windows;
 using System.Windows.Controls;
 using Minolor.Common.ServiceLocators;
+using Minolor.Common.Data.Model;
 
 namespace TaldeRio.UserControls
 {
@@ -18,5 +19,16 @@ namespace TaldeRio.UserControls
         {
             this.InitializeComponent();
         }
+
+        /// <summary>
+        /// Text of the network quality. A plain property: the main controller sets it from a pool
+        /// thread on each ping.
+        /// </summary>
+        public string StatusQualityText { get; set; }
+
+        /// <summary>
+        /// The signed-in user; null until the session is set up.
+        /// </summary>
+        public User CurrentUser { get; set; }
     }
 }

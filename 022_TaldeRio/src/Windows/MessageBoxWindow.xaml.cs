@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 
 using Minolor.UI.WPF.Common;
-using Minolor.UI.WPF.Common.ViewControllers;
 using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Common.Views.MessageBox;
 using Minolor.UI.WPF.Common.ViewModels;

@@ -1,3 +1,4 @@
+using Minolor.Common.Data.Model;
 using Minolor.Core.View;
 
 namespace TaldeRio.Views
@@ -7,5 +8,13 @@ namespace TaldeRio.Views
     /// </summary>
     public interface IHeaderView : IView
     {
+        /// <summary>
+        /// Text of the network quality (the ping time, or why it is unknown).
+        /// </summary>
+        string StatusQualityText { get; set; }
+        /// <summary>
+        /// The signed-in user the header shows.
+        /// </summary>
+        User CurrentUser { get; set; }
     }
 }

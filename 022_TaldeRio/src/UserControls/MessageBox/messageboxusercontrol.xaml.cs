@@ -54,11 +54,11 @@ namespace TaldeRio.UserControls.MessageBox
         }
 
         /// <summary>
-        /// The change callback fires only when the value differs, so leaving Button at Ok never
-        /// runs OnButtonStyleChanged and the Ok layout comes from the XAML.
+        /// The change callback fires only when the value differs, so leaving Button at OK never
+        /// runs OnButtonStyleChanged and the OK layout comes from the XAML.
         /// </summary>
         public static readonly DependencyProperty ButtonProperty =
-         DependencyProperty.Register("Button", typeof(MessageBoxButton), typeof(MessageBoxUserControl), new PropertyMetadata(MessageBoxButton.Ok, ButtonStyleChanged));
+         DependencyProperty.Register("Button", typeof(MessageBoxButton), typeof(MessageBoxUserControl), new PropertyMetadata(MessageBoxButton.OK, ButtonStyleChanged));
 
         public MessageBoxButton Button
         {
@@ -77,7 +77,7 @@ namespace TaldeRio.UserControls.MessageBox
             // button shown. Any value other than these three changes nothing.
             switch (Button)
             {
-                case MessageBoxButton.Ok:
+                case MessageBoxButton.OK:
                     NoButton.Visibility = Visibility.Collapsed;
                     YesButton.Visibility = Visibility.Collapsed;
                     CancelButton.Visibility = Visibility.Collapsed;
