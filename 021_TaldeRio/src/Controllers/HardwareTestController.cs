@@ -1,3 +1,4 @@
+using Minolor.Common;
 using Minolor.Common.Collections;
 using Minolor.Common.Commands;
 using Minolor.Common.Context;
@@ -11,7 +12,7 @@ using Minolor.UI.WPF.Common.Controllers;
 using Minolor.UI.WPF.Common.ViewModels;
 using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Controls;
-using Minolor.Common.Utility;
+using Minolor.Common.Helpers;
 using Minolor.VideoInfra;
 using System;
 using System.Drawing;

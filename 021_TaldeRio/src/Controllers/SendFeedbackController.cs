@@ -1,3 +1,4 @@
+using Minolor.Common;
 using Minolor.Common.Commands;
 using Minolor.Common.Context;
 using Minolor.Common.Helpers;
@@ -11,6 +12,7 @@ using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.UI.WPF.Common.ViewModels;
+using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Common.Views.Feedback;
 using System;
 using System.Collections.Generic;

@@ -330,9 +330,9 @@ namespace TaldeRio.Controllers
         /// <param name="obj">The object.</param>
         private void RunSettingSecurityAction(object obj)
         {
-            // Each page command flips its flag, so invoking the same command twice deselects the
-            // page.
+            // Each page command flips its flag and shows its page in place of the list.
             ViewModelCore.IsSecuritySettingSelected = !ViewModelCore.IsSecuritySettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingSecurityView>());
         }
 
         /// <summary>
@@ -342,6 +342,7 @@ namespace TaldeRio.Controllers
         private void RunSettingVersionAction(object obj)
         {
             ViewModelCore.IsVersionSettingSelected = !ViewModelCore.IsVersionSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingVersionView>());
         }
 
         /// <summary>
@@ -351,6 +352,7 @@ namespace TaldeRio.Controllers
         private void RunSettingStatusAction(object obj)
         {
             ViewModelCore.IsStatusSettingSelected = !ViewModelCore.IsStatusSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingStatusView>());
         }
 
         /// <summary>
@@ -360,6 +362,7 @@ namespace TaldeRio.Controllers
         private void RunSettingRecordAction(object obj)
         {
             ViewModelCore.IsRecordSettingSelected = !ViewModelCore.IsRecordSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingRecordView>());
         }
 
         /// <summary>
@@ -369,6 +372,7 @@ namespace TaldeRio.Controllers
         private void RunSettingProfileAction(object obj)
         {
             ViewModelCore.IsProfileSettingSelected = !ViewModelCore.IsProfileSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingProfileView>());
         }
 
         /// <summary>
@@ -378,6 +382,7 @@ namespace TaldeRio.Controllers
         private void RunSettingOptionAction(object obj)
         {
             ViewModelCore.IsOptionSettingSelected = !ViewModelCore.IsOptionSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingOptionView>());
         }
 
         /// <summary>
@@ -387,6 +392,7 @@ namespace TaldeRio.Controllers
         private void RunSettingNetworkAction(object obj)
         {
             ViewModelCore.IsNetworkSettingSelected = !ViewModelCore.IsNetworkSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingNetworkView>());
         }
 
         /// <summary>
@@ -396,6 +402,7 @@ namespace TaldeRio.Controllers
         private void RunDisplaySettingAction(object obj)
         {
             ViewModelCore.IsDisplaySettingSelected = !ViewModelCore.IsDisplaySettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingDisplayView>());
         }
 
         /// <summary>
@@ -405,6 +412,7 @@ namespace TaldeRio.Controllers
         private void RunDeviceSettingAction(object obj)
         {
             ViewModelCore.IsDeviceSettingSelected = !ViewModelCore.IsDeviceSettingSelected;
+            GotoSettingView(IocContainer.Instance.Resolve<ISettingDeviceView>());
         }
 
         private void GotoSettingView(IView settingView)
@@ -460,25 +468,25 @@ namespace TaldeRio.Controllers
             // when a preset or an unlisted preference is active.
             ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = true;
 
-            if (config == VideoPreferences.Normal)
+            if (config == VideoPreferences.BEST_QUALITY)
             {
                 ViewModelCore.Display.IsBestSelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.FrameRate)
+            if (config == VideoPreferences.BEST_FRAMERATE)
             {
                 ViewModelCore.Display.IsHighestFrameCountSelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.Resolution)
+            if (config == VideoPreferences.BEST_RESOLUTION)
             {
                 ViewModelCore.Display.IsHighestDisplaySelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.LowBandwidth)
+            if (config == VideoPreferences.LIMITED_BANDWIDTH)
             {
                 ViewModelCore.Display.IsLimitedBandwidthSelected = true;
                 return;
@@ -486,27 +494,27 @@ namespace TaldeRio.Controllers
 
             // Any preference other than the four presets and these three leaves every top-level
             // option unselected.
-            if (!(config == VideoPreferences.VGA
-                || config == VideoPreferences.QCIF
-                || config == VideoPreferences.QVGA)) return;
+            if (!(config == VideoPreferences.ADVANCED_450p30
+                || config == VideoPreferences.ADVANCED_720p15
+                || config == VideoPreferences.ADVANCED_720p30)) return;
 
             ViewModelCore.Display.IsAdvancedSettingSelected = true;
 
-            // This mapping must mirror SetDisplayConfigFromSettings: VGA, QCIF and QVGA pair with
+            // This mapping must mirror SetDisplayConfigFromSettings: ADVANCED_450p30, _720p15 and _720p30 pair with
             // the 30 per second VGA, 15 per second HD and 30 per second HD flags.
-            if (config == VideoPreferences.VGA)
+            if (config == VideoPreferences.ADVANCED_450p30)
             {
                 ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.QCIF)
+            if (config == VideoPreferences.ADVANCED_720p15)
             {
                 ViewModelCore.Display.IsAdvanced15PerSecondHDSelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.QVGA)
+            if (config == VideoPreferences.ADVANCED_720p30)
             {
                 ViewModelCore.Display.IsAdvanced30PerSecondHDSelected = true;
             }
@@ -521,25 +529,25 @@ namespace TaldeRio.Controllers
             // advanced is set without a sub-option, VideoPrefrences keeps its previous value.
             if (ViewModelCore.Display.IsBestSelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.Normal;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.BEST_QUALITY;
                 return;
             }
 
             if (ViewModelCore.Display.IsHighestFrameCountSelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.FrameRate;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.BEST_FRAMERATE;
                 return;
             }
 
             if (ViewModelCore.Display.IsHighestDisplaySelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.Resolution;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.BEST_RESOLUTION;
                 return;
             }
 
             if (ViewModelCore.Display.IsLimitedBandwidthSelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.LowBandwidth;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.LIMITED_BANDWIDTH;
                 return;
             }
 
@@ -547,19 +555,19 @@ namespace TaldeRio.Controllers
 
             if (ViewModelCore.Display.IsAdvanced30PerSecondVGASelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.VGA;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.ADVANCED_450p30;
                 return;
             }
 
             if (ViewModelCore.Display.IsAdvanced15PerSecondHDSelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.QCIF;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.ADVANCED_720p15;
                 return;
             }
 
             if (ViewModelCore.Display.IsAdvanced30PerSecondHDSelected)
             {
-                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.QVGA;
+                ViewModelCore.Configuration.VideoPrefrences = VideoPreferences.ADVANCED_720p30;
             }
         }
         /// <summary>
