@@ -48,11 +48,6 @@ namespace AForge.Video.DirectShow
             if (category == FilterCategory.VideoInputDevice)
                 InnerList.Add(new FilterInfo("Virtual Camera", VideoCaptureDevice.VirtualMoniker));
         }
-
-        public FilterInfo this[int index]
-        {
-            get { return (FilterInfo)InnerList[index]; }
-        }
     }
 
     public class VideoCapabilities
@@ -87,7 +82,6 @@ namespace AForge.Video.DirectShow
 
         public VideoCapabilities[] VideoCapabilities { get; private set; }
         public VideoCapabilities VideoResolution { get; set; }
-        public bool IsRunning { get { return _timer != null; } }
 
         public event NewFrameEventHandler NewFrame;
 

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the native video client EvdaFenDll.dll (the vendor SDK is not available here).
  * Built with gcc as libEvdaFenDll.so; Mono loads it for "EvdaFenDll.dll" through the dllmap in
- * EvdaFen.Net.dll.config. It exports the eight functions of EvdaFen.Net's ExternMethods, keeps
+ * EvdaFen.Net.dll.config. It exports the functions of EvdaFen.Net's ExternMethods that are called, keeps
  * the client's state (sign-in, conference, participants, mute flags, volumes, configuration,
  * shares, layout) and answers in-events with out-events through the callback, from a worker
  * thread as the real client does. Requests are answered at once from that state.
@@ -467,16 +467,6 @@ EXPORT void EvdaFenUninitialize(void)
     pthread_mutex_lock(&lock);
     s.callback = NULL;
     pthread_mutex_unlock(&lock);
-}
-
-EXPORT DalmevelBool EvdaFenIsStarted(void)
-{
-    return s.started ? DALMEVEL_TRUE : DALMEVEL_FALSE;
-}
-
-EXPORT void EvdaFenGetVersion(char *output, int size)
-{
-    if (output && size > 0) snprintf(output, (size_t) size, "%s", "EvdaFen stand-in 1.0");
 }
 
 static DalmevelBool send_event(int32_t e, const void *param, int32_t size)

@@ -1,4 +1,5 @@
-/* The structures that cross the boundary, laid out as EvdaFen.Net marshals them
+/* Part of the EvdaFen stand-in (evdafen.c).
+   The structures that cross the boundary, laid out as EvdaFen.Net marshals them
    (024_EvdaFenNet/src/Structures): sequential, natural alignment, DalmevelBool one byte,
    enums four bytes, ByValTStr/ByValArray fields inline. */
 #ifndef EVDAFEN_STRUCTS_H

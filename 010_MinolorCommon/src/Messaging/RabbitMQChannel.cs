@@ -91,8 +91,11 @@ namespace Minolor.Common.Messaging
                 var source = message.Source;
 
                 byte[] messageBody = Encoding.UTF8.GetBytes(message.Value);
-                _rabbitMQModel.QueueDeclarePassive(message.Destination);
-                _rabbitMQModel.ExchangeDeclarePassive(message.Destination);
+                using (var checkModel = rabbitMQConnection.CreateModel())
+                {
+                    checkModel.QueueDeclarePassive(message.Destination);
+                    checkModel.ExchangeDeclarePassive(message.Destination);
+                }
                 _rabbitMQModel.BasicPublish(message.Destination, "", null, messageBody);
                 Log.LogManager.Instance.LogInfo(new Log.LogData("vbs", $"ارسال پیام {message.Value} با موفقیت انجام شد برای {message.Destination}"));
                 Loggers.Log.SetInfolog(11111, $"this Message : {message.Value} sending successfull for {message.Destination}", WhoisLog.Support, CategoryLog.Information, $"ارسال پیام {message.Value} با موفقیت انجام شد برای {message.Destination}");

@@ -35,7 +35,7 @@ namespace TaldeRio.Tests.Common
                 Assert.False(recorder.StartCaptureCamera(camera));
                 int width;
                 Assert.True(frameWidths.TryTake(out width, 5000));
-                Assert.True(width > 0);
+                Assert.Equal(640, width);
                 Assert.True(recorder.StopCaptureCamera());
             }
             finally

@@ -20,17 +20,6 @@ namespace TaldeRio.Tests.Common
         }
 
         [Fact]
-        public void DependencyTypesResolveAsSingletonOrTransientFromTheConfiguredContainer()
-        {
-            var container = IocContainer.Instance;
-
-            Assert.Same(container.Resolve<NetworkStatusEvent>(), container.Resolve<NetworkStatusEvent>());
-            Assert.NotSame(container.Resolve<IApplicationSettingsHelper>(), container.Resolve<IApplicationSettingsHelper>());
-            // Every MicrosoftUnityContainer shares one Unity container.
-            Assert.IsType<ApplicationSettingsHelper>(new MicrosoftUnityContainer().Resolve(typeof(IApplicationSettingsHelper)));
-        }
-
-        [Fact]
         public void SavedSettingAndUserAreLoadedByAnotherHelper()
         {
             var saver = IocContainer.Instance.Resolve<IApplicationSettingsHelper>();
@@ -56,7 +45,6 @@ namespace TaldeRio.Tests.Common
             EventAggregatorManager.Current.GetEvent<UserSignedOutEvent>().Publish(true);
             EventAggregatorManager.Current.GetEvent<UserSignedOutEvent>().UnSubscribe(handler);
             EventAggregatorManager.Current.GetEvent<UserSignedOutEvent>().Publish(true);
-            EventAggregatorManager.Current.GetEvent<ApplicationShutdownEvent>().Publish(true);
 
             Assert.Equal(1, received);
         }

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Concurrent;
-using System.Linq;
 using System.Text;
 using Minolor.Common;
 using Minolor.Common.Context;
 using Minolor.Common.Event;
 using Minolor.Common.Messaging;
 using Minolor.Common.Messaging.Actions;
+using Minolor.Common.Messaging.MessageHandlers;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Exceptions;
 using TaldeRio.Tests.Common;
@@ -53,6 +53,20 @@ namespace TaldeRio.Tests.Messaging
                 Assert.Equal(new[] { "Sara", text }, new[] { pub.SenderName, pub.Message });
                 var pvt = Receive<PrivateChatMessage>(() => peer.Channel.SendPrivateChatMessage(Me, "Sara", text));
                 Assert.Equal(new[] { Peer, "Sara", text }, new[] { pvt.Sender, pvt.SenderName, pvt.Message });
+            }
+        }
+
+        /// <summary>A message to a number with no queue fails alone: the chat between connected clients goes on.</summary>
+        [Fact]
+        public void AfterAMessageToAnAbsentPeerChatStillArrivesBothWays()
+        {
+            ProgramChannel();
+            var me = (RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
+            using (var peer = new PeerClient(Peer, new ConferenceMessageHandler()))
+            {
+                me.SendTalkRequest("98-9129999999");
+                Assert.Equal(Peer, Receive<PrivateChatMessage>(() => peer.Channel.SendPrivateChatMessage(Me, "Sara", "hi")).Sender);
+                Assert.Equal(Me, Receive<PrivateChatMessage>(() => me.SendPrivateChatMessage(Peer, "Ali", "hi")).Sender);
             }
         }
 
@@ -146,13 +160,13 @@ namespace TaldeRio.Tests.Messaging
             return false;
         }
 
-        /// <summary>Another client: a RabbitMQChannel on its own queue, with no handlers.</summary>
+        /// <summary>Another client: a RabbitMQChannel on its own queue, with the given handlers.</summary>
         private sealed class PeerClient : IDisposable
         {
-            public PeerClient(string queue)
+            public PeerClient(string queue, params IMessageHandler[] handlers)
             {
                 Channel = new RabbitMQChannel(new RabbitMQChannelOptions(5672, "127.0.0.1", "guest", "guest", true, queue, queue),
-                                              new ChannelMessageListener(Enumerable.Empty<IMessageHandler>()));
+                                              new ChannelMessageListener(handlers));
                 Channel.Open();
                 Assert.True(Channel.IsOpen);
             }

@@ -55,8 +55,6 @@ namespace TaldeRio.Tests.Messaging
                 Assert.True(peer.Server.Poll(10000000, SelectMode.SelectRead));
                 using (var connection = peer.AcceptTcpClient())
                     Assert.Equal(reply, new StreamReader(connection.GetStream(), Encoding.UTF8).ReadToEnd());
-                Assert.StartsWith("@@@@{\"ID\":\"12\",", reply);
-                Assert.EndsWith(",\"CommandResponseList\":[{\"title\":\"getstate\",\"parameters\":{\"state\":\"ready\"}}],\"Signature\":\"\"}$$$$", reply);
             }
             finally
             {

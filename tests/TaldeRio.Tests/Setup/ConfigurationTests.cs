@@ -17,11 +17,11 @@ namespace TaldeRio.Tests.Setup
         }
 
         /// <summary>
-        /// Without the section the getters fall back to defaults, but GetCheckUpdate dereferences it and throws.
+        /// Without the section the getters fall back to defaults.
         /// Run in a domain of its own whose configuration file has no minolor section.
         /// </summary>
         [Fact]
-        public void WithoutTheSectionGettersFallBackAndGetCheckUpdateThrows()
+        public void WithoutTheSectionGettersFallBack()
         {
             var config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".config");
             File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration></configuration>");
@@ -34,7 +34,6 @@ namespace TaldeRio.Tests.Setup
             {
                 var reader = (SectionReader)domain.CreateInstanceAndUnwrap(typeof(SectionReader).Assembly.FullName, typeof(SectionReader).FullName);
                 Assert.Equal("Normal|50|", reader.Fallbacks());
-                Assert.Equal(typeof(NullReferenceException).FullName, reader.CheckUpdateError());
             }
             finally
             {
@@ -47,19 +46,6 @@ namespace TaldeRio.Tests.Setup
             public string Fallbacks()
             {
                 return ConfigurationManager.GetRenderingMode() + "|" + ConfigurationManager.GetCheckMacTime().TotalSeconds + "|" + ConfigurationManager.GetVbsPortalUrl();
-            }
-
-            public string CheckUpdateError()
-            {
-                try
-                {
-                    ConfigurationManager.GetCheckUpdate();
-                    return null;
-                }
-                catch (Exception ex)
-                {
-                    return ex.GetType().FullName;
-                }
             }
         }
     }

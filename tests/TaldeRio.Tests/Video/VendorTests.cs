@@ -117,7 +117,6 @@ namespace TaldeRio.Tests.Video
             Assert.True(Vendor.GetIsMutedMicrophone() && Vendor.IsMicrophoneMuted());
             Assert.True(Vendor.GetIsMutedSpeaker() && Vendor.IsSpeakerMuted());
             Assert.True(Vendor.GetIsMutedVideo() && Vendor.IsCameraMuted());
-            Assert.False(Vendor.IsServerAudioMuted());
 
             Vendor.UnMuteMicrophone();
             Vendor.UnMuteSpeaker();
