@@ -15,6 +15,7 @@ namespace Minolor.VBS.DataContracts
         Free = Online,
         Idle = Online,
         NotDec = Online,
+        NotInitialize = NoResponse,
         OffLine = Offline,
         Unavailable = Offline,
         Urgent = Busy
