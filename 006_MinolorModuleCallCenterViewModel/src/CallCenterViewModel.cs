@@ -12,7 +12,7 @@ namespace Minolor.Module.CallCenter.ViewModels
     /// the interface share one instance. Every value set here stays visible to every view bound to
     /// it until it is overwritten.
     /// </summary>
-    [Dependency(typeof(ICallCenterViewModel), typeof(CallCenterViewModel),isSingleton:true)]
+    [Dependency(typeof(ICallCenterViewModel), typeof(CallCenterViewModel),singletone:true)]
     public class CallCenterViewModel : UIViewModel, ICallCenterViewModel
     {
         private bool _isInRoom;

@@ -7,7 +7,6 @@ using Minolor.Core.View;
 using Minolor.Module.CallCenter.ViewModels;
 using Minolor.UI.WPF.Common.Controllers;
 using Minolor.VBS.DataContracts;
-using Minolor.VBS.ErrorContracts;
 using Minolor.VBS.ServiceContracts;
 using System;
 using System.Collections.Generic;

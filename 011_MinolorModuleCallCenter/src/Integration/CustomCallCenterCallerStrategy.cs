@@ -5,8 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Minolor.Common.Context;
 using Minolor.Common.Log;
-using Minolor.Core.Communication.Sml;
-using Minolor.Core.Tenant;
+using Minolor.Core.Host;
+using Minolor.Module.CallCenter.ViewModels;
+using Minolor.VBS.ServiceContracts;
+using Minolor.UI.WPF.Common.Controllers;
 using Minolor.Module.CallCenter.UserControls;
 using Minolor.Module.CallCenter.Views;
 using AppDomain = System.AppDomain;
@@ -71,7 +73,7 @@ namespace Minolor.Module.CallCenter.Integration
         {
             try
             {
-                TcpChannel integrationTcpChannel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.IntegrationDirect);
+                TcpChannel integrationTcpChannel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.TcpChannel);
                 if (integrationTcpChannel != null)
                 {
                     Dictionary<string, Dictionary<string, string>> command = new Dictionary<string, Dictionary<string, string>>();
@@ -334,7 +336,7 @@ namespace Minolor.Module.CallCenter.Integration
             // here.
             Task.Factory.StartNew(() =>
                                   {
-                                      TcpChannel integrationTcpChannel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.IntegrationDirect);
+                                      TcpChannel integrationTcpChannel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.TcpChannel);
                                       if (integrationTcpChannel != null)
                                       {
                                           integrationTcpChannel.SendMessage(new ChannelMessage(msg, "", integrationTcpChannel.Options.DestinationUri));

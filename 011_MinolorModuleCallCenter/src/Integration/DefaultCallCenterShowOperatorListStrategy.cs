@@ -11,21 +11,17 @@ using Minolor.Common;
 using Minolor.Common.Collections;
 using Minolor.Common.Commands;
 using Minolor.Common.Context;
-using Minolor.Common.Extensions;
 using Minolor.Common.Loggers;
 using Minolor.Common.Log;
 using Minolor.Common.Messaging;
 using Minolor.Common.ServiceLocators;
-using Minolor.Common.Util;
 using Minolor.Configuration;
 using Minolor.Core.Resource;
-using Minolor.Core.Util;
 using Minolor.Module.CallCenter.UserControls.UserControls;
 using Minolor.Module.CallCenter.ViewModels;
 using Minolor.Module.CallCenter.Views;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
-using Minolor.UI.WPF.Common.ViewBehaviors;
 using Minolor.VBS.DataContracts;
 using Minolor.VBS.ServiceContracts;
 using Minolor.VideoInfra;
@@ -1063,14 +1059,14 @@ namespace Minolor.Module.CallCenter.Integration
 
         private void SendThrowOutMessage(string destination)
         {
-            var channel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQChannel) as RabbitMQChannel;
+            var channel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ) as RabbitMQChannel;
             channel.SendThrowOutParticipant(destination);
             LogManager.Instance.LogInfo(new LogData("vbs", string.Format("پیغام خروج از اتاق برای {0} ارسال شد", destination)));
         }
 
         public void SendHelloMessageToCaller(string destination)
         {
-            var channel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQChannel) as RabbitMQChannel;
+            var channel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ) as RabbitMQChannel;
             channel.SendHelloMessage(destination);
             LogManager.Instance.LogInfo(new LogData("vbs", string.Format("پیغام hello برای {0} ارسال شد", destination)));
         }
@@ -1087,7 +1083,7 @@ namespace Minolor.Module.CallCenter.Integration
             {
                 caller.HasCamera = !caller.HasCamera;
 
-                var rabbitMQChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQChannel) as RabbitMQChannel;
+                var rabbitMQChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ) as RabbitMQChannel;
 
                 if (rabbitMQChannel == null || !rabbitMQChannel.IsOpen)
                 {
@@ -1150,7 +1146,7 @@ namespace Minolor.Module.CallCenter.Integration
             {
                 caller.HasMicrophone = !caller.HasMicrophone;
 
-                var rabbitMQChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQChannel) as RabbitMQChannel;
+                var rabbitMQChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ) as RabbitMQChannel;
 
                 if (rabbitMQChannel == null || !rabbitMQChannel.IsOpen)
                 {

@@ -16,7 +16,7 @@ namespace Minolor.Module.CallCenter.Integration.Behaviors
         public void Do()
         {
             // Nothing is sent when no relay channel exists yet.
-            var channel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.VideoRelayClient);
+            var channel = (TcpChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.TcpChannel);
             if (channel != null)
             {
                 Dictionary<string, Dictionary<string, string>> msg = new Dictionary<string, Dictionary<string, string>>();
