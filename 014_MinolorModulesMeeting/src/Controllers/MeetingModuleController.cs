@@ -547,22 +547,22 @@ namespace Minolor.Modules.Meeting.Controllers
             switch (tag.ToLower())
             {
                 case "up":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TileUp);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TILTUP);
                     break;
                 case "down":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TileDown);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TILTDOWN);
                     break;
                 case "left":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TileLeft);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.PANLEFT);
                     break;
                 case "right":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.TileRight);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.PANRIGHT);
                     break;
                 case "zoomin":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.ZoomIn);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.ZOOMIN);
                     break;
                 case "zoomout":
-                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.ZoomOut);
+                    _conferenceController.ControlCamera(ViewModelCore.SelectedParticipant.DisplayName, CameraControlCommand.ZOOMOUT);
                     break;
                 default:
                     break;
@@ -739,7 +739,7 @@ namespace Minolor.Modules.Meeting.Controllers
 
         private void SendTalkRequestAction(object obj)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             bool isMyTalkRequested = ViewModelCore.IsTalkRequested;
 
@@ -876,7 +876,7 @@ namespace Minolor.Modules.Meeting.Controllers
 
         private void SendVotingRequestAction(VotingModel vote)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             ViewModelCore.VoteRequested = !ViewModelCore.VoteRequested;
             ViewModelCore.RequestErrorMessage = string.Empty;
             List<UserMeetingSchdule> participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
@@ -924,7 +924,7 @@ namespace Minolor.Modules.Meeting.Controllers
         /// <param name="participant">The participant.</param>
         private void RecordPermissionAction(UserMeetingSchdule participant)
         {
-            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             participant.HasRecord = !participant.HasRecord;
             if (participant.HasRecord)
                 rabbitMqChannel.SendUnMuteRecord(participant.MobileNumber.ToString());
@@ -939,7 +939,7 @@ namespace Minolor.Modules.Meeting.Controllers
         {
             if (currentParticipant == null)
                 return;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (currentParticipant.TalkRequestAccepted)
             {
                 currentParticipant.HasAudio = false;
@@ -965,7 +965,7 @@ namespace Minolor.Modules.Meeting.Controllers
         /// <param name="participant"></param>
         private void ThrowOutParticipantAction(UserMeetingSchdule participant)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             _rabbitMqChannel.SendThrowOutParticipant(participant.MobileNumber.ToString());
             participant.Selected = false;
             participant.HasVideo = false;
@@ -991,7 +991,7 @@ namespace Minolor.Modules.Meeting.Controllers
                 extraMessage += answer + ",";
             }
             extraMessage = extraMessage.Remove(extraMessage.Length - 1);
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             await (Task.Factory.StartNew(() => _rabbitMqChannel.SendTestVoteReplyResponse(vote.Publisher, extraMessage)));
             ResetVotingModel();
             GotoParticipantsView();
@@ -1198,7 +1198,7 @@ namespace Minolor.Modules.Meeting.Controllers
         {
             var participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
             var waitingList = participants.Where(p => p.TalkRequested && !p.TalkRequestAccepted).ToList();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (waitingList.Any())
             {
                 int participantsCount = waitingList.Count;
@@ -1213,7 +1213,7 @@ namespace Minolor.Modules.Meeting.Controllers
         private void SendCancelVotingMessage()
         {
             var participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             participants.ForEach((item) => _rabbitMqChannel.SendCancelVoteResponse(item.MobileNumber.ToString()));
         }
 
@@ -1230,7 +1230,7 @@ namespace Minolor.Modules.Meeting.Controllers
             if (participants == null || !participants.Any())
                 return;
             int talkCount = participants.Count(p => p.TalkRequested);
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             foreach (var participant in participants)
             {
@@ -1256,7 +1256,7 @@ namespace Minolor.Modules.Meeting.Controllers
             string hand = ViewModelCore.IsTalkRequested && ViewModelCore.IsInTalking ? "2" : ViewModelCore.IsTalkRequested ? "1" : "0";
             string extraMessage = string.Format("{0}{1}{2}{3}{4}", audio, video, share, record, hand);
 
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             _rabbitMqChannel.SendHandCountResponse(sender, extraMessage);
         }
         #endregion
@@ -1436,13 +1436,13 @@ namespace Minolor.Modules.Meeting.Controllers
                         participant.HasVideo = handCountMessage.HasVideo;
                         participant.HasRecord = handCountMessage.HasRecord;
                         participant.HasShare = handCountMessage.HasShare;
-                        if (handCountMessage.HandStatus == HandStatus.Acceptd)
+                        if (handCountMessage.HandStatus == HandStatus.Talking)
                         {
                             participant.TalkRequestAccepted = true;
                             participant.TalkRequested = true;
                             participant.TalkRequestedDate = DateTime.Now;
                         }
-                        else if (handCountMessage.HandStatus == HandStatus.Visible)
+                        else if (handCountMessage.HandStatus == HandStatus.Waiting)
                         {
                             participant.TalkRequestAccepted = false;
                             participant.TalkRequested = true;
@@ -1553,7 +1553,7 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantAudioAction(UserMeetingSchdule participant)
         {
             participant.HasAudio = !participant.HasAudio;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             if (participant.HasAudio)
             {
@@ -1579,7 +1579,7 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantShareAction(UserMeetingSchdule participant)
         {
             participant.HasShare = !participant.HasShare;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (participant.HasShare)
             {
                 _rabbitMqChannel.SendAllowShareResponse(participant.MobileNumber.ToString());
@@ -1594,7 +1594,7 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantCameraAction(UserMeetingSchdule participant)
         {
             participant.HasVideo = !participant.HasVideo;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (participant.HasVideo)
             {
                 _rabbitMqChannel.SendUnMuteCamera(participant.MobileNumber.ToString());
@@ -1622,7 +1622,7 @@ namespace Minolor.Modules.Meeting.Controllers
                 return;
             }
             Host.ShowBusyIndicator();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.Rabbitmq));
+            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             await (Task.Factory.StartNew(() => _rabbitMqChannel.SendDescriptiveVoteReplyResponse(vote.Publisher, vote.DescriptiveAnswer)));
             GotoParticipantsView();
             ResetVotingModel();

@@ -1,0 +1,19 @@
+using Minolor.Common.ServiceLocators;
+using Minolor.Modules.Meeting.Views;
+using Minolor.UI.WPF.Controls;
+
+namespace Minolor.Modules.Meeting.UserControls
+{
+    /// <summary>
+    /// The list of today's schedules that MeetingModuleController shows in the meeting view's
+    /// content region (IMeetingScheduleListView had no view in the first commit).
+    /// </summary>
+    [Dependency(typeof(IMeetingScheduleListView), typeof(MeetingScheduleListUserControl))]
+    public partial class MeetingScheduleListUserControl : UserControlBase, IMeetingScheduleListView
+    {
+        public MeetingScheduleListUserControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
