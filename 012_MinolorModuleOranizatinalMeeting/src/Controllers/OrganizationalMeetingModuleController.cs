@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using Minolor.Common;
 using Minolor.Common.Collections;
 using Minolor.Common.Commands;
-using Minolor.Common.Constants;
 using Minolor.Common.Context;
 using Minolor.Common.Data.Model;
 using Minolor.Common.Date;
@@ -38,7 +37,6 @@ using VBSMemberStatus = Minolor.VBS.DataContracts.MemberStatus;
 using GroupMember = Minolor.VBS.DataContracts.OrganizationalGroupMember;
 using Group = Minolor.VBS.DataContracts.OrganizationalGroup;
 using Dispatcher = Minolor.UI.WPF.Common.Dispatcher;
-using Microsoft.Threading.Tasks;
 using System.Windows.Media;
 
 namespace Minolor.Module.OranizatinalMeeting.Controllers
@@ -584,7 +582,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                     member.FirstName = ResourceManager.Instance.FindStringResource("Anonymous");
                     member.BirthDate = PersianDate.Today;
                     member.Status = VBSMemberStatus.NotInitialize;
-                    member.State = EntityState.New;
+                    member.State = EntityState.Added;
                     ViewModelCore.ErrorSummary = ResourceManager.Instance.FindStringResource("NotAMember");
                     ViewModelCore.IsKnownSearchUser = false;
                     ViewModelCore.IsUnknownSearchUser = true;
@@ -601,7 +599,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                         member.CanSave = true;
                         member.CanDelete = true;
                         member.HasNoRoom = !member.HasRoom;
-                        member.State = EntityState.Edited;
+                        member.State = EntityState.Updated;
                         ViewModelCore.IsKnownSearchUser = false;
                         ViewModelCore.IsUnknownSearchUser = false;
                         ViewModelCore.IsMemberOfGroupSearchUser = true;
@@ -622,7 +620,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                         member.FirstName = user.FirstName;
                         member.BirthDate = user.BirthDate;
                         member.EmailAddress = user.EmailAddress;
-                        member.State = EntityState.Unchanged;
+                        member.State = EntityState.UnChanged;
                         ViewModelCore.IsKnownSearchUser = true;
                         ViewModelCore.IsUnknownSearchUser = false;
                         ViewModelCore.IsMemberOfGroupSearchUser = false;
