@@ -100,12 +100,12 @@ namespace TaldeRio
 
         public void ShowInfoTooltip(string content)
         {
-            TrayIconControl.ShowBalloonTip("info", content, Hardcodet.Wpf.TaskbarNotification.BalloonIcon.Info);
+            TrayIconControl.ShowNotification("info", content, H.NotifyIcon.Core.NotificationIcon.Info);
         }
 
         public void ShowErrorToolTip(string content)
         {
-            TrayIconControl.ShowBalloonTip("error", content, Hardcodet.Wpf.TaskbarNotification.BalloonIcon.Error);
+            TrayIconControl.ShowNotification("error", content, H.NotifyIcon.Core.NotificationIcon.Error);
         }
 
         protected override void OnSourceInitialized(EventArgs e)

@@ -253,6 +253,15 @@ namespace TaldeRio
             MainController.ViewModelCore.IsBusy = false;
         }
 
+        /// <summary>
+        /// Destroys the controllers the host has run (the modules and their pages); the main
+        /// controller, resolved apart, stays.
+        /// </summary>
+        internal void Cleanup()
+        {
+            Down();
+        }
+
         internal void ClearExceptions()
         {
             Exceptions.Clear();
@@ -322,7 +331,7 @@ namespace TaldeRio
 
         protected override void RegisterDependencies()
         {
-
+            RegisterAssemblyDependencies(typeof(WindowHost).Assembly);
         }
 
         /// <summary>
@@ -476,6 +485,114 @@ namespace TaldeRio
         public void ShowMessage(string message)
         {
 
+        }
+
+        public bool CheckMediaTransmiterConnection()
+        {
+            return VendorManager.Instance.IsStarted;
+        }
+
+        public bool CheckRabbitMQConnection()
+        {
+            return Minolor.Common.Messaging.ChannelFactory.VerifyRabbitMQChannel();
+        }
+
+        public void Close()
+        {
+            ShutDown();
+        }
+
+        public void ShowMainWindow()
+        {
+            MainController.ViewModelCore.IsInDisplayMode = true;
+            MainController.ViewCore.Show();
+        }
+
+        public void SwitchMainWindowToRemember()
+        {
+            ShowMainWindow();
+        }
+
+        public void ShowStatusMessage(string message, bool autoHide)
+        {
+            NotifyTrayMessage(message);
+        }
+
+        public void ShowThrowedMessage()
+        {
+            ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("ThrowedFromConferenceMessage"));
+        }
+
+        public void ShowFaildDirectCallMessage()
+        {
+            ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("FaildDirectCallMessage"));
+        }
+
+        public void ShowErrorMessageBox(string message, Action<Minolor.UI.WPF.Common.MessageBoxResult> callback = null)
+        {
+            ShowDialogMessageBox(message, "خطا", Minolor.UI.WPF.Common.MessageBoxButton.OK, Minolor.UI.WPF.Common.MessageBoxIcon.None, callback);
+        }
+
+        public void ShowInviteToRoomWindow()
+        {
+            ShowInviteToRoomWindow(string.Empty, MainController.ViewModelCore);
+        }
+
+        public void ShowConferenceStateMessage()
+        {
+            MainController.ViewModelCore.Title = ResourceManager.Instance.FindStringResource("ConferenceStateMessage");
+        }
+
+        public void HideConferenceStateMessage()
+        {
+            MainController.ViewModelCore.Title = string.Empty;
+        }
+
+        public void SetConferenceStateTime()
+        {
+            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session["conferencetime"]);
+        }
+
+        public void HideQuitConferenceWindow()
+        {
+            if (messageBoxView != null)
+            {
+                messageBoxView.Close();
+            }
+        }
+
+        public void RunOnDispatcherPriority(object owner, Action action, ActionPriority priority)
+        {
+            Application.Current.Dispatcher.BeginInvoke(action,
+                priority == ActionPriority.Background ? System.Windows.Threading.DispatcherPriority.Background : System.Windows.Threading.DispatcherPriority.Normal);
+        }
+
+        public void CloseClientBasePanel(object owner)
+        {
+            var controller = owner as IUIController;
+            IMainContentView mainContentView = MainController.ViewCore.MainContentUserControl as IMainContentView;
+            if (controller != null && mainContentView != null && mainContentView.ControllerContentUserControl == controller.ViewCore)
+            {
+                mainContentView.ControllerContentUserControl = null;
+            }
+        }
+
+        /// <summary>
+        /// Shows the message box modally and returns the button the user picked.
+        /// </summary>
+        public Minolor.UI.WPF.Common.MessageBoxResult ShowDialogMessageBox(string message, Minolor.UI.WPF.Common.MessageBoxButton button)
+        {
+            IMessageBoxView view = IocContainer.Instance.Resolve<IMessageBoxView>();
+            view.Title = "پیغام";
+            view.Button = button;
+            view.Message = message;
+            view.MessageIcon = MessageBoxIcon.Question;
+            view.OkButtonCommand = new RelayCommand(MessageBoxOkButtonAction);
+            view.NoButtonCommand = new RelayCommand(MessageBoxNoButtonAction);
+            view.YesButtonCommand = new RelayCommand(MessageBoxYesButtonAction);
+            view.CancelButtonCommand = new RelayCommand(MessageBoxCancelButtonAction);
+            view.ShowDialog();
+            return view.Result;
         }
 
         public void NotifyTrayMessage(string message)

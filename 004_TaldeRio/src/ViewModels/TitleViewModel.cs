@@ -94,6 +94,18 @@ namespace TaldeRio.ViewModels
                 RaisedPropertyChanged("SettingsCommand");
             }
         }
+        private CurrentWindowStatus _currentWindowStatus;
+        public CurrentWindowStatus CurrentWindowStatus
+        {
+            get { return _currentWindowStatus; }
+            set
+            {
+                if (_currentWindowStatus == value) return;
+
+                _currentWindowStatus = value;
+                RaisedPropertyChanged("CurrentWindowStatus");
+            }
+        }
         #endregion
     }
 }

@@ -360,7 +360,7 @@ namespace Minolor.Core.Host
         /// through RegisterInstance; otherwise Register is used. Only attributes declared directly
         /// on the type count, not inherited ones.
         /// </summary>
-        private static void RegisterAssemblyDependencies(Assembly assembly)
+        protected static void RegisterAssemblyDependencies(Assembly assembly)
         {
             foreach (var type in assembly.GetTypes())
             {

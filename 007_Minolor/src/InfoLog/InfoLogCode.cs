@@ -122,6 +122,7 @@ namespace Minolor.InfoLog
         /// This is the last main controller code; new ones continue from 1022.
         /// </summary>
         public const int MainController_Update_server_Url = 1021;
+        public const int Profile_Result = 1022;
 
 
 

@@ -9,7 +9,7 @@ using Minolor.Core.Exception;
 
 #endregion
 
-namespace TaldeRio.Exception
+namespace TaldeRio.Exceptions
 {
     /// <summary>
     /// Logs and stores every handled exception; the async path does no work.

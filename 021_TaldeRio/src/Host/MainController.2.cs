@@ -11,30 +11,23 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using log4net;
-using Microsoft.Threading.Tasks;
-using Minolor.AutoGenService;
 using Minolor.Common;
 using Minolor.Common.Collections;
 using Minolor.Common.Context;
-using Minolor.Common.Credentials;
 using Minolor.Common.Data.Model;
 using Minolor.Common.Loggers;
 using Minolor.Common.Log;
 using Minolor.Common.Messaging;
 using Minolor.Common.Network;
 using Minolor.Common.ServiceLocators;
-using Minolor.Common.VersionHandler;
 using Minolor.Configuration;
 using Minolor.Core.Controller;
 using Minolor.Core.Host;
 using Minolor.Core.ViewModel;
-using Minolor.Exception;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
-using Minolor.UI.WPF.Common.EventArgs;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.UI.WPF.Controls;
-using Minolor.UI.WPF.Controls.Configuration;
 using Minolor.VBS.DataContracts;
 using Minolor.VBS.ServiceContracts;
 using Minolor.VideoInfra;
@@ -42,9 +35,7 @@ using Minolor.VideoInfra.Models;
 using TaldeRio.Models;
 using TaldeRio.ViewModels;
 using TaldeRio.Views;
-using MessageBox = Minolor.UI.WPF.Common.MessageBox;
 using MessageBoxResult = Minolor.UI.WPF.Common.MessageBoxResult;
-using UIEventArgs = Minolor.UI.WPF.Common.EventArgs;
 
 namespace TaldeRio.Host
 {
@@ -90,7 +81,7 @@ namespace TaldeRio.Host
             CheckMacAddress();
 	        Task.Factory.StartNew(async () =>
 	        {
-                await TaskEx.Delay(checkMacTime * 60000);
+                await Task.Delay(checkMacTime);
 	            CheckMacAddress();
             });
 	    }
@@ -140,41 +131,6 @@ namespace TaldeRio.Host
             (ViewCore as WindowBase).Hide();
         }
 
-        private async void CloseAction(object obj)
-        {
-            if (Host.AppStatus == ApplicationStatus.Main)
-            {
-                var isExistParticipant = _conferenceController.GetParticipants().Count() > 0;
-                if (Host.ShowMessageBox(Host.FindStringResource("CloseApplicationMessage"), Host.FindStringResource("CloseApplicationMessageCaption"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == MessageBoxResult.Yes)
-                {
-                    if (isExistParticipant)
-                    {
-                        var response = _vbsService.LeaveConferenceAndClose(_conferenceController.ConferenceId);
-                        if (response == LeaveConferenceResponse.Successful)
-                        {
-                            (ViewCore as WindowBase).Close();
-                        }
-                        else
-                        {
-                            Host.ShowMessageBox(Host.FindStringResource("LeaveConferenceExceptionMessage"));
-                        }
-
-                    }
-                    else
-                    {
-                        (ViewCore as WindowBase).Close();    
-                    }
-
-                    _vbsService.ChangeStatus(MemberStatus.Offline, string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString())));
-                }
-            }
-            else
-            {
-                (ViewCore as WindowBase).Close();
-            }
-
-        }
-
         private void RunSettingsCommand(object obj)
         {
             IocContainer.Instance.Resolve<IHost>().RunController(typeof(Minolor.UI.WPF.Common.Controllers.ISettingsController));
@@ -193,62 +149,6 @@ namespace TaldeRio.Host
             var logoutUserControl = IocContainer.Instance.Resolve<ILogoutExceptionView>();
             logoutUserControl.DataContext = ViewModelCore;
             ViewCore.MainContentUserControl = logoutUserControl;
-        }
-
-        internal async void Logout()
-        {
-            try
-            {
-                ViewModelCore.IsBusy = false;
-                var isExistParticipant = _conferenceController.GetParticipants().Count() > 0;
-                if (isExistParticipant)
-                {
-                    var response = _vbsService.LeaveConferenceAndClose(_conferenceController.ConferenceId);
-                    switch (response)
-                    {
-                        case LeaveConferenceResponse.Successful:
-                            _conferenceController.ClearConference();
-                            ShowNotify("شما از جلسه خارج شده اید");
-                            break;
-
-                        case LeaveConferenceResponse.Failure:
-                            Host.ShowDialogMessageBox("در هنگام خروج از جلسه اشکالی پیش آمده است");
-                            break;
-                    }
-                }
-                _vbsService.ChangeStatus(MemberStatus.Offline, string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString())));
-                if (Host.IsServerAvailable && Host.IsRabbitMQAvailable)
-                {
-                    GotoLogoutExceptionUserControl();
-                    Host.AppStatus = ApplicationStatus.Logout;
-                    var appSetting = IocContainer.Instance.Resolve<Setting>();
-                    var data =
-                        new[]
-                        {
-                            new AttributeModel
-                            {
-                                Key = "SessionId",
-                                Value = appSetting.Session,
-                                Type = "System.Guid"
-                            }
-                        };
-                    try
-                    {
-                        var service = new MinolorMobileWSClient();
-                        CheckinResult r = await service.DeRegisterClientAsync(data);
-                    }
-                    catch (System.Exception ex)
-                    {
-                        ViewCore.ShowInfoTooltip(ex.Message);
-                    }
-
-                    Initialize();
-                }
-            }
-            catch (System.Exception e)
-            {
-                Host.ShowDialogMessageBox(string.Format("{0}-{1}", 1008, e.Message));
-            }
         }
 
         private void GotoNotChangedStatusWhenClosedView()
@@ -277,113 +177,15 @@ namespace TaldeRio.Host
             (ViewCore as WindowBase).Show();
         }
 
-        private async void DownloadNewVersion(object upgradeView)
-        {
-            try
-            {
-                ViewModelCore.IsBusy = true;
-                ViewModelCore.ShowProgressbar = true;
-                var downloadPageUrl = _vbsService.GetDownloadUrl();
-
-                if (downloadPageUrl.Equals(Minolor.Module.Initialization.Constants.VersionControlNoConnection))
-                {
-                    ViewModelCore.IsBusy = false;
-                    ViewModelCore.ShowProgressbar = false;
-                    Host.ShowMessageBox("ارتباط با سرور میسر نگردید");
-                    (ViewCore as WindowBase).Close();
-                    return;
-                }
-
-                var version = ApplicationVersionManager.Instance.GetCurrentApplicationVersion();
-
-                string tempPath = Path.GetTempPath();
-                string quickUpgradeFolder = Path.Combine(tempPath, "TaldeRioQuickUpgrade");
-                if (!Directory.Exists(quickUpgradeFolder))
-                    Directory.CreateDirectory(quickUpgradeFolder);
-
-                using (WebClient webClient = new WebClient())
-                {
-                    webClient.DownloadProgressChanged += (s, e) =>
-                    {
-                        ViewModelCore.ProgressValue = e.ProgressPercentage;
-                        ViewModelCore.DownloadProgressText = string.Format("در حال دانلود نسخه جدید... \t {0} از {1}", e.BytesReceived / 1024, e.TotalBytesToReceive / 1024);
-                    };
-                    webClient.DownloadFileCompleted += async (s, arg) =>
-                    {
-                        (upgradeView as Window).Close();
-
-                        string destFolder = Environment.CurrentDirectory;
-                        DeepCopy(quickUpgradeFolder, destFolder, true);
-                        var serverVersion = _vbsService.GetLastVersion();
-                        version.MajorVersion = serverVersion.Major;
-                        version.MajorRevision = serverVersion.Build;
-                        version.MinorVersion = serverVersion.Minor;
-                        version.MinorRevision = serverVersion.Revision;
-
-                        version.SaveIntoAssemblyResource();
-
-                        TaldeRio.Host.MainHost.RestartApp();
-                        ViewModelCore.IsBusy = false;
-                    };
-                    webClient.DownloadFileAsync(new Uri(downloadPageUrl), Path.Combine(quickUpgradeFolder, "update.zip"));
-                }
-            }
-            catch (System.Exception e)
-            {
-                string errorMessage;
-                var mainError = String.Empty;
-                var statusCode = String.Empty;
-
-                if (e.InnerException != null)
-                {
-                    ViewCore.ShowInfoTooltip(e.InnerException.ToString());
-                    var innerException = e.InnerException.ToString();
-                    if (innerException.IndexOf(".zip") != -1)
-                    {
-                        var idx = innerException.IndexOf(".zip");
-                        mainError = "خطا در دسترسی به";
-                        statusCode = string.Format("\n{0}", innerException.Substring(idx - 25, 29));
-                    }
-                }
-                else
-                {
-                    ViewCore.ShowInfoTooltip(e.Message);
-                    var message = e.Message;
-                    var idx = message.IndexOf(".zip");
-                    if (idx != -1)
-                    {
-                        mainError = "خطا در دسترسی به";
-                        statusCode = string.Format("\n{0}", message.Substring(idx - 25, 29));
-                    }
-                }
-
-                if (!String.IsNullOrEmpty(mainError))
-                {
-                    errorMessage = string.Format("{0}{1}", mainError, statusCode);
-                }
-                else
-                {
-                    errorMessage = e.IsMinolorException()
-                        ? string.Format("{0}-{1}", InitializationError.UnsuccessfulUpgrade.GetHashCode(), UpgradeResources.NotSuccessfullyUpgrade)
-                        : string.Format("{0}-{1}", InitializationError.UnsuccessfulUpgrade.GetHashCode(), e.Message + "\r\n" + string.Format("\r\n{0}", e.Message));
-                }
-               
-                ViewModelCore.IsBusy = false;
-                ViewModelCore.ShowProgressbar = false;
-                Host.ShowDialogMessageBox(errorMessage);
-                (ViewCore as WindowBase).Close();
-            }
-        }
-
         private void DeepCopy(string source, string target, bool overWrite)
         {
-            foreach (string dirPath in Directory.GetDirectories(source))
+            foreach (string dirPath in System.IO.Directory.GetDirectories(source))
             {
                 var folderName = new DirectoryInfo(dirPath).Name;
                 DeepCopy(dirPath, Path.Combine(target), overWrite);
             }
 
-            foreach (string newPath in Directory.GetFiles(source))
+            foreach (string newPath in System.IO.Directory.GetFiles(source))
             {
                 try
                 {
@@ -526,144 +328,10 @@ namespace TaldeRio.Host
             }
         }
 
-        private async void SaveUserProfileAction(UserProfileModel userProfileModel)
-        {
-            await Task.Factory.StartNew(() =>
-            {
-                var account = ClientContext.Current.CurrentAccount as Model.Account;
-                if (account != null)
-                {
-                    IocContainer.Instance.Resolve<ISettingSet>().UserName = account.UserName;
-                    IocContainer.Instance.Resolve<ISettingSet>().UserState = 1;
-                }
-            });
-        }
-
         private void CancelLogin(ConfirmCodeModel obj)
         {
         }
 
-        private async void ValidateConfirmationCodeAction(object obj)
-        {
-            try
-            {
-                ViewModelCore.IsBusy = true;
-                var validateConfirmModel = new ValidateConfirmModel
-                {
-                    ConfirmationCode = ViewModelCore.GetConfirmationCodeModel.ConfirmationCode,
-                    MobileNumber = ViewModelCore.GetConfirmationCodeModel.MobileNumber,
-                    AreaCode = ViewModelCore.GetConfirmationCodeModel.AreaCode
-                };
-
-                ClientContext.Current.Session.Add("AreaCode", validateConfirmModel.AreaCode);
-                ClientContext.Current.Session.Add("mobile", validateConfirmModel.MobileNumber);
-                string myMobileNumber = string.Format("{0}-{1}", long.Parse(validateConfirmModel.AreaCode), long.Parse(validateConfirmModel.MobileNumber));
-                var response = _vbsService.ValidateCode(myMobileNumber, validateConfirmModel.ConfirmationCode);
-
-                if (response.Success)
-                {
-                    var appSetting = IocContainer.Instance.Resolve<Setting>();
-                    appSetting.NewUser = string.Format("{0}-{1}", validateConfirmModel.AreaCode, validateConfirmModel.MobileNumber);
-                    appSetting.Password = response.Password;
-
-                    var s = await GenerateInstallationCode(appSetting);
-                    appSetting.Save();
-
-                    if (s)
-                    {
-                        GotoMainUserControl();
-                    }
-                }
-                else
-                {
-                    string errorMessage = String.Empty;
-                    switch (response.Reason)
-                    {
-                        case ValidateCodeReason.ConfirmationCodeNotFound:
-                        case ValidateCodeReason.LockValidateCode:
-
-                            errorMessage = string.Format("{0} - {1}", ValidationConfirm.ValidateCodeError.GetHashCode(),
-                            Host.FindStringResource("ValidResponseCaption"));
-                            break;
-
-                        case ValidateCodeReason.ValidateCondeNumberExpiration:
-
-                            errorMessage = string.Format("{0} - {1}", ValidationConfirm.ValidateCondeNumberExpiration.GetHashCode(),
-                            Host.FindStringResource("ValidateConfirmCodeExpirationCaption"));
-                            break;
-                        case ValidateCodeReason.Exception:
-
-                            errorMessage = string.Format("{0} - {1}", ValidationConfirm.ValidateCodeException.GetHashCode(),
-                            Host.FindStringResource("ValidateConfirmCaption"));
-                            break;
-
-                    }
-                    if (UIResource.ResourceReader != null)
-                    {
-                        ViewCore.ShowErrorToolTip(errorMessage);
-                    }
-                }
-            }
-            finally
-            {
-                ViewModelCore.IsBusy = false;
-            }
-        }
-
-
-        private async Task<bool> GenerateInstallationCode(Setting appSetting)
-        {
-            try
-            {
-                bool response;
-                ICredentialService service = new CredentialServiceClient();
-
-                GenerateInstallationCodeResult result =
-                    await service.GenerateInstallationCodeAsync(appSetting.UserName, appSetting.Password);
-                if (!result.Success)
-                {
-                    ViewCore.ShowErrorToolTip(string.Format("{0} - {1}", InitializationError.NotGeneratedInstallCode.GetHashCode(), UIResource.NotGeneratedInstallCode));
-                    return false;
-                }
-                appSetting.InstallationCode = result.InstallationCode;
-                appSetting.AppId = result.AppId;
-                response = RequestLogin(appSetting, result.InstallationCode, result.AppId);
-
-                if (!response)
-                {
-                    ViewCore.ShowErrorToolTip(string.Format("{0} - {1}", InitializationError.ConnectionDidNotSucceeded.GetHashCode(), UIResource.ConnectionDidNotSucceeded));
-                    Host.ShowDialogMessageBox(UIResource.ConnectionDidNotSucceeded);
-                    return false;
-                }
-
-                response = RequestLogin(appSetting, result.InstallationCode, result.AppId);
-                if (!response)
-                {
-                    ViewCore.ShowErrorToolTip("ارتباط برقرار نگردیده Request Login خطا در");
-                    Host.ShowDialogMessageBox(UIResource.ConnectionDidNotSucceeded);
-                    return false;
-                }
-
-                if (result.AccountRole != null)
-                {
-                    var rolename = result.AccountRole.Select(role => role).ToArray();
-                    var adminRole = rolename.FirstOrDefault(r => r.RoleName.Equals("Administrator"));
-                    if (adminRole != null)
-                    {
-                        ViewCore.ShowInfoTooltip(" شما وارد شده اید Adminمن به عنوان مدیر سیستم");
-
-                    }
-                }
-
-                return true;
-            }
-            catch (System.Exception e)
-            {
-                ViewCore.ShowErrorToolTip(e.Message);
-                return false;
-            }
-
-        }
 
         private bool RequestLogin(Setting appSetting, string installationCode, long appId)
         {
@@ -685,6 +353,14 @@ namespace TaldeRio.Host
         private void ExtendParticipantBarAction()
         {
             ViewModelCore.IsExtendParticipantList = !ViewModelCore.IsExtendParticipantList;
+        }
+
+        private void ShowParticipantsCommandAction(object obj)
+        {
+            IParticipantsView participantsView = IocContainer.Instance.Resolve<IParticipantsView>();
+            participantsView.DataContext = ViewModelCore;
+            ViewModelCore.IsParticipantsVisible = true;
+            ViewCore.MainContentUserControl = participantsView;
         }
 
         private void GetConfirmationCodeAction(ConfirmCodeModel confirmCodeModel)

@@ -4,45 +4,26 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using ClientSideRecorder;
 using Minolor.Common;
-using Minolor.Common.Caching;
 using Minolor.Common.Collections;
 using Minolor.Common.Commands;
-using Minolor.Common.Communication;
-using Minolor.Common.CompositeCommands;
-using Minolor.Common.Consts;
 using Minolor.Common.Context;
 using Minolor.Common.Data;
-using Minolor.Common.Data.Command;
 using Minolor.Common.Data.Model;
-using Minolor.Common.Data.Model.Conference;
 using Minolor.Common.Date;
-using Minolor.Common.Enums;
 using Minolor.Common.Event;
-using Minolor.Common.Exceptions;
-using Minolor.Common.Extenssions;
-using Minolor.Common.Log4Net;
 using Minolor.Common.Loggers;
 using Minolor.Common.Network;
-using Minolor.Common.RegionAdapters;
 using Minolor.Common.ServiceLocators;
-using Minolor.Common.Utilities;
 using Minolor.Configuration;
 using Minolor.Controls.Dialog;
 using Minolor.Core.Controller;
 using Minolor.Core.Host;
-using Minolor.Core.Language;
 using Minolor.Core.Resource;
-using Minolor.Core.Services;
 using Minolor.Module.OranizatinalMeeting.Views;
-using Minolor.UI.WPF.ActionBar;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Controls;
-using Minolor.VBS.DataContracts.Authentication;
-using Minolor.VBS.DataContracts.Common;
-using Minolor.VBS.DataContracts.Conference;
 using Minolor.VBS.ServiceContracts;
 using Minolor.VideoInfra;
-using TaldeRio.Exceptions;
 using TaldeRio.Models;
 using TaldeRio.ViewModels;
 using Minolor.Common.Log;
@@ -51,9 +32,9 @@ namespace TaldeRio.Host
 {
     public partial class MainController : UIController, IMainController
     {
-        protected override async void OnInitialized()
+        protected override async void Initialized()
         {
-            base.OnInitialized();
+            base.Initialized();
             var startTime = new DateTime();
             Log.SetInfolog(1001, "MainController_Initialized", WhoisLog.Client, CategoryLog.InTheMiddleOfOperation, "start Initialized");
             if (!ConfigurationManager.GetCheckCertificate())
@@ -90,15 +71,15 @@ namespace TaldeRio.Host
             ViewModelCore.LocationChangedCommand = new RelayCommand(LocationChangedEventAction);
             ViewModelCore.ReInitializeConfigCommand = new RelayCommand(ReInitializeConfigAction);
             ViewModelCore.AcceptErrorCommand = new RelayCommand(o => { ViewModelCore.SelectedError = null; });
-            ViewModelCore.ReLogoutUserCommand = new RelayCommand(ReLogOutUserAction,CanExecuteLogout);
-            ViewModelCore.RetryCustomLoginCommand = new RelayCommand(RetryCustomLoginAction);
+            ViewModelCore.ReLogoutUserCommand = new RelayCommand(Logout,CanExecuteLogout);
+            ViewModelCore.RetryCustomLoginCommand = new RelayCommand(o => CustomAuthentication());
             ViewModelCore.ShowParticipantsCommand = new RelayCommand(ShowParticipantsCommandAction);
-            ViewModelCore.TitleViewModel.LogoutCommand = new RelayCommand(LogOutUserAction,CanExecuteLogout);
-            ViewModelCore.DoubleClickTrayIconCommand = new RelayCommand(DoubleClickTrayIconAction);
-            ViewModelCore.ReGetConfirmationCodeCommand = new RelayCommand(ReGetConfirmationCodeAction);
-            ViewModelCore.ValidateConfirmationCodeCommand = new RelayCommand(ValidateConfirmationCodeAction, CanValidateConfirmationCodeAction);
+            ViewModelCore.TitleViewModel.LogoutCommand = new RelayCommand(Logout,CanExecuteLogout);
+            ViewModelCore.DoubleClickTrayIconCommand = new RelayCommand(o => DoubleClickTrayIconAction());
+            ViewModelCore.ReGetConfirmationCodeCommand = new RelayCommand(o => GetConfirmationCodeAction(ViewModelCore.GetConfirmationCodeModel));
+            ViewModelCore.ValidateConfirmationCodeCommand = new RelayCommand(o => ValidateConfirmationCodeAction(), CanValidateConfirmationCodeAction);
             ViewModelCore.GetConfirmationCodeCommand = new RelayCommand<ConfirmCodeModel>(GetConfirmationCodeAction, CanGetConfirmationCodeAction);
-            ViewModelCore.ExtendParticipantBar = new RelayCommand(ExtendParticipantBarAction);
+            ViewModelCore.ExtendParticipantBar = new RelayCommand(o => ExtendParticipantBarAction());
             ViewModelCore.SignalImageSource = (BitmapImage)ResourceManager.Instance.FindResource("signalImage");
             // Network status events are subscribed before the login flow starts, so changes that
             // happen during login are already handled.
@@ -108,7 +89,7 @@ namespace TaldeRio.Host
 
             // The confirmation or session flow starts only when InitializeUI succeeds. The busy
             // flag set above stays on until one of the flow branches clears it.
-            if (InitializeUI())
+            if (InitializeUI() && InitializeRabbitMq() && InitializeVendor())
             {
                 initialConfirmCodeView();
             }
@@ -257,7 +238,6 @@ namespace TaldeRio.Host
             _conferenceController.HideConferenceWindow();
             // The multicast service is queued on the dispatcher, so it starts after this method
             // yields at the first await rather than inline.
-            Dispatcher.InvokeAsync(StartMulticastConferenceService);
             // The checks run in a fixed order: media link, then messaging link, then user status.
             // The first failure shows its own error page, clears the busy flag and stops, so later
             // checks never run after a failure.
@@ -297,7 +277,6 @@ namespace TaldeRio.Host
             InitializeUI();
             EnableActionbar();
             ViewModelCore.GetConfirmationCodeModel = new ConfirmCodeModel();
-            Dispatcher.InvokeAsync(GatAllCertificates);
             ViewModelCore.IsBusy = false;
             // The app is marked as logged in and both servers as available only after every check
             // has passed.

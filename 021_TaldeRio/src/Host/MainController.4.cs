@@ -1,4 +1,6 @@
 using System;
+using Minolor.Core.Exception;
+using Minolor.InfoLog;
 using System.Windows;
 using Minolor.Common;
 using Minolor.Common.Data.Model;
@@ -13,9 +15,7 @@ using Minolor.VBS.DataContracts;
 using Minolor.Common.Date;
 using System.Threading;
 using Minolor.Configuration;
-using Minolor.VBS.Contracts;
 using System.Threading.Tasks;
-using Minolor.Exception;
 using Minolor.Common.Loggers;
 
 namespace TaldeRio.Host
@@ -31,7 +31,7 @@ namespace TaldeRio.Host
         async Task InitializeSession(Setting appSetting, Minolor.Common.Data.Model.User userEntity)
         {
             DateTime _time = default(DateTime);
-            Log.SetInfolog((int)InfoCode.MainController_InitializeSession, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "start InitializeSession");
+            Log.SetInfolog((int)InfoLogCode.MainController_InitializeSession, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "start InitializeSession");
             ClientContext.Current.Session["appId"] = appSetting.AppId;
             ClientContext.Current.Session["sessionId"] = appSetting.Session;
             // long.Parse throws on a non-numeric or empty number, which ends the method before any
@@ -56,7 +56,7 @@ namespace TaldeRio.Host
             // the session keeps no display name or email.
             if (_profileResult != null)
             {
-                Log.SetInfolog((int)InfoCode.Profile_Result, string.Format("Profile name {0}", _profileResult.DisplayName), WhoisLog.TaldeRio, CategoryLog.Common, string.Format("Profile name {0}", _profileResult.DisplayName));
+                Log.SetInfolog((int)InfoLogCode.Profile_Result, string.Format("Profile name {0}", _profileResult.DisplayName), WhoisLog.TaldeRio, CategoryLog.Common, string.Format("Profile name {0}", _profileResult.DisplayName));
                 ClientContext.Current.Session["displayName"] = _profileResult.DisplayName;
                 ClientContext.Current.Session["emailaddress"] = _profileResult.EmailAddress;
                 ViewModelCore.TitleViewModel.UserName = _profileResult.DisplayName;
@@ -64,7 +64,7 @@ namespace TaldeRio.Host
             else
             {
                 ViewModelCore.TitleViewModel.UserName = "نا شناس";
-                Log.SetInfolog((int)InfoCode.Profile_Result, "Profile is not Exist", WhoisLog.TaldeRio, CategoryLog.Common, "Profile is not Exist");
+                Log.SetInfolog((int)InfoLogCode.Profile_Result, "Profile is not Exist", WhoisLog.TaldeRio, CategoryLog.Common, "Profile is not Exist");
             }
 
             // The date call runs on the calling thread, unlike the profile lookup above.
@@ -77,7 +77,7 @@ namespace TaldeRio.Host
             // value parsed just above only if the refresh has not yet replaced it.
             ClientContext.Current.Session["date"] = ViewModelCore.TitleViewModel.CurrentDate;
             Host.AppStatus = ApplicationStatus.ApplicationAvailable;
-            Log.SetInfolog((int)InfoCode.MainController_InitializeSession, _time, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "End InitializeSession");
+            Log.SetInfolog((int)InfoLogCode.MainController_InitializeSession, _time, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "End InitializeSession");
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace TaldeRio.Host
             DateTime _time = default(DateTime);
             try
             {
-                Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio, CategoryLog.Debug, "start ReInitializeConfigAction");
+                Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio, CategoryLog.Debug, "start ReInitializeConfigAction");
                 ViewModelCore.IsBusy = true;
                 // A null obj throws here and is caught and logged below.
                 var value = obj.ToString().ToLower();
@@ -98,12 +98,12 @@ namespace TaldeRio.Host
                 {
                     // InitializePrerequisites runs off the UI thread; the UI is rebuilt only when
                     // it reports success.
-                    if (await Task.Factory.StartNew(() => InitializePrerequisites()))
+                    if (await Task.Factory.StartNew(() => InitializeRabbitMq()))
                         InitializeUI();
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }
@@ -122,13 +122,10 @@ namespace TaldeRio.Host
                             // IsBusy is cleared right after it is scheduled.
                             Dispatcher.InvokeAsync(() =>
                             {
-                                DialogPAC.Instance.Show(Minolor.UI.WPF.Controls.Interfaces.ucShootyban.HintHeaderText,
-                           Minolor.UI.WPF.Controls.Interfaces.DialogControlType.OK,
-                       "خطا در برقراری ارتباط با سخت‌افزار جلسات",
-                       Minolor.UI.WPF.Controls.Interfaces.DialogMessageType.Error, "", false);
+                                Host.ShowErrorMessageBox("خطا در برقراری ارتباط با سخت‌افزار جلسات");
                             });
                             ViewModelCore.IsBusy = false;
-                            Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                            Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
                                 WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                             return;
                         }
@@ -136,7 +133,7 @@ namespace TaldeRio.Host
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }
@@ -144,7 +141,7 @@ namespace TaldeRio.Host
                 else if (value.Equals("status"))
                 {
                     ViewModelCore.IsBusy = true;
-                    if (await Host.ChangeUserStatus((byte)Status.Available))
+                    if (await Host.ChangeUserStatus((byte)MemberStatus.Available))
                     {
                         // After the status change, the current application state decides the next
                         // step: a float button stops the application, an admin meeting signs the
@@ -155,13 +152,13 @@ namespace TaldeRio.Host
                             await SignOffUser();
                         else
                             InitializeUI();
-                        Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio,
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio,
                                                 CategoryLog.Debug, "End ReInitializeConfigAction");
                     }
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }
@@ -169,7 +166,7 @@ namespace TaldeRio.Host
             }
             catch (Exception exception)
             {
-                Log.SetException((int)ErrCode.CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE, "CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE",
+                Log.SetException((int)ExceptionCodes.CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE, "CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE",
                                                      WhoisLog.TaldeRio, CategoryLog.Exception, exception.Message, exception.StackTrace);
             }
         }

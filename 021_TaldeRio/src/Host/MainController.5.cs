@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
-using Microsoft.Runtime.CompilerServices;
-using Microsoft.Threading.Tasks;
 using Minolor.Common;
 using Minolor.Common.Commands;
 using Minolor.Common.Context;
@@ -17,7 +15,6 @@ using Minolor.Common.ServiceLocators;
 using Minolor.Configuration;
 using Minolor.Core.View;
 using Minolor.Core.ViewModel;
-using Minolor.Exception;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.VBS.DataContracts;
@@ -182,9 +179,9 @@ namespace TaldeRio.Host
                     // cleared and the method returns before the profile form is shown.
                     Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() =>
                     {
-                        if (this.ViewCore.MainContentUserControl != this.GetCustomerInformation)
-                            this.ViewCore.MainContentUserControl = this.GetCustomerInformation;
-                        this.ViewModelCore.LastView = WindowState.CustomInformationUserControl;
+                        if (this.ViewCore.MainContentUserControl != this.SaveUserProfileView)
+                            this.ViewCore.MainContentUserControl = this.SaveUserProfileView;
+                        this.ViewModelCore.LastView = LastViewType.CustomInformationUserControl;
                     });
                     ViewModelCore.IsBusy = false;
                     Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
@@ -205,9 +202,9 @@ namespace TaldeRio.Host
                 ViewModelCore.SaveUserProfileCommand = new RelayCommand<UserProfileModel>(SaveUserProfileAction);
                 Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() =>
                 {
-                    if (this.ViewCore.MainContentUserControl != this.GetCustomerInformation)
-                        this.ViewCore.MainContentUserControl = this.GetCustomerInformation;
-                    this.ViewModelCore.LastView = WindowState.CustomInformationUserControl;
+                    if (this.ViewCore.MainContentUserControl != this.SaveUserProfileView)
+                        this.ViewCore.MainContentUserControl = this.SaveUserProfileView;
+                    this.ViewModelCore.LastView = LastViewType.CustomInformationUserControl;
                 });
                 ViewModelCore.IsBusy = false;
                 Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
@@ -218,6 +215,18 @@ namespace TaldeRio.Host
             ViewModelCore.IsBusy = false;
             Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
             #endregion Validation
+        }
+        /// <summary>
+        /// Asks VBS for a new application id of the saved installation and signs in with it.
+        /// </summary>
+        private bool GenerateAppId(Data.Setting appSetting)
+        {
+            var mobileNumber = string.Format("{0}-{1}", long.Parse(ViewModelCore.GetConfirmationCodeModel.AreaCode), long.Parse(ViewModelCore.GetConfirmationCodeModel.MobileNumber));
+            var appId = _vbsService.SaveApp((long)ApplicationType.Client, appSetting.InstallationCode, mobileNumber);
+            if (!appId.HasValue)
+                return false;
+            appSetting.AppId = appId.ToString();
+            return RequestLogin(appSetting, appSetting.InstallationCode, appId.Value);
         }
         /// <summary>
         ///  ورود مجدد
@@ -238,7 +247,7 @@ namespace TaldeRio.Host
                 Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() =>
                 {
                     ViewCore.MainContentUserControl = this.GetConfirmationCodeView;
-                    ViewModelCore.LastView = WindowState.SendCodeUserControl;
+                    ViewModelCore.LastView = LastViewType.SendCodeUserControl;
                 });
             }
             else
@@ -246,7 +255,7 @@ namespace TaldeRio.Host
                 Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() =>
                 {
                     ViewCore.MainContentUserControl = this.GetConfirmationCodeView;
-                    ViewModelCore.LastView = WindowState.SendCodeUserControl;
+                    ViewModelCore.LastView = LastViewType.SendCodeUserControl;
                 });
             }
             Log.SetInfolog(1005 , default(DateTime) , "MainController_GotoRetryCustomLoginPage" , WhoisLog.ClientWindow , CategoryLog.Controller , "End GotoRetryCustomLoginPage");
@@ -349,60 +358,5 @@ namespace TaldeRio.Host
             });
         }
 
-        /// <summary>
-        /// بررسی پاسخ سرور تعیین یوزر و برنامه
-        /// </summary>
-        private async System.Threading.Tasks.Task CheckMacDevice()
-        {
-            // The first wait is zero, so the first device check runs at once. Each later wait uses
-            // the HeartBeat value, which is read again on every pass so changes to the setting
-            // apply without a restart.
-            var checkMacTime = new TimeSpan();
-            // This loop never ends. On every failed check it leaves the viewer and shows the
-            // replay-confirm view again, and it goes on checking after that.
-            while (true)
-            {
-                await System.Threading.Tasks.Task.Factory.StartNew(() => System.Threading.Thread.Sleep(checkMacTime));
-                checkMacTime = ConfigurationManager.GetNetworkSetting().Security.HeartBeat;
-                if (IsConnectionSecurity)
-                    continue;
-
-                if (this.ViewModelCore.IsInViewer)
-                    this.ExitViewerAction(false);
-
-                this.ViewCore.MainContentUserControl = this.GetReplayConfirmView;
-            }
-        }
-        /// <summary>
-        /// وضعیت اتصال با سرور تعیین یوزر و برنامه
-        /// </summary>
-        private bool IsConnectionSecurity
-        {
-            // This getter has side effects: each read calls the server and opens or closes the
-            // confirmation window, so it should be read only once per check.
-            get
-            {
-                var checkMacDeviceStaus = WindowsConnect.CheckMacDevice();
-                // A status of 0 means the device is authorized. Any other value counts as
-                // unauthorized.
-                if (checkMacDeviceStaus.Equals(0))
-                {
-                    // The flag is reset after closing the window so a later failed check will open
-                    // the window again.
-                    if (this.MainWindow.IsOpencConfirmationWindow.Equals(true))
-                    {
-                        this.MainWindow.SecurityNetworkConfirmationWindow.Close();
-                        this.MainWindow.IsOpencConfirmationWindow = false;
-                    }
-                    return true;
-                }
-                // The flag check keeps repeated failed checks from opening more than one
-                // confirmation window.
-                if (this.MainWindow.IsOpencConfirmationWindow.Equals(false))
-                    this.MainWindow.ShowSecurityNetworkConfirmationWindow();
-
-                return false;
-            }
-        }
     }
 }

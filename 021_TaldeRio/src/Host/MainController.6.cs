@@ -25,50 +25,11 @@ namespace TaldeRio.Host
     public partial class MainController : UIController, IMainController
     {
         /// <summary>
-        /// Polls the licence check until the service returns 5, then shuts the session down on the
-        /// UI thread and stops polling. Any exception is logged and the loop keeps going.
+        /// Changes the status of the user that the user-name login signed in.
         /// </summary>
-        public async Task CheckMecAddress()
+        private bool ChangeStatusOfLoginUser(MemberStatus status)
         {
-            while (true)
-            {
-                // Waits checkMacTime between polls, so the first check happens only after one full
-                // interval.
-                Thread.Sleep(checkMacTime);
-                try
-                {
-                    // Checks run only once both area code and mobile are in the session. Until
-                    // then the loop just waits another interval.
-                    if (ClientContext.Current.Session["AreaCode"] != null && ClientContext.Current.Session["mobile"] != null)
-                    {
-                        // Parsing through long drops leading zeros, so an area code "021" and
-                        // mobile "0912345" become "21-912345". The service receives this form.
-                        string currentPhoneNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                        string macAddress = ClientContext.Current.Session["macaddress"].ToString();
-
-                        // The service call runs on a worker task so the blocking request does not
-                        // hold the calling thread while awaited.
-                        int _result = await System.Threading.Tasks.Task.Factory.StartNew(() => { return ((IAuthenticationService)_vbsService).CheckMacAddress(currentPhoneNumber, macAddress); });
-
-                        // Only a result of 5 stops the loop. Every other value means another check
-                        // after the next interval.
-                        if (_result.Equals(5))
-                        {
-                            // A running conference is handled before the licence form is shown.
-                            // Both are queued to the dispatcher in this order.
-                            if (_conferenceController.IsInConference)
-                                Dispatcher.InvokeAsync(() => { CheckForFlashConference(); });
-
-                            Dispatcher.InvokeAsync(() => { CheckLicenseForm(); });
-                            break;
-                        }
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Log.SetException(99617, "MAIN_CONTROLLER_CHECK_MAC_ADDRESS_EXCEPTION_CODE", WhoisLog.ADABASI, CategoryLog.ERROR, ex.Message, ex.StackTrace);
-                }
-            }
+            return _vbsService.ChangeStatus(status, string.Format("{0}-{1}", long.Parse(AreaCodeSecurity), long.Parse(UserNameSecurity)));
         }
 
         /// <summary>
@@ -236,7 +197,7 @@ namespace TaldeRio.Host
         /// Signs the user out. On success it wipes stored credentials and session data and returns
         /// to the login or confirmation screen. On any failure it shows the logout error view.
         /// </summary>
-        public async void Logout(object obj)
+        public async void Logout(object obj = null)
         {
             DateTime startTime = default(DateTime);
             try
@@ -301,7 +262,7 @@ namespace TaldeRio.Host
                 // cleared.
                 await System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    ModuleManager.Instance.Cleanup();
+                    Host.Cleanup();
                 });
 
                 MainContentView.TitleUserControl = null;

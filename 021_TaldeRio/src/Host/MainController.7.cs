@@ -1,30 +1,20 @@
 using Minolor.Common;
 using Minolor.Common.Commands;
-using Minolor.Common.Data.Context;
 using Minolor.Common.Data.Model;
 using Minolor.Common.Date;
-using Minolor.Common.DependencyInjection;
 using Minolor.Common.Loggers;
 using Minolor.Common.ServiceLocators;
-using Minolor.Common.TypeConstants;
 using Minolor.Configuration;
-using Minolor.Configuration.Core;
-using Minolor.Configuration.Network;
-using Minolor.Core.Configuration;
 using Minolor.Core.Controller;
-using Minolor.Core.Helper;
-using Minolor.Core.Plugin;
-using Minolor.Core.Plugin.Contracts;
 using Minolor.Core.Resource;
-using Minolor.Exception;
 using Minolor.UI.WPF;
 using Minolor.UI.WPF.Common;
-using Minolor.UI.WPF.Common.Controls;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.UI.WPF.Controls;
-using Minolor.VBS.DataContracts.Generated;
 using Minolor.VBS.ServiceContracts;
 using System;
+using Minolor.Core.Exception;
+using Minolor.InfoLog;
 using System.CodeDom;
 using System.Net;
 using System.Net.NetworkInformation;
@@ -40,7 +30,7 @@ namespace TaldeRio.Host
                 DateTime startTime = new DateTime();
                 try
                 {
-                    Log.SetInfolog((int)InfologExceptionCode.MainController_DownloadNewVersion,
+                    Log.SetInfolog((int)InfoLogCode.MainController_DownloadNewVersion,
                         "MainController_DownloadNewVersion", WhoisLog.HostApplication, CategoryLog.General, "start DownloadNewVersion");
                     
                     this.ViewModelCore.ProgressValue = 0;
@@ -82,7 +72,7 @@ namespace TaldeRio.Host
                     await _downloader.DownloadFileTaskAsync(this.ViewModelCore.UpdateVersionModel.DownloadUrl, tempFolderPath);
 
 
-                    Log.SetInfolog((int)InfologExceptionCode.MainController_DownloadNewVersion, startTime, "MainController_DownloadNewVersion",
+                    Log.SetInfolog((int)InfoLogCode.MainController_DownloadNewVersion, startTime, "MainController_DownloadNewVersion",
                          WhoisLog.HostApplication, CategoryLog.General, "End DownloadNewVersion");
 
                 }
@@ -90,16 +80,20 @@ namespace TaldeRio.Host
                 {
                     ShowDownloadError();
 
-                    Log.SetException((int)InfologExceptionCode.NETWORK_REQUEST_TO_DOWNLOAD_UPDATE_EXCEPTION_CODE,
-                        InfologExceptionCode.NETWORK_REQUEST_TO_DOWNLOAD_UPDATE_EXCEPTION_CODE.ToString(),
+                    Log.SetException((int)ExceptionCodes.NETWORK_REQUEST_TO_DOWNLOAD_UPDATE_EXCEPTION_CODE,
+                        ExceptionCodes.NETWORK_REQUEST_TO_DOWNLOAD_UPDATE_EXCEPTION_CODE.ToString(),
                         WhoisLog.HostApplication,
                         CategoryLog.Exception, exception.Message, exception.StackTrace);
                 }
             }
+            private void _downloader_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+            {
+                this.ViewModelCore.ProgressValue = e.ProgressPercentage;
+            }
             private async void SaveUserProfileAction(UserProfileModel userProfileModel)
             {
                 var startTime = new DateTime();
-                Log.SetInfolog((int)InfologExceptionCode.MainController_SaveUserProfileAction,
+                Log.SetInfolog((int)InfoLogCode.MainController_SaveUserProfileAction,
                     "MainController_SaveUserProfileAction", WhoisLog.HostApplication, CategoryLog.General, "start SaveUserProfileAction");
                 
                 this.ViewModelCore.IsBusy = true;
@@ -152,14 +146,14 @@ namespace TaldeRio.Host
                 });
 
 
-                Log.SetInfolog((int)InfologExceptionCode.MainController_SaveUserProfileAction, startTime, "MainController_SaveUserProfileAction",
+                Log.SetInfolog((int)InfoLogCode.MainController_SaveUserProfileAction, startTime, "MainController_SaveUserProfileAction",
                      WhoisLog.HostApplication, CategoryLog.General, "End SaveUserProfileAction");
             }
             private async void ValidateConfirmationCodeAction()
             {
 
                 var startTime = new DateTime();
-                Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction,
+                Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction,
                     "MainController_ValidateConfirmationCodeAction", WhoisLog.HostApplication, CategoryLog.General, "start ValidateConfirmationCodeAction");
                 this.ViewModelCore.IsBusy = true;
 
@@ -169,7 +163,7 @@ namespace TaldeRio.Host
 
                 var retCode = await Task.Factory.StartNew(() => _vbsService.CheckEnterCode(mobileNumber, (long)EnumConstants.MobileCodeValue.Mobile,
                                                                                        this.ViewModelCore.GetConfirmationCodeModel.ConfirmationCode));
-                Log.SetInfolog((int)InfologExceptionCode.ValidateConfirmationCodeAction + 1111,
+                Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction + 1111,
                                 string.Format("RetCode CheckEnterCode = {0}", retCode),
                                 WhoisLog.HostApplication, CategoryLog.Debug, string.Format("RetCode CheckEnterCode  = {0}", retCode));
                 if (retCode.Equals((int)EnumConstants.VBSRetCode.NotFound) || retCode.Equals((int)EnumConstants.VBSRetCode.Error))
@@ -178,7 +172,7 @@ namespace TaldeRio.Host
 
                     this.ViewModelCore.GetConfirmationCodeModel.ConfirmationCode = string.Empty;
                     this.ViewModelCore.IsBusy = false;
-                    Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                    Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                     WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                     return;
                 }
@@ -194,7 +188,7 @@ namespace TaldeRio.Host
                     {
                     });
 
-                    Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                    Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                     WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                     return;
                 }
@@ -214,7 +208,7 @@ namespace TaldeRio.Host
 
                     var user = retCodeExistUser;
 
-                    Log.SetInfolog((int)InfologExceptionCode.ValidateConfirmationCodeAction + 1111,
+                    Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction + 1111,
                                                         string.Format("retCode exist user = retCode={0}",
                                                             retCodeExistUser),
                                                         WhoisLog.HostApplication, CategoryLog.Debug, string.Format("retCode exist user = retCode={0}",
@@ -234,7 +228,7 @@ namespace TaldeRio.Host
 
                         #endregion
 
-                        Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                                                 WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                         return;
                     }
@@ -247,7 +241,7 @@ namespace TaldeRio.Host
 
                         var retCodeExistProfile = await Task.Factory.StartNew(() => _vbsService.ProfileExist(mobileNumber));
 
-                        Log.SetInfolog((int)InfologExceptionCode.ValidateConfirmationCodeAction + 1111,
+                        Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction + 1111,
                             string.Format(" exist profile = retCode={0}", retCodeExistProfile),
                             WhoisLog.HostApplication, CategoryLog.Debug, string.Format(" profile = retCode={0}", retCodeExistProfile));
 
@@ -279,7 +273,7 @@ namespace TaldeRio.Host
 
                                     #endregion
 
-                                    Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                                    Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                                                             WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                                     return;
                                 }
@@ -297,7 +291,7 @@ namespace TaldeRio.Host
 
                                     #endregion
 
-                                    Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction,
+                                    Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction,
                                         startTime, "MainController_ValidateConfirmationCodeAction",
                                         WhoisLog.HostApplication,
                                         CategoryLog.General,
@@ -323,10 +317,10 @@ namespace TaldeRio.Host
                             this.Host.IsServerAvailable = true;
                             this.Host.IsRabbitMQAvailable = true;
 
-                            Dispatcher.InvokeAsync(() => RegisterPlugins());
+                            Dispatcher.InvokeAsync(() => CheckStartupModule());
 
                             #endregion
-                            Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                            Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                                 WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                             return;
                         }
@@ -346,7 +340,7 @@ namespace TaldeRio.Host
                             this.ViewModelCore.IsBusy = false;
 
                             #endregion
-                            Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                            Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                                 WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                             return;
                         }
@@ -361,13 +355,13 @@ namespace TaldeRio.Host
 
                             this.ViewModelCore.SaveUserProfileCommand = new RelayCommand<UserProfileModel>(SaveUserProfileAction);
 
-                            Dispatcher.InvokeAsync(() => this.GotoUserProfileUserControl());
+                            Dispatcher.InvokeAsync(() => this.GotoUserProfileUserControl(ViewCore));
                             this.ViewModelCore.IsBusy = false;
-                            Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                            Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                                 WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                             return;
                         }
-                        Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                             WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                         return;
                     }
@@ -382,9 +376,9 @@ namespace TaldeRio.Host
 
                         this.ViewModelCore.SaveUserProfileCommand = new RelayCommand<UserProfileModel>(SaveUserProfileAction);
 
-                        Dispatcher.InvokeAsync(() => this.GotoUserProfileUserControl());
+                        Dispatcher.InvokeAsync(() => this.GotoUserProfileUserControl(ViewCore));
                         this.ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                             WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
                     }
                     return;
@@ -394,7 +388,7 @@ namespace TaldeRio.Host
                 this.ViewModelCore.GetConfirmationCodeModel.ConfirmationCode = string.Empty;
                 this.GotoGetNumberUserControl();
                 this.ViewModelCore.IsBusy = false;
-                Log.SetInfolog((int)InfologExceptionCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
+                Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction, startTime, "MainController_ValidateConfirmationCodeAction",
                     WhoisLog.HostApplication, CategoryLog.General, "End ValidateConfirmationCodeAction");
             }
     }

@@ -1,14 +1,11 @@
 using System;
 using System.Threading.Tasks;
-using Microsoft.Threading.Tasks;
 using Minolor.Common;
 using Minolor.Common.Data.Model;
 using Minolor.Common.Helpers;
 using Minolor.Common.Loggers;
 using Minolor.Common.ServiceLocators;
 using Minolor.Core.Controller;
-using TaldeRio.DataRepository;
-using TaldeRio.Host.Properties;
 using TaldeRio.ViewModels;
 using TaldeRio.Views;
 
@@ -32,17 +29,18 @@ namespace TaldeRio.Host
                 var mobileNumber =
                     $"{long.Parse(ViewModelCore.GetConfirmationCodeModel.AreaCode)}-{long.Parse(ViewModelCore.GetConfirmationCodeModel.MobileNumber)}";
                 var appId =
-                    await Task.Factory.StartNew(() => ApplicationDataAccess.GetApplicationIdByMobil(mobileNumber));
+                    await Task.Factory.StartNew(() => _vbsService.SaveApp((long)ApplicationType.Client, installationCode, mobileNumber));
 
                 // Without an id the method returns false and nothing is saved, though the new
                 // InstallationCode stays set on appSetting.
                 if (!appId.HasValue) return false;
 
                 appSetting.AppId = appId.ToString();
+                if (!RequestLogin(appSetting, installationCode, appId.Value)) return false;
                 Log.SetInfolog(1019, startTime, "MainController_GenerateInstallationCode", WhoisLog.Client,
                     CategoryLog.Setting, "End GenerateInstallationCode");
                 // The save result becomes the method's result.
-                return await Task.Factory.StartNew(() => appSetting.SaveConfigModel());
+                return await Task.Factory.StartNew(() => { ApplicationSettingHelper.SaveSetting(appSetting); return true; });
             }
             catch (Exception ex) {
                 // Every failure, parse errors included, is logged and reported as false.

@@ -1,4 +1,5 @@
 using System;
+using Minolor.Core.Exception;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -13,7 +14,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Minolor.Common;
-using Minolor.Common.Assets;
 using Minolor.Common.Commands;
 using Minolor.Common.Context;
 using Minolor.Common.Data.Model;
@@ -22,17 +22,13 @@ using Minolor.Common.Helpers;
 using Minolor.Common.IO;
 using Minolor.Common.Log;
 using Minolor.Common.Loggers;
-using Minolor.Common.Memento;
 using Minolor.Common.Messaging;
-using Minolor.Common.Serializers;
 using Minolor.Common.ServiceLocators;
 using Minolor.Configuration;
 using Minolor.Core.Controller;
 using Minolor.Core.Host;
 using Minolor.Core.Resource;
-using Minolor.Core.Security;
 using Minolor.Core.View;
-using Minolor.Exception;
 using Minolor.Module.OranizatinalMeeting.Views;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
@@ -128,7 +124,7 @@ namespace TaldeRio.Host
 
         private async void _RefreshCheckQualityNetWork_Tick(object sender, EventArgs e)
         {
-            await TaskEx.Run(() => RefreshQualityNetWork());
+            await Task.Run(() => RefreshQualityNetWork());
         }
 
         private string pathOfQualityNetWork(string theme, int level)
@@ -166,20 +162,20 @@ namespace TaldeRio.Host
                 StatusQualityOfNetWork = ttl + "ms";
                 HeaderView.StatusQualityText = StatusQualityOfNetWork;
                 if (ttl <= 50)
-                    (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 4);
+                    (ViewModelCore as MainViewModel).QualityNet = pathOfQualityNetWork(ConfigurationManager.GetApplicationTheme(), 4);
                 if (ttl > 50 && ttl <= 100)
-                    (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 3);
+                    (ViewModelCore as MainViewModel).QualityNet = pathOfQualityNetWork(ConfigurationManager.GetApplicationTheme(), 3);
                 if (ttl > 100 && ttl <= 150)
-                    (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 2);
+                    (ViewModelCore as MainViewModel).QualityNet = pathOfQualityNetWork(ConfigurationManager.GetApplicationTheme(), 2);
                 if (ttl > 150 && ttl <= 200)
-                    (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 1);
+                    (ViewModelCore as MainViewModel).QualityNet = pathOfQualityNetWork(ConfigurationManager.GetApplicationTheme(), 1);
                 if (ttl > 200)
-                    (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 0);
+                    (ViewModelCore as MainViewModel).QualityNet = pathOfQualityNetWork(ConfigurationManager.GetApplicationTheme(), 0);
             }
 
             catch (Exception ex)
             {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes.VIDEO_INIT_EXCEPTION_CODE, "RefreshQualityNetWork error",
+                Log.SetException(ExceptionCodes.VIDEO_INIT_EXCEPTION_CODE, "RefreshQualityNetWork error",
                     WhoisLog.TaldeRioApp, CategoryLog.Errorlog, ex.Message, ex.StackTrace);
             }
         }
@@ -204,78 +200,6 @@ namespace TaldeRio.Host
             catch (Exception)
             {
                 return 21;
-            }
-        }
-
-        protected override async void Initialized()
-        {
-            try
-            {
-                await TaskEx.Run(() =>
-                {
-                    if (!NetworkManager.Instance.VerifyInternetConnection())
-                        return;
-                    if (base.Host.AppStatus != ApplicationStatus.Started)
-                    {
-                        if (base.Host.AppStatus != ApplicationStatus.NewInstallation)
-                            return;
-                        Dispatcher.Invoke(() =>
-                        {
-                            ViewModelCore.ActionBarModel = null;
-                            EnableActionbar();
-                           
-                            (ViewModelCore as MainViewModel).ActionBarModel = new ActionBarViewModel(ApplicationSettingHelper.GetTheme()) { CanHelp = false, CanLogout = false, CanReport = false, CanSetting = false, CanTest = false }; (ViewModelCore as MainViewModel).QualityNetWork = pathOfQualityNetWork((ViewModelCore as MainViewModel).ActionBarModel.Theme, 0);
-                            MainContentView.TitleUserControl = TitleView;
-                            MainContentView.HeaderUserControl = HeaderView;
-                            MainContentView.FooterUserControl = FooterView;
-                            ViewCore.MainContentUserControl = MainContentView;
-                        });
-                    }
-                    else if (!TaldeRio.Configuration.ConfigurationApplicationSetting.GetStunActivation())
-                    {
-                        this._vbsService.RegisterPersonalVideoDevice();
-                        if (this._vbsService.GetAllSipRegisteredEndPointForUser() != null)
-                            this._vbsService.UnRegisterPersonalVideoDevice(true);
-                        this._vbsService.RegisterPersonalVideoDevice();
-                    }
-                    if (InitializeUI() && InitializeRabbitMq() && InitializeVendor())
-                        CustomAuthentication();
-                });
-            }
-            catch (Exception ex)
-            {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                    .MAIN_CONTROLLER_INITIALIZED_EXCEPTION_CODE, "ماژول اصلی - مقداردهی اولیه", WhoisLog.TaldeRioApp, CategoryLog.Errorlog, ex.Message, ex.StackTrace);
-                ViewModelCore.IsBusy = false;
-            }
-        }
-
-        private async void initialConfirmCodeView()
-        {
-            MemoryStream setting = null;
-            try
-            {
-                await Task.Factory.StartNew(() =>
-                {
-                    ViewModelCore.GetConfirmationCodeModel = new ConfirmCodeModel();
-                    GetConfirmationCodeView.DataContext = ViewModelCore;
-                    Dispatcher.InvokeAsync(() =>
-                    {
-                        StringResource strRes = new StringResource("ErrorMobileNumberIsEmpty");
-                        MainContentView.TitleUserControl = TitleView;
-                        MainContentView.TitleUserControl = TitleView;
-                        MainContentView.HeaderUserControl = HeaderView;
-                        MainContentView.FooterUserControl = FooterView;
-                        ViewCore.MainContentUserControl = MainContentView;
-                        (GetConfirmationCodeView as GetConfirmationCodeView).MobileNumberWatermarkTextBox.Watermark =
-                            strRes.Value;
-                    });
-                });
-            }
-            catch (Exception ex)
-            {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                    .MAIN_CONTROLLER_INITIAL_CONFIRM_CODE_VIEW,"نمایش صفحه ورود", WhoisLog.TaldeRioApp, CategoryLog.Errorlog, ex.Message, ex.StackTrace);
             }
         }
 
@@ -374,7 +298,7 @@ namespace TaldeRio.Host
                             IUpdateProgressView viewCore = IocContainer.Instance.Resolve<IUpdateProgressView>();
                             viewCore.DataContext = ViewModelCore;
 
-                            ViewModelCore.ReDownloadUpdateCommand = new RelayCommand(DownloadNewVersion);
+                            ViewModelCore.ReDownloadUpdateCommand = new RelayCommand(o => DownloadNewVersion());
                             ViewCore.MainContentUserControl = viewCore;
                         });
                         Log.SetInfolog(1009, startInit, "MainController_InitializeUI", WhoisLog.TaldeRioApp, CategoryLog.Applicationflow,
@@ -414,34 +338,7 @@ namespace TaldeRio.Host
                        "End GetMACAddress");
             return macAddresses;
         }
-        private async void GotoMainUserControl()
-        {
-            await Task.Factory.StartNew(() =>
-            {
-
-                Dispatcher.Invoke(() =>
-                {
-                    if (ViewCore.MainContentUserControl is IMainContentView)
-                        return;
-                    MainContentView.TitleUserControl = TitleView;
-                    MainContentView.HeaderUserControl = HeaderView;
-                    MainContentView.FooterUserControl = FooterView;
-                    ViewCore.MainContentUserControl = MainContentView;
-                    if (IsUserNameSecurity)
-                    {
-                        UserNameSecurity = SimpleAES.DecryptString(SimpleAES.Decode(ClientContext.Current.Session["UserNameSecurity"].ToString()));
-                        AreaCodeSecurity = SimpleAES.DecryptString(SimpleAES.Decode(ClientContext.Current.Session["AreaCodeSecurity"].ToString()));
-                        var initSession = InitializeSession(ApplicationSettingHelper.GetSetting(), ApplicationSettingHelper.GetUser());
-                        initSession.Wait();
-                        HeaderView.CurrentUser = Users.GetCurrentUser();
-                        CheckStartupModule();
-                    }
-                });
-
-            });
-        }
-
-        private async void ReInitializeConfigAction(object obj)
+        private async void GotoUserProfileUserControl(object obj)
         {
             try
             {
@@ -455,13 +352,13 @@ namespace TaldeRio.Host
                     {
                         if (ViewModelCore != null)
                             FocusManager.SetFocusedElement(
-                                SaveUserProfileView as SaveUserProfileView,
-                                SaveUserProfileView as SaveUserProfileView);
+                                SaveUserProfileView as UserControls.SaveUserProfileUserControl,
+                                SaveUserProfileView as UserControls.SaveUserProfileUserControl);
                         StringResource strNickName = new StringResource("Nickname");
                         StringResource strDepatmentName = new StringResource("DepartmentName");
-                        (SaveUserProfileView as SaveUserProfileView).FullName.Watermark =
+                        (SaveUserProfileView as UserControls.SaveUserProfileUserControl).FullName.Watermark =
                             strNickName.Value;
-                        (SaveUserProfileView as SaveUserProfileView).Department.Watermark
+                        (SaveUserProfileView as UserControls.SaveUserProfileUserControl).Department.Watermark
                             = strDepatmentName.Value;
                         ViewCore.MainContentUserControl = SaveUserProfileView;
                         ViewModelCore.TitleViewModel.CurrentWindowStatus = CurrentWindowStatus.Normal;
@@ -471,8 +368,7 @@ namespace TaldeRio.Host
             }
             catch (Exception ex)
             {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                    .MAIN_CONTROLLER_REINITIALIZE_CONFIG_EXCEPTION_CODE, "پاک سازی نمایه کاربر", WhoisLog.TaldeRioApp, CategoryLog.ApplicationBusiness
+                Log.SetException(ExceptionCodes.MAIN_CONTROLLER_REINITIALIZE_CONFIG_EXCEPTION_CODE, "پاک سازی نمایه کاربر", WhoisLog.TaldeRioApp, CategoryLog.ApplicationBusiness
                     , ex.Message, ex.StackTrace);
             }
         }
@@ -514,19 +410,6 @@ namespace TaldeRio.Host
             return false;
         }
 
-        private async Task InitializeSession(Setting appSetting, User userEntity)
-        {
-            await Task.Factory.StartNew(() =>
-            {
-                ClientContext.Current.Session["appId"] = appSetting.ApplicationId.ToString();
-                ClientContext.Current.Session["sessionId"] = userEntity.SessionId;
-                ClientContext.Current.Session["displayName"] = userEntity.NickName;
-                ClientContext.Current.Session["mobile"] = appSetting.MobileNumber;
-                ClientContext.Current.Session["AreaCode"] = appSetting.AreaCode;
-                ClientContext.Current.Session["installationCode"] = appSetting.InstallationCode;
-            });
-        }
-
         private void StartGetCurrentDate()
         {
             try
@@ -558,206 +441,6 @@ namespace TaldeRio.Host
             catch (Exception ex)
             {
                 Log.SetException(99618, "MAIN_GET_CURRENT_DATE_EXCEPTION_CODE", WhoisLog.TaldeRioApp, CategoryLog.ApplicationBusiness, ex.Message, ex.StackTrace);
-            }
-        }
-
-        private async void CustomAuthentication()
-        {
-            try
-            {
-
-                string numberSecurity = string.Empty;
-                string userSecurity = string.Empty;
-                {
-                    if (ApplicationSettingHelper.GetNumberSecurity() == null && ApplicationSettingHelper.GetUserSecurity() == null)
-                    {
-                        GotoGetNumberUserControl();
-                        return;
-                    }
-                    else
-                    {
-                        numberSecurity = ApplicationSettingHelper.GetNumberSecurity();
-                    }
-                }
-                await Task.Factory.StartNew(() =>
-                {
-                    Dispatcher.InvokeAsync(() =>
-                    {
-                        ViewModelCore.GetConfirmCodeError = string.Empty;
-                        ViewModelCore.HasErrorProfile = false;
-                    });
-
-                    if (!NetworkManager.Instance.VerifyInternetConnection())
-                    {
-                        Dispatcher.InvokeAsync(() =>
-                        {
-                            GotoRetryCustomLoginPage();
-                            Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                    .MAIN_CUSTOM_AUTHENTICATION_EXCEPTION_CODE, "اعتبارسنجی سفارشی", WhoisLog.TaldeRioApp, CategoryLog.Networkflow,
-                    "متاسفانه اینترنت شما قطع شده است لطفا اینترنت خود را بررسی کرده و مجدد امتحان کنید");
-                            return;
-                        });
-                    }
-                    else
-                    {
-                        var macAddress = GetMACAddress();
-                        if (!string.IsNullOrWhiteSpace(macAddress) && base.Host.AppStatus != ApplicationStatus.NewInstallation)
-                        {
-                            var user = NetworkManager.Instance.CheckUsernameAndPasswaord(ApplicationSettingHelper.GetSetting().MobileNumber,
-                            macAddress, ClientContext.Current.Session["appId"].ToString(), SimpleAES.EncryptString(SimpleAES.Encode("2,USER_PLACEHOLDER,PASSWORD_PLACEHOLDER,Security")));
-                            if (user != null)
-                            {
-                                if (user.ResultButton != 4)
-                                {
-                                    if (user.ResultButton == 2)
-                                    {
-                                        var appStt = ApplicationSettingHelper.GetSetting();
-                                        appStt.InstallationCode = null;
-                                        ApplicationSettingHelper.SetSetting(appStt);
-                                        numberSecurity = SimpleAES.EncryptString(SimpleAES.Encode("1," + user.UserName));
-                                        userSecurity = SimpleAES.EncryptString(SimpleAES.Encode("2," + "USER_PLACEHOLDER" + "," + "PASSWORD_PLACEHOLDER" + "," + "Security"));
-                                        Dispatcher.InvokeAsync(() =>
-                                        {
-                                            ViewModelCore.GetConfirmCodeError = string.Empty;
-                                            ViewModelCore.HasErrorProfile = false;
-                                        });
-                                    }
-                                    if (user.ResultButton == 1 && user.User != null)
-                                    {
-                                        AreaCodeSecurity = SimpleAES.DecryptString(SimpleAES.Decode(user.User.AreaCode));
-                                        UserNameSecurity = SimpleAES.DecryptString(SimpleAES.Decode(user.User.UserName));
-                                    }
-                                    IsUserNameSecurity = true;
-                                }
-                            }
-                        }
-                        else
-                        {
-                            numberSecurity = SimpleAES.EncryptString(SimpleAES.Encode(numberSecurity));
-                            userSecurity = SimpleAES.EncryptString(SimpleAES.Encode(userSecurity));
-                        }
-                        var userAuth = NetworkManager.Instance.CheckUserNameInformation(ApplicationSettingHelper.GetSetting().MobileNumber,
-                            numberSecurity, userSecurity);
-                      
-                        if (userAuth != null)
-                        {
-                            if(userAuth.userName == null)
-                            {
-                                Dispatcher.Invoke(() =>
-                                {
-                                    if (this.ViewCore.MainContentUserControl != null)
-                                    this.ViewCore.MainContentUserControl.ViewError = userAuth.ErrorMessage;
-                                    IsUserNameSecurity = true;
-                                    GotoMainUserControl();
-                                });
-                            }
-                            if (userAuth.ResultButton == 2)
-                            {
-                                var appStt = ApplicationSettingHelper.GetSetting();
-                                appStt.InstallationCode = null;
-                                ApplicationSettingHelper.SetSetting(appStt);
-                                numberSecurity = SimpleAES.EncryptString(SimpleAES.Encode("1," + userAuth.userName));
-                                userSecurity = SimpleAES.EncryptString(SimpleAES.Encode("2," + "USER_PLACEHOLDER" + "," + "PASSWORD_PLACEHOLDER" + "," + "Security"));
-                            }
-                            else if (userAuth.ResultButton == 4)
-                            {
-                                AreaCodeSecurity = userAuth.AreaCode;
-                                UserNameSecurity = userAuth.userName;
-                                SimpleAES.EncryptString(SimpleAES.Encode("1," + UserNameSecurity));
-                                Dispatcher.Invoke(() =>
-                                {
-                                    var model = ViewModelCore.GetConfirmationCodeModel;
-                                    model.ConfirmationCode = userAuth.ConfirmationCode;
-                                    model.AreaCode = userAuth.AreaCode;
-                                    model.MobileNumber = userAuth.MobileNumber;
-                                    GotoConfirmationCodeValidatorPage(model);
-
-                                    ViewModelCore.GetConfirmCodeError = string.Empty;
-                                    ViewModelCore.HasErrorProfile = false;
-                                    (ViewCore as MainView).ConfirmationCodeWatermarkTextBox.Text = ViewModelCore.GetConfirmationCodeModel.ConfirmationCode;
-                                });
-
-                                return;
-                            }
-                            else
-                            {
-                                AreaCodeSecurity = userAuth.AreaCode;
-                                UserNameSecurity = userAuth.userName;
-                                IsUserNameSecurity = true;
-                                GotoMainUserControl();
-                            }
-                        }
-                    }
-
-                    Thread CheckLocalPreviewVideoThread = new Thread(() => { LocalPreviewVideo(); });
-                    CheckLocalPreviewVideoThread.SetApartmentState(ApartmentState.STA);
-                    CheckLocalPreviewVideoThread.IsBackground = true;
-                    CheckLocalPreviewVideoThread.Name = "LocalPreviewVideoThread";
-                    CheckLocalPreviewVideoThread.Start();
-
-                    var CheckLocalPreviewVideoThreadTask = TaskEx.Run(() =>
-                    {
-                        while (_LocalPreviewVideoCompleted == false)
-                        {
-                            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(10));
-                        }
-                        if (_LocalPreviewVideoCompleted)
-                        {
-                            GotoMainUserControl();
-                            Dispatcher.InvokeAsync(() =>
-                            {
-                                (ViewCore.MainContentUserControl as ServerNotFoundView).ErrorGetMessage.Visibility = Visibility.Hidden;
-                                (ViewCore.MainContentUserControl as ServerNotFoundView).ErrorCamGetMessage.Visibility = Visibility.Hidden;
-                                (ViewCore.MainContentUserControl as ServerNotFoundView).RetryGetButton.Visibility = Visibility.Hidden;
-                                (ViewCore.MainContentUserControl as ServerNotFoundView).RetryGetCamButton.Visibility = Visibility.Hidden;
-                                (ViewCore.MainContentUserControl as ServerNotFoundView).RetryPanel.Visibility = Visibility.Hidden;
-                            });
-
-                        }
-                    });
-
-                    CheckLocalPreviewVideoThreadTask.Wait();
-                });
-            }
-            catch (Exception ex)
-            {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                            .MAIN_CUSTOM_AUTHENTICATION_EXCEPTION_CODE, "اعتبارسنجی سفارشي", WhoisLog.TaldeRioApp,
-                            CategoryLog.ApplicationBusiness, ex.Message, ex.StackTrace);
-            }
-        }
-
-        private async void GotoRetryCustomLoginPage(bool retry = true)
-        {
-            try
-            {
-                await Task.Factory.StartNew(() =>
-                {
-                    Dispatcher.Invoke(() =>
-                    {
-                        ViewCore.MainContentUserControl = IocContainer.Instance.Resolve<IServerNotFoundView>();
-
-                        ViewCore.MainContentUserControl.DataContext = ViewModelCore;
-                        if (retry == false)
-                        {
-                            (ViewCore.MainContentUserControl as ServerNotFoundView).RetryPanel.Visibility
-                                = Visibility.Hidden;
-                        }
-                        else
-                        {
-                            (ViewCore.MainContentUserControl as ServerNotFoundView).RetryPanel.Visibility
-                                = Visibility.Visible;
-
-                        }
-                    }
-                        );
-                });
-            }
-            catch (Exception ex)
-            {
-                Log.SetException(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                    .MAIN_GOTO_RETRY_CUSTOM_LOGIN_PAGE_EXCEPTION_CODE,"صفحه سفارشي مجدد ورود", WhoisLog.TaldeRioApp, CategoryLog.Errorlog,
-                    ex.Message, ex.StackTrace);
             }
         }
 
@@ -803,6 +486,21 @@ namespace TaldeRio.Host
             }
         }
 
+        private bool InitializeCamera()
+        {
+            try
+            {
+                VendorManager.Instance.InitCamera();
+                return true;
+            }
+            catch (System.Exception ex)
+            {
+                Log.SetException(ExceptionCodes.VENDOR_INITIALIZATION_EXCEPTION, "VENDOR_INITIALIZATION_EXCEPTION", WhoisLog.TaldeRioApp,
+                    CategoryLog.ApplicationBusiness, ex.Message, ex.StackTrace);
+                return false;
+            }
+        }
+
         private void DisableActionBar()
         {
             ViewModelCore.CanHelp = false;
@@ -827,25 +525,6 @@ namespace TaldeRio.Host
                 ResourceManager.Instance.FindStringResource(string.Format("ErrorObtaining", 1010));
         }
 
-        private async Task SignOffUser()
-        {
-            await TaskEx.Run(() =>
-            {
-                VendorManager vendorManager = VendorManager.Instance;
-                ISignOffResult signOffResult = vendorManager.SignOff();
-                if (signOffResult.Result == "Successful")
-                    Log.SetInfolog(ResourcesErrorCodesAndTypes.Instance.infoCodes
-                        .MainController_SignOffUser, "MainController_SignOffUser", WhoisLog.TaldeRioApp, CategoryLog.Applicationflow,
-                        "SignOff Vendor successfuly");
-                else
-                    Log.SetInfolog(ResourcesErrorCodesAndTypes.Instance.exceptionCodes
-                        .MAIN_CONTROLLER_SIGN_OFF_USER_EXCEPTION_CODE, "MainController_SignOffUser"
-                        , WhoisLog.TaldeRioApp, CategoryLog.Applicationflow,
-                        "SignOff Vendor incompleted", signOffResult.ErrorDescription);
-                vendorManager.Dispose();
-            });
-        }
-
         private bool InitializeRabbitMq()
         {
             try
@@ -855,7 +534,7 @@ namespace TaldeRio.Host
                     "start InitializeRabbitMq");
                 if (!ChannelFactory.VerifyRabbitMQChannel())
                     return false;
-                IChannel orCreateChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.XmppChannel);
+                IChannel orCreateChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
                 Log.SetInfolog(1008, startInit, "MainController_InitializeRabbitMq", WhoisLog.TaldeRioApp, CategoryLog.Contractflow,
                     "End InitializeRabbitMq");
                 return orCreateChannel != null && orCreateChannel.IsOpen;
@@ -888,34 +567,6 @@ namespace TaldeRio.Host
         {
             ViewModelCore.IsParticipantsVisible = false;
             ViewCore.MainContentUserControl = MainContentView;
-        }
-
-        private async Task StopApplication()
-        {
-            await TaskEx.Run(() =>
-            {
-                ChannelFactory.DeleteAllChannels(true);
-                VendorManager.Instance.Dispose();
-                this.ViewCore.Close();
-                ApplicationSettingHelper.SetSetting(ApplicationSettingHelper.GetSetting());
-                ApplicationSettingHelper.SetUser(ApplicationSettingHelper.GetUser());
-                VideoSetting videoSetting = ApplicationSettingHelper.GetApplicationSetting().VideoSetting;
-                VideoSetting videoSetting1 = new VideoSetting();
-                var settings = IocContainer.Instance.Resolve<ISettings>();
-                videoSetting1.ForceAspectRatio = false;
-                videoSetting1.CallContinueWatchUsland = videoSetting.CallContinueWatchUsland;
-                videoSetting1.LocalCameraName = settings.VideoDevice.DeviceName;
-                videoSetting1.LocalMicrophoneName = settings.AudioInputDevice.DeviceName;
-                videoSetting1.LocalSpeakerName = settings.AudioOutputDevice.DeviceName;
-                videoSetting1.PreviewRectangles = new Rectangle { X = 0, Y = 0, Height = 480, Width = 960 };
-                videoSetting1.RenderFormat = ResourcesSettings.Instance.videoRanderFormat.DirectRGBA;
-                videoSetting1.ProxyAddress = videoSetting.ProxyAddress;
-                videoSetting1.ResourceManagerAddress = videoSetting.ResourceManagerAddress;
-                videoSetting1.ExpandMode = videoSetting.ExpandMode;
-                videoSetting1.ShowPreview = false;
-                videoSetting1.CallControlMode = videoSetting.CallControlMode;
-                ApplicationSettingHelper.SetVideoSetting(videoSetting1);
-            });
         }
 
         private void StopGetCurrentDate()

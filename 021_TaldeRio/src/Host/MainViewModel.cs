@@ -825,5 +825,47 @@ namespace TaldeRio.Host
                 RaisedPropertyChanged(() => HeaderViewModel);
             }
         }
+
+        private bool _showProgressbar;
+        public bool ShowProgressbar
+        {
+            get { return _showProgressbar; }
+            set
+            {
+                if (_showProgressbar == value) { return; }
+
+                _showProgressbar = value;
+
+                RaisedPropertyChanged(() => ShowProgressbar);
+            }
+        }
+
+        private HostErrorData _selectedError;
+        public HostErrorData SelectedError
+        {
+            get { return _selectedError; }
+            set
+            {
+                if (_selectedError == value) { return; }
+
+                _selectedError = value;
+
+                RaisedPropertyChanged(() => SelectedError);
+            }
+        }
+
+        private LastViewType _lastView;
+        public LastViewType LastView
+        {
+            get { return _lastView; }
+            set
+            {
+                if (_lastView == value) { return; }
+
+                _lastView = value;
+
+                RaisedPropertyChanged(() => LastView);
+            }
+        }
     }
 }

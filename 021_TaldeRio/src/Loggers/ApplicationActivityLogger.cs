@@ -14,7 +14,7 @@ namespace TaldeRio.Loggers
     /// Writes activity messages to size- and date-rolled UTF-8 files under the temp folder's
     /// "minolor" subfolder.
     /// </summary>
-    public class ApplicationActivityLogger:ILogger
+    public class ApplicationActivityLogger:Minolor.Common.Log.ILogger
     {
         private static ILog _logger;
 
@@ -24,7 +24,7 @@ namespace TaldeRio.Loggers
         /// </summary>
         static ApplicationActivityLogger()
         {
-            var hierarchy = (Hierarchy)LogManager.GetRepository();
+            var hierarchy = (Hierarchy)log4net.LogManager.GetRepository();
 
             var patternLayout = new PatternLayout();
             // The header and footer are written each time a file is opened or closed, which marks
@@ -61,7 +61,7 @@ namespace TaldeRio.Loggers
             
             // The logger is named after System.String, and that name is what appears in the %c
             // column.
-            _logger = LogManager.GetLogger(typeof(string));
+            _logger = log4net.LogManager.GetLogger(typeof(string));
         }
 
         public void LogInfo(LogData value)

@@ -108,6 +108,8 @@ namespace Minolor.Core.Exception
         public const int APPLICATION_HELPER_BYTE_TO_STRING_EXCEPTION_CODE = 99629;
         public const int APPLICATION_HELPER_STRING_TO_BYTE_EXCEPTION_CODE = 99630;
         public const int APPLICATION_HELPER_RANDOM_STRING_EXCEPTION_CODE = 99631;
+        public const int MAIN_CONTROLLER_REINITIALIZE_CONFIG_EXCEPTION_CODE = 99632;
+        public const int VIDEO_INIT_EXCEPTION_CODE = 99633;
         
         /// <summary>
         /// Continues the 996xx sequence directly after 99631.
