@@ -2,19 +2,14 @@ namespace Minolor.UI.WPF.Common
 {
     /// <summary>
     /// The conference controller's state: idle, signing in to the video service for a call or a
-    /// room, calling, waiting, in a conference, leaving.
+    /// room, calling, waiting, in a conference, leaving. The code sets and reads some states under
+    /// more than one name (the idle state as None, Idle, Free, Unauthorized, ...; a join as
+    /// "Reserving..." when it starts and "LoginToVendor..." when the sign-in answers): those names
+    /// are one value.
     /// </summary>
     public enum ConferenceStatus
     {
         None,
-        Normal,
-        Off,
-        Free,
-        Idle,
-        IdleState,
-        IsIdleState,
-        NotAttend,
-        Unauthorized,
         LoginFailed,
         PahChannelCreated,
         Disconnected,
@@ -25,31 +20,39 @@ namespace Minolor.UI.WPF.Common
         LoginToVendorJoinToMeeting,
         LoginToVendorJoinToOwnRoom,
         LoginToVendorJoinToRoom,
-        ReservingCoworker,
-        ReservingCallCenter,
-        JoiningToMeetingRoom,
-        JoinningCallCenterConference,
-        WaitingForJoinToRoom,
-        WaitingForSelfJoinToRoom,
-        WaitingForOperator,
         WaitingForSelfOperator,
         CallMe,
-        CallMeRequesting,
         Calling,
-        CallingToDynamicGroup,
-        DirectCalling,
-        OutgoingCall,
         IncomingCall,
-        Inviting,
         Recalling,
         ConferenceStarted,
-        InConference,
         BriefingRoom,
         PointToPointConference,
         MCU,
         InMCUConference,
         MCU2P2P,
         InBreak,
-        Leaving
+        Leaving,
+        Normal = None,
+        Off = None,
+        Free = None,
+        Idle = None,
+        IdleState = None,
+        IsIdleState = None,
+        NotAttend = None,
+        Unauthorized = None,
+        ReservingCoworker = LoginToVendorJoinToOwnRoom,
+        ReservingCallCenter = LoginToVendorJoinToCallCenterRoom,
+        JoiningToMeetingRoom = LoginToVendorJoinToMeeting,
+        JoinningCallCenterConference = LoginToVendorCallToOperator,
+        WaitingForJoinToRoom = LoginToVendorJoinToRoom,
+        WaitingForSelfJoinToRoom = LoginToVendorJoinToOwnRoom,
+        WaitingForOperator = LoginToVendorCallToOperator,
+        CallMeRequesting = LoginToVendorForCall,
+        CallingToDynamicGroup = LoginToVendorCallToOperator,
+        DirectCalling = CallMe,
+        OutgoingCall = LoginToVendorForCall,
+        Inviting = LoginToVendorInviteToRoom,
+        InConference = ConferenceStarted
     }
 }

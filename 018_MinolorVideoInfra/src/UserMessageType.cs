@@ -244,6 +244,21 @@ namespace Minolor.VideoInfra
         USER_MESSAGE_TYPE_QUEUE_FATAL_ERROR,
 
         /// <summary>
+        /// Messages of the video service's redial, invitation and participant notices, as the
+        /// conference controller reads them.
+        /// </summary>
+        RedirectToVendor,
+        InviteFailure,
+        InviteSuccessful,
+        ParticipantLogout,
+        ParticipantLogin,
+        ReconnectFailed,
+        RedialFromVendor,
+        Redial,
+        CommandNotPermitted,
+        GuestFailedToSignIn,
+
+        /// <summary>
         /// This must stay last. As the final member its value equals the number of real message
         /// types.
         /// </summary>

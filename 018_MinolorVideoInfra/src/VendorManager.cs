@@ -103,6 +103,23 @@ namespace Minolor.VideoInfra
         }
 
         /// <summary>
+        /// The user and room of the last join-room request; a later room switch reuses the user.
+        /// </summary>
+        public static string UserName { get; set; }
+
+        public static string RoomID { get; set; }
+
+        /// <summary>
+        /// The room the main video window shows (ChangeRoomModeEvent.MCURoom or P2PRoom) and the two
+        /// parties of a point-to-point chat.
+        /// </summary>
+        public string MainWindowSource { get; set; }
+
+        public string SenderName { get; set; }
+
+        public string ReceiverName { get; set; }
+
+        /// <summary>
         /// Reflects only the last StartVendor outcome. StopVendor and Uninitialize do not reset it,
         /// so it can still be true after the vendor is stopped.
         /// </summary>

@@ -24,8 +24,6 @@ namespace Minolor.UI.WPF.Common.Controllers
 
         ConferenceStatus Status { get; }
 
-        long ConferenceId { get; }
-
         int GetWidth { get; }
 
         new IConferenceView ViewCore { get; }
@@ -35,8 +33,6 @@ namespace Minolor.UI.WPF.Common.Controllers
         IWindowShareBehavior WindowShareBehavior { get; }
         #endregion
         #region Methods
-
-        IEnumerable<Participant> GetParticipants();
 
         void JoinToOwnRoom(long groupId);
 
@@ -53,8 +49,6 @@ namespace Minolor.UI.WPF.Common.Controllers
         void CancelCallToCallCenter(Action completed);
 
         void LeaveConference();
-
-        void ClearConference();
 
         void MuteMicrophone();
 

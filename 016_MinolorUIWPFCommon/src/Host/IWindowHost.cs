@@ -89,6 +89,16 @@ namespace Minolor.Core.Host
         void SetConferenceStateTime();
 
         void HideQuitConferenceWindow();
+
+        /// <summary>
+        /// Runs the action on the UI dispatcher at the given priority; owner is the caller.
+        /// </summary>
+        void RunOnDispatcherPriority(object owner, Action action, ActionPriority priority);
+
+        /// <summary>
+        /// Closes the panel that the owner (a controller) has open in the main window.
+        /// </summary>
+        void CloseClientBasePanel(object owner);
         #endregion
     }
 }

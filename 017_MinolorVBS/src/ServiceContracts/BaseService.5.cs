@@ -265,6 +265,15 @@ namespace Minolor.VBS.ServiceContracts
         #endregion
 
         /// <summary>
+        /// The direct call as the conference controller asks for it: the caller's number and
+        /// session, the callee's number and the group, on the same assignUserConference operation.
+        /// </summary>
+        public AssignUserDirectCallResponse DirectCallToMember(AssignUserDirectCallRequest request)
+        {
+            return DirectCall(request.CallerMobileNo, request.CalleeMemberMobile, request.CallerUserSessionId, request.CalleeConferenceId);
+        }
+
+        /// <summary>
         /// Places a direct call by assigning caller and callee to a conference. Unlike the meeting
         /// and room methods, the server's own reason code is kept on failure.
         /// </summary>

@@ -11,6 +11,7 @@ namespace Minolor.VBS.ServiceContracts
         JoinOwnRoomResponse JoinToOwnRoom(string mobile, long sessionId, long groupId);
         JoinToRoomResponse JoinToMemberRoom(string roomOwner, string participantNumber, long groupId);
         AssignUserDirectCallResponse DirectCall(string caller, string callee, long sessionId, long groupId);
+        AssignUserDirectCallResponse DirectCallToMember(AssignUserDirectCallRequest request);
         InviteResponse Invite(IEnumerable<string> mobileNumberList, string mobileNumberOwnRoom, long groupId);
         int LeaveConference(string mobile, long scheduleId, int participantId);
         int SendRabbitMQ(string mobileNumberCallee);

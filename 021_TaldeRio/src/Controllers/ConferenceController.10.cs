@@ -3,45 +3,24 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Microsoft.Runtime.CompilerServices;
-using Minolor.Client.Module.Conference;
 using Minolor.Common;
 using Minolor.Common.Collections;
 using Minolor.Common.Commands;
-using Minolor.Common.ConfigurableParameters;
 using Minolor.Common.Context;
 using Minolor.Common.IO;
 using Minolor.Common.Log;
 using Minolor.Common.Loggers;
-using Minolor.Common.Math;
-using Minolor.Common.Net;
-using Minolor.Common.ParamChecker;
-using Minolor.Common.Reflection;
-using Minolor.Common.Security;
 using Minolor.Common.ServiceLocators;
-using Minolor.Common.Time;
 using Minolor.Configuration;
 using Minolor.Core;
-using Minolor.Core.ComponentInterfaces;
-using Minolor.Core.ComponentInterfaces.Reactors;
 using Minolor.Core.Controller;
 using Minolor.Core.Resource;
-using Minolor.Exception;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
 using Minolor.VBS;
-using Minolor.VBS.ConferenceController.Cache;
 using Minolor.VBS.DataContracts;
-using Minolor.VBS.RestClient.Conference;
 using Minolor.VBS.ServiceContracts;
-using Minolor.VBS.UIPresentationModel.Module.Conference;
-using Minolor.VBS.UIPresentationModel.UserRegistration;
-using Minolor.VideoInfra.Events;
-using Minolor.VideoInfra.Events.SFUEvents;
-using Minolor.VideoInfra.Notifiers;
-using Minolor.VideoInfra.Notifiers.Interface;
 using TaldeRio.ViewModels;
-using MembershipChangeAction = Minolor.VBS.DataContracts.MembershipChangeAction;
 
 namespace TaldeRio.Controllers
 {   
@@ -49,7 +28,7 @@ namespace TaldeRio.Controllers
     {
 	
 
-        public async void DirectCallToMember(string memberNumber, long groupId, string memberName)
+        public async void DirectCallToMember(string memberNumber, string memberName, long groupId)
         {
             try
             {                
@@ -63,7 +42,7 @@ namespace TaldeRio.Controllers
                     RedialCount = 0;
                     // This is awaited so the call-back timer is handled before Status changes to
                     // OutgoingCall.
-                    await  Task.Factory.StartNew(() => DirectCallBackPartyTimer(false));
+                    await  Task.Factory.StartNew(() => StopLoginToVendorTimer());
                     _calleeMobileNumber = memberNumber;
                     Status = ConferenceStatus.OutgoingCall;
                     LogInfo("وضعیت کنفرانس به در حال تماس تغییر کرد");
@@ -81,7 +60,7 @@ namespace TaldeRio.Controllers
                             string.Format(
                                 "اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.",
                                 "ConferenceController , DirectCallToMember ", "args", mobileNumber)));
-                        throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                        throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
                     }
 
                    
@@ -89,7 +68,7 @@ namespace TaldeRio.Controllers
 
                     // Asks the service whether the caller's line is clean before any assignment. A
                     // false result puts the controller back to Idle and stops the call.
-                    var statusChanged = await Task.Factory.StartNew(() => _vbsService.IsLineClean(long.Parse(ClientContext.Current.Session["mobile"] + ""), sessionId));
+                    var statusChanged = await Task.Factory.StartNew(() => _vbsService.ChangeStatus(MemberStatus.Busy, mobileNumber));
 
                     if (!statusChanged)
                     {
@@ -120,6 +99,7 @@ namespace TaldeRio.Controllers
                         {
                             CallerMobileNo = mobileNumber.ToString(),
                             CallerUserSessionId = long.Parse(sessionId.ToString()),
+                            CalleeMemberMobile = memberNumber,
                             CalleeConferenceId = groupId
                         }));
 
@@ -144,8 +124,7 @@ namespace TaldeRio.Controllers
 
                                     // The busy tone starts before each wait. In this method it is
                                     // stopped only in the catch block.
-                                    Recorder.GetInstance()
-                                            .PlaySoundLoop(TaldeRioConstants.CalleeBusy);
+                                    PlayLoopingSound(TaldeRioConstants.CalleeBusy);
 
                                     // DirectCallBusyWaitDelay is in seconds: a value of 5 sleeps
                                     // 5000 ms. The sleep runs on a pool thread inside StartNew, so
@@ -233,7 +212,7 @@ namespace TaldeRio.Controllers
                         "Start User authentication launched video");
                     // Authentication runs on a pool thread. The login timer and the dial window
                     // are started only when it returns true.
-                    var res1 = await Task.Factory.StartNew(() => AuthenticateClientAsSoonAsRequested(directCallAssignedUser.AssignedUserModel.UniqueIdentifier + "", ClientStatus.DirectCall, CurrentMappedUserId.Value, null));
+                    var res1 = await Task.Factory.StartNew(() => LoginToVendor());
 
                     if (res1)
                     {
@@ -256,7 +235,7 @@ namespace TaldeRio.Controllers
                 }
 
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 // Any exception stops the busy tone, which may still be looping from the retry
                 // wait. The exception is then only logged; nothing is shown to the user.
@@ -301,7 +280,7 @@ namespace TaldeRio.Controllers
                            "اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.",
                            "ConferenceController , CallToOperator ", "args", mobileNumber));
 
-                    throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                    throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
                 }
                 long sessionId = long.Parse(ClientContext.Current.Session["sessionId"].ToString());
                 var callToOperatorResponseTask =

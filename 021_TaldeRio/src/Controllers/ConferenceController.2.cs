@@ -20,10 +20,7 @@ using Minolor.UI.WPF.Common.Models;
 using Minolor.UI.WPF.Controls;
 using Minolor.VideoInfra;
 using Minolor.VideoInfra.Models;
-using CameraSharing;
-using Minolor.Configuration.Server;
 using Minolor.Configuration;
-using Minolor.Configuration.Models;
 
 namespace TaldeRio.Controllers
 {
@@ -92,7 +89,8 @@ namespace TaldeRio.Controllers
                     _clientSideRecorderController.recordMicrophone = settingsHelper.GetSetting().CanRecordMicrophone;
                     // Captures the area of MediaRectangle, using its current size and position on
                     // screen.
-                    _clientSideRecorderController.StartRecording(saveFileDialog.FileName, "Minolor Conference Window", ViewCore.MediaRectangle.Width, ViewCore.MediaRectangle.Height, ViewCore.MediaRectangle.Top, ViewCore.MediaRectangle.Left,  microphone, speaker);
+                    var mediaRectangle = (System.Drawing.Rectangle)ViewCore.MediaRectangle;
+                    _clientSideRecorderController.StartRecording(saveFileDialog.FileName, "Minolor Conference Window", mediaRectangle.Width, mediaRectangle.Height, mediaRectangle.Top, mediaRectangle.Left,  microphone, speaker);
                 }
             }
         }
@@ -111,9 +109,9 @@ namespace TaldeRio.Controllers
                                        ViewModelCore.IsOtherShareAvailable = true;
                                        ViewModelCore.IsShareWindowPanelOpen = false;
                                        ViewModelCore.IsShareWindowDesktopOpen = false;
-                                       ViewModelCore.ShareWindowCommand = new RelayCommand(ShareWindowAction);
+                                       ViewModelCore.ShareWindowCommand = new RelayCommand(o => ShareWindows());
                                        ViewModelCore.SelectShareWindowCommand = new RelayCommand(SelectShareWindowAction);
-                                       ViewModelCore.ShareWindowDesktopCommand = new RelayCommand(ShareWindowDesktopAction);
+                                       ViewModelCore.ShareWindowDesktopCommand = new RelayCommand(o => ShareDeskTopModel());
                                        ViewModelCore.SelectShareUrlWindowCommand = new RelayCommand<string>(OpenShareWindowInConferenceAction);
                                        
                                        ViewModelCore.IsRecordingAvalaible = true;
@@ -199,7 +197,7 @@ namespace TaldeRio.Controllers
             // Log entries are written both before and after the call-me request, so the log shows
             // whether the send finished.
             LogManager.Instance.LogInfo(new LogData("organizationalmeeting", string.Format("{0}", "ارسال callme به کاربر آغاز شد")));
-            RabbitMQChannel vbsChannel = (RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.VBS);
+            RabbitMQChannel vbsChannel = (RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
             
             vbsChannel.SendCallMeRequest(_incommingCallResponseMessage.SenderNumber.ToString());
             LogManager.Instance.LogInfo(new LogData("organizationalmeeting", string.Format("{0}", "ارسال callme به کاربر انجام شد")));
@@ -346,7 +344,7 @@ namespace TaldeRio.Controllers
                 }
                 return _chatParticipantResolver.ResolveURI(p);
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 // Any failure is logged, and an empty destination is returned instead of throwing.
                 Log.SetException(96006, "ERROR GETTING THE DESTINATION NUMBER", WhoisLog.Client, CategoryLog.UserInterface, exception.Message, exception.StackTrace);
@@ -400,10 +398,10 @@ namespace TaldeRio.Controllers
                 case LayoutPreviewMode.PIP:
                     SetPIPPreviewMode();
                     break;
-                case LayoutPreviewMode.Dock:
+                case LayoutPreviewMode.DOCK:
                     SetDockPreviewMode();
                     break;
-                case LayoutPreviewMode.None:
+                case LayoutPreviewMode.NONE:
                     SetNonePreviewMode();
                     break;
             }
@@ -477,70 +475,13 @@ namespace TaldeRio.Controllers
                 // bool.
                 return VendorManager.Instance.Login(loginData);
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Log.SetException(97086, "VENDOR_LOGIN_EXCEPTION_CODE", WhoisLog.Client, CategoryLog.VendorService, exception.Message, exception.StackTrace);
                 return false;
             }
         }
 
-        private async void ShareWindowAction(object obj)
-        {
-            // The panel is toggled on the UI thread first. The vendor is then queried, and the
-            // list is filled in a second dispatcher call.
-            await Dispatcher.InvokeAsync(() =>
-            {
-                ViewModelCore.IsShareWindowPanelOpen = !ViewModelCore.IsShareWindowPanelOpen;
-            }
-            );
-
-            var config = Minolor.Configuration.Server.ConfigService.Instance.GetConfig<TakeAllServerConfig>();
-            WindowDesktopModel desktopModel = VendorManager.Instance.GetWindowsAndDesktops();
-            await Dispatcher.InvokeAsync(() =>
-            {
-                
-                 ViewModelCore.WindowDesktopModels.Clear();
-                 // The default is one more than the window count. A configured
-                 // MaximumItemCountInPresentationList replaces it, and int.Parse throws if that
-                 // value is not a number.
-                 int itemCount = desktopModel.SysWindowIds.Count() + 1;
-                if (config != null)
-                {
-                    if (config.MaximumItemCountInPresentationList != null)
-                    {
-                        itemCount = int.Parse(config.MaximumItemCountInPresentationList);
-                    }
-                }
-                // With more than one window the loop runs to itemCount, which is either the window
-                // count plus one or the configured maximum. With zero or one window it runs over
-                // exactly the windows present.
-                for (int i = 0; i < (desktopModel.SysWindowIds.Count() > 1 ? itemCount : desktopModel.SysWindowIds.Count()); i++)
-                {
-                    ViewModelCore.WindowDesktopModels.Add(new WindowDesktopAppModel
-                    {
-                        Pointer = desktopModel.SysWindowIds.ToArray()[i],
-                        ImageSource = desktopModel.Images.ToArray()[i],
-                        Title = desktopModel.WindowTitles.ToArray()[i],
-                        IsDesktop = false
-                    });
-                }
-                // The desktop entry is appended after the windows, so it is always the last item.
-                // Its image is the last one in Images.
-                ViewModelCore.WindowDesktopModels.Add(new WindowDesktopAppModel
-                {
-                    Pointer = null,
-                    ImageSource = desktopModel.Images.Last(),
-                    Title = ResourceManager.Instance.FindStringResource("DesktopShareCaption")
-                    ,
-                    IsDesktop = true
-                });
-            }
-                );
-            
-            // Runs after the awaited dispatcher call, so the list has already been rebuilt and the
-            // selection lands on the desktop entry.
-            ViewModelCore.SelectedWindowDesktopModel = ViewModelCore.WindowDesktopModels.Last();
-        }
 
         private void SelectShareWindowAction(object obj)
         {
@@ -650,61 +591,6 @@ namespace TaldeRio.Controllers
             _conferenceEndCallback = callback;
         }
 
-        private async void ShareWindowDesktopAction(object obj)
-        {
-            await Dispatcher.InvokeAsync(() =>
-            {
-                ViewModelCore.IsShareWindowDesktopOpen = true;
-                ViewModelCore.IsShareWindowPanelOpen = false;
-            });
-            WindowDesktopModel desktopModel = VendorManager.Instance.GetWindowsAndDesktops();
-            await Dispatcher.InvokeAsync(() =>
-            {
-                ViewModelCore.DesktopModels.Clear();
-            
-            for (int i = 0; i < desktopModel.SysDesktopIds.Count(); i++)
-            {
-                ViewModelCore.DesktopModels.Add(new WindowDesktopAppModel
-                {
-                    Pointer = desktopModel.SysDesktopIds.ToArray()[i],
-                    ImageSource = desktopModel.Images.ToArray()[i],
-                    Title = desktopModel.WindowTitles.ToArray()[i],
-                    IsDesktop = true
-                });
-            }
-
-                var ccConfig = Minolor.Configuration.Server.ConfigService.Instance.GetConfig<CallCenterServerConfig>();
-                var globalConfig = Minolor.Configuration.Server.ConfigService.Instance.GetConfig<GlobalConfig>();
-                ViewModelCore.CameraShareModels.Clear();
-                // A camera entry is enabled only when both the call center config and the global
-                // config are enabled.
-                foreach (ClientCameraConfig config in ccConfig.ClientCameraConfigs)
-                {
-                    ViewModelCore.CameraShareModels.Add(new CameraWindowModel
-                    {
-                        Camera = config.CameraName,
-                        IP = config.IP,
-                        Port = MediaCameraService.Models.CameraServiceInfo.Port,
-                        UserName = config.UserName,
-                        Password = config.Password,
-                        Enabled = ccConfig.Enabled && globalConfig.Enabled
-                    });
-                }
-            }
-                
-                );
-           
-            // After the lists are rebuilt, the first desktop is shared straight away. With no
-            // desktops, nothing is shared.
-            ViewModelCore.SelectedWindowDesktopModel = ViewModelCore.DesktopModels.FirstOrDefault();
-
-            if (ViewModelCore.SelectedWindowDesktopModel == null)
-            {
-                return;
-            }
-
-            VendorManager.Instance.ShareWindow(ViewModelCore.SelectedWindowDesktopModel.Pointer, true);
-        }
 
         private void MicrophoneVolumeChangedAction(object volume)
         {

@@ -7,7 +7,6 @@ namespace TaldeRio.Controllers
     using System.Linq;
     using System.Windows.Threading;
 
-    using Microsoft.Threading.Tasks;
 
     using Minolor.Common;
     using Minolor.Common.IO;
@@ -15,17 +14,14 @@ namespace TaldeRio.Controllers
     using Minolor.Common.Messaging;
     using Minolor.Common.Messaging.Actions;
     using Minolor.Common.ServiceLocators;
-    using Minolor.Core.Configuration;
     using Minolor.Core.Controller;
     using Minolor.Core.Resource;
     using Minolor.Core.ViewModel;
-    using Minolor.ExceptionHandling;
     using Minolor.UI.WPF.Common;
     using Minolor.UI.WPF.Common.Controllers;
     using Minolor.UI.WPF.Common.Resolvers;
     using Minolor.VBS.DataContracts;
     using Minolor.VBS.ServiceContracts;
-    using Minolor.VideoInfra.DataStructure;
     using Minolor.VideoInfra.Models;
 
     using TaldeRio.Host;
@@ -73,6 +69,35 @@ namespace TaldeRio.Controllers
         {
             FireLoginFailedCallback();
             GoToIdleState();
+        }
+
+        /// <summary>
+        /// Signs in to the video service with the account of the call or room that the current
+        /// status waits for.
+        /// </summary>
+        private bool LoginToVendor()
+        {
+            switch (Status)
+            {
+                case ConferenceStatus.LoginToVendorJoinToRoom:
+                    return LoginToAssignedRoomVendor();
+                case ConferenceStatus.LoginToVendorJoinToOwnRoom:
+                    return LoginToOwnRoomVendor();
+                case ConferenceStatus.LoginToVendorJoinToMeeting:
+                    return LoginToMeetingVendor();
+                case ConferenceStatus.LoginToVendorJoinToCallCenterRoom:
+                    return LoginToCallCenterVendor();
+                case ConferenceStatus.LoginToVendorCallToOperator:
+                    return LoginToCallCenterRoom();
+                case ConferenceStatus.LoginToVendorInviteToRoom:
+                    return LoginToInvitedRoom();
+                case ConferenceStatus.LoginToVendorForCall:
+                    return LoginToDirectCallRoom();
+                case ConferenceStatus.CallMe:
+                    return LoginToIncommingCallRoom();
+                default:
+                    return false;
+            }
         }
 
         #endregion
@@ -157,7 +182,7 @@ namespace TaldeRio.Controllers
         }
         private void OnInternalErrorHappendEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "--> USER_MESSAGE_TYPE_INTERNAL_ERROR", WhoisLog.VideoController,
                           CategoryLog.Communication, "USER_MESSAGE_TYPE_INTERNAL_ERROR");
             Host.HideBusyIndicator();
@@ -167,7 +192,7 @@ namespace TaldeRio.Controllers
 
         private void OnOtherPartyHangupEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "--> USER_MESSAGE_TYPE_OTHER_PARTY_HANGUP", WhoisLog.VideoController,
                           CategoryLog.Communication, "USER_MESSAGE_TYPE_OTHER_PARTY_HANGUP");
 
@@ -182,7 +207,7 @@ namespace TaldeRio.Controllers
         /// </summary>
         private void OnCalleeDeclinedEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "--> USER_MESSAGE_TYPE_CALLEE_DECLINED", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Cut the call from callee");
@@ -192,7 +217,7 @@ namespace TaldeRio.Controllers
             Host.ShowDialogMessageBox("تماس از طرف مقابل رد شد");
             var recorder = Recorder.GetInstance();
             recorder.StopPlaySoundLoop();
-            Log.SetInfolog(LogCode.Code_11111, "End Music File", WhoisLog.VideoController, CategoryLog.Communication,
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "End Music File", WhoisLog.VideoController, CategoryLog.Communication,
                           "End Music File");
         }
 
@@ -202,7 +227,7 @@ namespace TaldeRio.Controllers
         /// </summary>
         private void OnCallerCancelledEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "--> USER_MESSAGE_TYPE_CALLER_CANCELLED", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Cut the call from caller");
@@ -213,7 +238,7 @@ namespace TaldeRio.Controllers
 
             var recorder = Recorder.GetInstance();
             recorder.StopPlaySoundLoop();
-            Log.SetInfolog(LogCode.Code_11111, "End Music File", WhoisLog.VideoController, CategoryLog.Communication,
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "End Music File", WhoisLog.VideoController, CategoryLog.Communication,
                           "End Music File");
         }
 
@@ -222,7 +247,7 @@ namespace TaldeRio.Controllers
         /// </summary>
         private void OnUserNotAnswerEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "-->USER_MESSAGE_TYPE_USER_NO_ANSWER", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Dont answer To Call.");
@@ -232,7 +257,7 @@ namespace TaldeRio.Controllers
 
         private void OnCallTimedOEvent()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "-->USER_MESSAGE_TYPE_CALL_TIMED_OUT", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Dont answer To Call.");
@@ -241,7 +266,7 @@ namespace TaldeRio.Controllers
         }
         private void OnCallInternalError()
         {
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "-->USER_MESSAGE_TYPE_CALL_INTERNAL_ERROR", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Enternal Error.");
@@ -265,7 +290,7 @@ namespace TaldeRio.Controllers
             Host.ShowDialogMessageBox(string.Format(@"{0} - {1}", 1054,
                                               ResourceManager.Instance.FindStringResource(
                                                             "DalmevelProxy")), null);
-            Log.SetInfolog(LogCode.Code_3508, "UserMessageEvent " +
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_UserMessageEvent, "UserMessageEvent " +
                                               "-->USER_MESSAGE_TYPE_PROXY_CONNECT_ERROR", WhoisLog.VideoController,
                           CategoryLog.Communication,
                           "Proxy Error");
@@ -432,10 +457,10 @@ namespace TaldeRio.Controllers
                 // stays set, so a later call will try the same mapping again.
                 CurrentMappedUserId = null;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 LogError(string.Format(@"خطا در ارسال نگاشت کاربر ویدیو {0}", ex.Message));
-                Log.SetException(LogCode.Code_96002, "ERROR SENDING USER MAPPING VIDEO", WhoisLog.VideoController, CategoryLog.Call,
+                Log.SetException(Minolor.Core.Exception.ExceptionCodes.ERROR_SENDING_USER_MAPPING_VIDEO, "ERROR SENDING USER MAPPING VIDEO", WhoisLog.VideoController, CategoryLog.Call,
                               ex.Message, ex.StackTrace);
             }
         }

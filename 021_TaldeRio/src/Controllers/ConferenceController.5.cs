@@ -2,7 +2,6 @@ using System;
 using System.Windows.Threading;
 using Minolor.Common.ServiceLocators;
 using Minolor.Core.Controller;
-using Minolor.Core.Event;
 using Minolor.UI.WPF.Common.Controllers;
 using System.Threading.Tasks;
 using ClientSideRecorder;
@@ -10,7 +9,6 @@ using TaldeRio.Views;
 using TaldeRio.ViewModels;
 using TaldeRio.Host;
 using Minolor.Configuration;
-using Minolor.Exception;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
@@ -32,7 +30,6 @@ using Minolor.VideoInfra.Models;
 using Minolor.Common.Messaging;
 using Minolor.Core.Resource;
 using MessageBox = System.Windows.MessageBox;
-using Minolor.VBS.Contracts.Common.DataContracts;
 
 
 namespace TaldeRio.Controllers
@@ -49,7 +46,7 @@ namespace TaldeRio.Controllers
             DateTime startLogTime = default(DateTime);
             if (obj is InvitetoRoomMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_Invite,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_Invite,
                     "ConferenceController_VbsMessageHandler_Invite", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start InvitetoRoom");
 
                 var idleInviteMessage = obj as InvitetoRoomMessage;
@@ -59,8 +56,8 @@ namespace TaldeRio.Controllers
                 {
                     // Reset runs on a pool thread so the blocking vendor call does not stall the
                     // thread that raised the message.
-                    await Task.Factory.StartNew(VendorManager.Instance.Reset);
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_Invite, startLogTime,
+                    await Task.Factory.StartNew(VendorManager.Instance.DeclineIncommingCall);
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_Invite, startLogTime,
                         "ConferenceController_VbsMessageHandler_Invite", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End InvitetoRoom");
                     return;
                 }
@@ -90,18 +87,18 @@ namespace TaldeRio.Controllers
                         // Plays on the first speaker reported; if none is reported, FirstOrDefault
                         // passes null to the recorder.
                         Minolor.Common.IO.Recorder.GetInstance().StartPlaySoundLoop(MediaURL, enumerable.FirstOrDefault());
-                        Log.SetInfolog((int)LogListEnum.Dummy_LogEvent, "Start Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "Start Music File");
+                        Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Start Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "Start Music File");
                     }
                     // The prompt window is shown on the UI dispatcher because this handler may run
                     // off the UI thread after an await.
                     Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(Host.ShowInviteToRoomWindow);
                 }
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_Invite, startLogTime,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_Invite, startLogTime,
                     "ConferenceController_VbsMessageHandler_Invite", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End InvitetoRoom");
             }
             else if (obj is DirectCallResponseMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_DirectCall,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall,
                     "ConferenceController_VbsMessageHandler", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start DirectCallResponse");
 
                 var tempDirectCallMessage = obj as DirectCallResponseMessage;
@@ -109,8 +106,8 @@ namespace TaldeRio.Controllers
                 // and is otherwise dropped.
                 if (Status != ConferenceStatus.IsIdleState)
                 {
-                    await Task.Factory.StartNew(VendorManager.Instance.Reset);
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_DirectCall,
+                    await Task.Factory.StartNew(VendorManager.Instance.DeclineIncommingCall);
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall,
                         "ConferenceController_VbsMessageHandler", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End DirectCallResponse");
                     return;
                 }
@@ -119,7 +116,7 @@ namespace TaldeRio.Controllers
                 // The mapped user id is taken from the message before login, since LoginToVendor
                 // runs afterwards and the login credentials come from this call.
                 CurrentMappedUserId = _incommingCallResponseMessage.UserMappedId;
-                Log.SetInfolog((int)LogListEnum.ConferenceController_DirectCall, "DirectCallMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.TRACEVIDEOSERVICE,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall, "DirectCallMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.TRACEVIDEOSERVICE,
                     $"Recive Direct Call Message --> incommingCallResponseMessage.UserName = {_incommingCallResponseMessage.UserName} , incommingCallResponseMessage.PortalUrl ={_incommingCallResponseMessage.PortalUrl}");
                 Status = ConferenceStatus.DirectCalling;
 
@@ -128,24 +125,24 @@ namespace TaldeRio.Controllers
                 // On failure the user is made Available again, but Status stays DirectCalling.
                 if (await Task.Factory.StartNew(LoginToVendor))
                 {
-                    Log.SetInfolog((int)LogListEnum.Dummy_LogEvent, "User authentication was successful video", WhoisLog.CLIENT_SERVICE, CategoryLog.DIRECTCALL, "User authentication was successful video");
-                    Log.SetInfolog((int)LogListEnum.Dummy_LogEvent, "start Vendor Timer", WhoisLog.CLIENT_SERVICE, CategoryLog.DIRECTCALL, "start Vendor Timer");
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "User authentication was successful video", WhoisLog.CLIENT_SERVICE, CategoryLog.DIRECTCALL, "User authentication was successful video");
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "start Vendor Timer", WhoisLog.CLIENT_SERVICE, CategoryLog.DIRECTCALL, "start Vendor Timer");
                     // The timer starts only after a successful login; the failure branch never
                     // starts it.
                     StartLoginToVendorTimer();
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_DirectCall,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall,
                         "ConferenceController_VbsMessageHandler_DirectCall", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End DirectCallResponse _ LoginToVendor Success");
                 }
                 else
                 {
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_DirectCall,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall,
                         "ConferenceController_VbsMessageHandler_DirectCall", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End DirectCallResponse _ LoginToVendor Failed");
                     ChangeUserStatus(MemberStatus.Available);
                 }
             }
             else if (obj is CallMeRequestMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallMe,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallMe,
                     "ConferenceController_VbsMessageHandler_CallMe", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start CallMeRequest");
 
                 // A call-me request in idle state is ignored, and in any state other than
@@ -156,14 +153,14 @@ namespace TaldeRio.Controllers
                 }
                 if (Status == ConferenceStatus.CallMeRequesting)
                 {
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_CallMe, "CallMeMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.TRACEVIDEOSERVICE,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallMe, "CallMeMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.TRACEVIDEOSERVICE,
                         $"Recive Call Me Message");
                     // Requires directCallAssignedUser and its AssignedUserModel to be set while
                     // Status is CallMeRequesting; a null here throws inside this async void
                     // handler.
                     if (await DirectCallOneTime(directCallAssignedUser.AssignedUserModel.MemberId.ToString()))
                     {
-                        Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallMe,
+                        Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallMe,
                             "ConferenceController_VbsMessageHandler_CallMe", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                             $"vendor can DirectCall");
                     }
@@ -175,12 +172,12 @@ namespace TaldeRio.Controllers
                     }
                 }
 
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallMe, startLogTime,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallMe, startLogTime,
                     "ConferenceController_VbsMessageHandler_CallMe", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End CallMeRequest");
             }
             else if (obj is ThrowOutParticipantMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_ThrowOut,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_ThrowOut,
                     "ConferenceController_VbsMessageHandler_ThrowOut", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, $"start ThrowOutParticipant ");
                 if (Status == ConferenceStatus.IsIdleState)
                 {
@@ -199,12 +196,12 @@ namespace TaldeRio.Controllers
                     }
                 }
 
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_ThrowOut, startLogTime,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_ThrowOut, startLogTime,
                     "ConferenceController_VbsMessageHandler_ThrowOut", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, $"end ThrowOutParticipant");
             }
             else if (obj is CallCenterJoinToOperatorMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator,
                     "ConferenceController_VbsMessageHandler_CallCenterJoinToOperator", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                     $"start CallCenterJoinToOperator");
                 // An operator assignment is accepted only while joining a call-center conference;
@@ -240,21 +237,21 @@ namespace TaldeRio.Controllers
                 if (await Task.Factory.StartNew(LoginToVendor))
                 {
                     StartLoginToVendorTimer();
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator, startLogTime,
                         "ConferenceController_VbsMessageHandler_CallCenterJoinToOperator", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         "End CallCenterJoinToOperator");
                 }
                 else
                 {
                     ChangeUserStatus(MemberStatus.Available);
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_CallCenterJoinToOperator, startLogTime,
                         "ConferenceController_VbsMessageHandler_CallCenterJoinToOperator", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         "End CallCenterJoinToOperator");
                 }
             }
             else if (obj is PrivateChatMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PrivateMessage,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PrivateMessage,
                     "ConferenceController_VbsMessageHandler_PrivateMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                     $"start PrivateChat");
 
@@ -291,14 +288,14 @@ namespace TaldeRio.Controllers
                     var displayName = ClientContext.Current.Session["displayName"];
                     ChatViewModel.MessageHistory += string.Format("{0} : \n{1}-->{2}\n", privateMessage.SenderName, displayName, privateMessage.Message);
 
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PrivateMessage, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PrivateMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PrivateMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         $"{"End PrivateChat"} -> {"Private Message was received from the video"} ->" + privateMessage.Message);
                 }
                 else
                 {
                     ChatViewModel.MessageHistory += string.Format("{0}\n", privateMessage.Message);
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PrivateMessage, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PrivateMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PrivateMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         $"{"End PrivateChat"} -> {"Private Message was received from the video"} ->" + privateMessage.Message);
                     LogInfo(string.Format("{0}--{1}", "پیغام خصوص از ویدیو دریافت شد", privateMessage.Message));
@@ -306,7 +303,7 @@ namespace TaldeRio.Controllers
             }
             else if (obj is PublicChatMessage)
             {
-                Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PublicMessage,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PublicMessage,
                     "ConferenceController_VbsMessageHandler", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                     $"start PublicChat");
 
@@ -337,14 +334,14 @@ namespace TaldeRio.Controllers
                     lastParticipantPublicMessage = pulicMessage.SenderName.ToLower();
                     ChatViewModel.MessageHistory += string.Format("{0} -> {1} : \n{2}\n", pulicMessage.SenderName, AllParticipantMsgFormat, pulicMessage.Message);
 
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PublicMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + pulicMessage.Message);
                 }
                 else
                 {
                     ChatViewModel.MessageHistory += string.Format("{0}\n", pulicMessage.Message);
-                    Log.SetInfolog((int)LogListEnum.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
+                    Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PublicMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
                         $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + pulicMessage.Message);
                     LogInfo(string.Format("{0}--{1}", "پیغام گروهی از ویدیو دریافت شد", pulicMessage.Message));
@@ -380,7 +377,7 @@ namespace TaldeRio.Controllers
         public async void AcceptInviteToRoomAction(object obj)
         {
             DateTime startLogTime = default(DateTime);
-            Log.SetInfolog((int)LogListEnum.ConferenceController_AcceptInviteToRoomAction,
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_AcceptInviteToRoomAction,
     "ConferenceController_AcceptInviteToRoomAction", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start AcceptInviteToRoom");
             // The window closes and the ringtone stops before the login starts, so the user gets
             // feedback at once even if the login is slow.
@@ -389,7 +386,7 @@ namespace TaldeRio.Controllers
             // IsBusy is set through the dispatcher because the main view model is bound to the UI.
             Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { ((IMainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>()).ViewModelCore.IsBusy = true; });
             Minolor.Common.IO.Recorder.GetInstance().StopPlaySoundLoop();
-            Log.SetInfolog((int)LogListEnum.Dummy_LogEvent, "End Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "End Music File");
+            Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "End Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "End Music File");
 
             if (await Task.Factory.StartNew(LoginToVendor))
             {
@@ -397,14 +394,14 @@ namespace TaldeRio.Controllers
                 // left as it was while the busy flag and the user status are undone.
                 Status = ConferenceStatus.Inviting;
                 StartLoginToVendorTimer();
-                Log.SetInfolog((int)LogListEnum.ConferenceController_AcceptInviteToRoomAction, startLogTime,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_AcceptInviteToRoomAction, startLogTime,
                      "ConferenceController_AcceptInviteToRoomAction", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End AcceptInviteToRoom");
             }
             else
             {
                 Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { ((IMainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>()).ViewModelCore.IsBusy = false; });
                 ChangeUserStatus(MemberStatus.Available);
-                Log.SetInfolog((int)LogListEnum.ConferenceController_AcceptInviteToRoomAction, startLogTime,
+                Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_AcceptInviteToRoomAction, startLogTime,
                      "ConferenceController_AcceptInviteToRoomAction", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End AcceptInviteToRoom");
             }
         }

@@ -11,32 +11,23 @@ using Minolor.Common.Loggers;
 using Minolor.Common.ServiceLocators;
 using Minolor.Configuration;
 using Minolor.Core.Controller;
-using Minolor.Core.Navigation.Modals;
 using Minolor.Core.Resource;
-using Minolor.ExceptionManagement.Exceptions;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.VBS.DataContracts;
-using Minolor.VBS.DataContracts.RequestData;
-using Minolor.VBS.DataContracts.ResponseData;
-using Minolor.VBS.Event;
-using Minolor.VBS.Event.IN;
-using Minolor.VBS.State;
 using Minolor.VideoInfra;
 using Minolor.VideoInfra.Event;
 using Minolor.VideoInfra.Event.OUT;
 using Minolor.VideoInfra.Models;
-using Minolor.VideoInfra.ViewModels;
 using TaldeRio.ViewModels;
 
 namespace TaldeRio.Controllers
 {
-    [Dependency(typeof(IConferenceController), typeof(ConferenceController), true)]
     public partial class ConferenceController : UIController, IConferenceController
     {
         // screen events to controller (virtual)
-        public override async void AcceptIncommingCallAction(object obj)
+        public async void AcceptIncommingCallAction(object obj)
         {
             DateTime startTime = default(DateTime);
             Log.SetInfolog(1511, "ConferenceController_AcceptIncommingCallAction", WhoisLog.WPF_CLIENT, CategoryLog.BUSINESS, "start AcceptIncommingCall");
@@ -244,6 +235,54 @@ namespace TaldeRio.Controllers
         /// Vs the event receives the specified object.
         /// </summary>
         /// <param name="obj">The object.</param>
+        #region Members VSEventReceives uses
+
+        /// <summary>
+        /// The state chart the last incoming or outgoing call event handed on.
+        /// </summary>
+        private object StateChart { get; set; }
+
+        /// <summary>
+        /// The room of the active conference and the idle room; a join to another room while
+        /// leaving hides the quit-conference window.
+        /// </summary>
+        private string ActiveRoomId { get; set; }
+
+        private string IdleRoomId { get; set; }
+
+        /// <summary>
+        /// The status a failed join to an MCU room falls back to.
+        /// </summary>
+        private ConferenceStatus StatusAfterInMCU { get; set; }
+
+        private void SendMessage(string message)
+        {
+            LogInfo(message);
+        }
+
+        private void CheckOutOfPoints()
+        {
+            LogInfo(string.Format("{0}", "MCU2P2P join failed"));
+        }
+
+        /// <summary>
+        /// Leaves the MCU or point-to-point conference.
+        /// </summary>
+        private Task SafeExitMCUorP2P()
+        {
+            return Task.Factory.StartNew(LeaveConference);
+        }
+
+        /// <summary>
+        /// Sets the conference view model back to its state before a conference.
+        /// </summary>
+        private void RestartViewModel()
+        {
+            UnLoadConferenceViewModel();
+        }
+
+        #endregion
+
         private async void VSEventReceives(VendorEventBase obj)
         {
             // activity connected event
@@ -432,10 +471,6 @@ namespace TaldeRio.Controllers
                         ActionPriority.Background);
                     // deputy StateChart & IViewModel instance value
                     StateChart = incomingCallevent.StateChart;
-                    // ViewModelCore is replaced after the dispatcher work is queued. The queued
-                    // lambda reads the field when it runs, not when it was queued. IsBusy and
-                    // Status were set before the swap.
-                    ViewModelCore = incomingCallevent.ViewModelCore;
 
                     return;
                 }

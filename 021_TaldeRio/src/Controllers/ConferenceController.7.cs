@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Microsoft.Threading.Tasks;
 using System.Drawing.Imaging;
 using System.Threading.Tasks;
 using System.Windows.Threading;
@@ -12,28 +11,20 @@ using Minolor.Common.IO;
 using Minolor.Common.ServiceLocators;
 using Minolor.Configuration;
 using Minolor.Core.Controller;
-using Minolor.Core.Logging;
 using Minolor.Core.Resource;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Behaviors;
 using Minolor.UI.WPF.Common.Controllers;
-using Minolor.VBS.Contracts;
-using Minolor.VBS.DataContracts.Member;
-using Minolor.VBS.DataContracts.Room;
 using Minolor.VideoInfra;
 using Minolor.VideoInfra.Event.IN;
 using Minolor.VideoInfra.Event.OUT;
 using Minolor.VideoInfra.Models;
 using TaldeRio.Host;
 using TaldeRio.ViewModels;
-using AssignedUserModel = Minolor.VideoInfra.Models.AssignedUserModel;
-using LogManager = Minolor.Core.Logging.LogManager;
 using Dispatcher = Minolor.UI.WPF.Common.Dispatcher;
 using System.Windows;
-using Minolor.UI.WPF.Common.Windows;
 using Minolor.UI.WPF.Controls;
 using Minolor.InfoLog;
-using Minolor.Exception;
 namespace TaldeRio.Controllers
 {
     public partial class ConferenceController : UIController, IConferenceController
@@ -52,25 +43,25 @@ namespace TaldeRio.Controllers
             if (obj is SignedInEvent)
             {
                 LogInfo(string.Format("{0}", "کاربر با موفقیت شناسایی شد"));
-                Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.User_Authenticated, "User was successfully detected in Dalmevel SignedIn", Whois.Server, CategoryLog.PresentationLogic, "User was successfully detected in Dalmevel SignedIn");
+                Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_SignedInEvent, "User was successfully detected in Dalmevel SignedIn", WhoisLog.Server, CategoryLog.PresentationLogic, "User was successfully detected in Dalmevel SignedIn");
                 var status = this.Status;
                 switch (status)
                 {
                     #region Login to vendor for call
 
                     case ConferenceStatus.LoginToVendorForCall:
-                        Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.BusinessLogic);
-                        var sendResult = await Task.Factory.StartNew(() => this.SendJoinToRoomRmqMessage(ResourceManager.Instance.FindStringResource("SecondUserCaller", IdentityHelper.CurrentUsername, this.TargetUsername)));
+                        Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], WhoisLog.Server, Minolor.Common.CategoryLog.BusinessLogic);
+                        var sendResult = await Task.Factory.StartNew(() => this.TryToSendRabbitMQ());
                         // Only a result equal to 1 counts as a successful send. Any other value
                         // returns the client to idle.
                         if (!sendResult.Equals(1))
                         {
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Send RMQ for the second user failed", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.PresentationLogic, "Send RMQ for the second user failed");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Send RMQ for the second user failed", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "Send RMQ for the second user failed");
                             this.GoToIdleState();
                         }
                         else
                         {
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Send RMQ for the second user was successful", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.PresentationLogic, "Send RMQ for the second user was successful");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Send RMQ for the second user was successful", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "Send RMQ for the second user was successful");
                         }
                         break;
 
@@ -80,7 +71,7 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.CallMe:
                         this.SendCallMeMessageToCaller();
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "CallMe Message Was Send", Whois.Server, CategoryLog.PresentationLogic, "CallMe Message Was Send");
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "CallMe Message Was Send", WhoisLog.Server, CategoryLog.PresentationLogic, "CallMe Message Was Send");
                         break;
                     #endregion
 
@@ -88,15 +79,15 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorJoinToRoom:
                         var startTime = new DateTime();
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.Enter_to_the_room, "Joining To Room", Whois.Server, CategoryLog.Debugging, "Called Joining To Room");
-                        if (!(await Task.Factory.StartNew(() => this.CallJoinToRoomAction())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_JoiningToRoom, "Joining To Room", WhoisLog.Server, CategoryLog.Debugging, "Called Joining To Room");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToAssignedUser())))
                         {
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login To room is failed", Whois.Server, CategoryLog.Debugging, "Login To room is failed");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login To room is failed", WhoisLog.Server, CategoryLog.Debugging, "Login To room is failed");
                             this.GoToIdleState();
                         }
                         else
                         {
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.Enter_to_the_room, startTime, "Enter room Was successful", Whois.Server, CategoryLog.Debugging, "End Enter room Was successful");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_JoiningToRoom, startTime, "Enter room Was successful", WhoisLog.Server, CategoryLog.Debugging, "End Enter room Was successful");
                         }
                         break;
 
@@ -106,20 +97,20 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorJoinToMeeting:
                         LogInfo(string.Format("{0}", "متد ورود به اتاق جلسات ابری زده شد"));
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Calling JoinToMeetingRoom", Whois.Server, CategoryLog.PresentationLogic, "Calling JoinToMeetingRoom");
-                        if (!(await Task.Factory.StartNew(() => this.CallJoinToMeetingRoomAction())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Calling JoinToMeetingRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling JoinToMeetingRoom");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToMeetingAssignedUser())))
                         {
                             // Clears the meeting identifier so a failed join leaves no room to
                             // rejoin or leave.
                             this._meetingRoomIdentifier = string.Empty;
                             this.GoToIdleState();
                             LogInfo(string.Format("{0}", "ورود به اتاق جلسات ابری ناموفق بود"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login failed Meeting", Whois.Server, CategoryLog.PresentationLogic, "Login failed Meeting");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login failed Meeting", WhoisLog.Server, CategoryLog.PresentationLogic, "Login failed Meeting");
                             Dispatcher.InvokeAsync(() => this.Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("LoginToMeetingRoomFail"), true));
                         }
                         else{
                             LogInfo(string.Format("{0}", "ورود به اتاق جلسات ابری با موفقیت صدا زده شد"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login SuccessFull Meeting", Whois.Server, CategoryLog.PresentationLogic, "Login SuccessFull Meeting");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login SuccessFull Meeting", WhoisLog.Server, CategoryLog.PresentationLogic, "Login SuccessFull Meeting");
                     }
                         break;
                     #endregion
@@ -128,18 +119,18 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorJoinToOwnRoom:
                         LogInfo(string.Format("{0}", "متد ورود به اتاق مالک صدا زده شد"));
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Calling JoinToOwnRoom", Whois.Server, CategoryLog.PresentationLogic, "Calling JoinToOwnRoom");
-                        if (!(await Task.Factory.StartNew(() => this.CallJoinToOwnRoomAction())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Calling JoinToOwnRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling JoinToOwnRoom");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToOwnAssignedUser())))
                         {
                             this.GoToIdleState();
                             LogInfo(string.Format("{0}", "ورود به اتاق مالک اتاق ناموفق بود"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login failed JoinToOwnRoom", Whois.Server, CategoryLog.PresentationLogic, "Login failed JoinToOwnRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login failed JoinToOwnRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Login failed JoinToOwnRoom");
                             Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("AccessDenide"), true));
                         }
                         else
                         {
                             LogInfo(string.Format("{0}", "متد ورود به اتاق مالک با موفقیت صدا زده شد"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login SUccessFull JoinToOwnRoom", Whois.Server, CategoryLog.PresentationLogic, "Login SUccessFull JoinToOwnRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login SUccessFull JoinToOwnRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Login SUccessFull JoinToOwnRoom");
                         }
                         break;
 
@@ -149,17 +140,17 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorInviteToRoom:
                         LogInfo(string.Format("{0}", "متد ورود به اتاق دعوت کننده صدا زده شد"));
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Calling InviteToMemberRoom", Whois.Server, CategoryLog.PresentationLogic, "Calling InviteToMemberRoom");
-                        if (!(await Task.Factory.StartNew(() => this.CallInviteToMemberRoomAction())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Calling InviteToMemberRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling InviteToMemberRoom");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToInviteAssignedUser())))
                         {
                             this.GoToIdleState();
                             LogInfo(string.Format("{0}", "ورود به اتاق دعوت کننده ناموفق بود"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login failed InviteToMemberRoom", Whois.Server, CategoryLog.PresentationLogic, "Login failed InviteToMemberRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login failed InviteToMemberRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Login failed InviteToMemberRoom");
                         }
                         else
                         {
                             LogInfo(string.Format("{0}", "متد ورود به اتاق دعوت کننده با موفقیت صدا زده شد"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login SUccessFull InviteToMemberRoom", Whois.Server, CategoryLog.PresentationLogic, "Login SUccessFull InviteToMemberRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login SUccessFull InviteToMemberRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Login SUccessFull InviteToMemberRoom");
                         }
                         break;
                     #endregion
@@ -168,17 +159,17 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorJoinToCallCenterRoom:
                         LogInfo(string.Format("{0}", "متد ورود به اتاق اپراتور مرکز تماس صدا زده شد"));
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Calling JoinToCallCenterRoom", Whois.Server, CategoryLog.PresentationLogic, "Calling JoinToCallCenterRoom");
-                        if (!(await Task.Factory.StartNew(() => this.CallJoinToCallCenterRoomAction())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Calling JoinToCallCenterRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling JoinToCallCenterRoom");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToCenterIncomeAssignedUser())))
                         {
                             this.GoToIdleState();
                             LogInfo(string.Format("{0}", "ورود به اتاق اپراتور مرکز تماس ناموفق بود"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login failed JoinToCallCenterRoom", Whois.Server, CategoryLog.PresentationLogic, "Calling JoinToCallCenterRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login failed JoinToCallCenterRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling JoinToCallCenterRoom");
                         }
                         else
                         {
                             LogInfo(string.Format("{0}", "متد ورود به اتاق اپراتور مرکز تماس با موفقیت صدا زده شد"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login SUccessFull JoinToCallCenterRoom", Whois.Server, CategoryLog.PresentationLogic, "SUccessFull JoinToCallCenterRoom");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login SUccessFull JoinToCallCenterRoom", WhoisLog.Server, CategoryLog.PresentationLogic, "SUccessFull JoinToCallCenterRoom");
                         }
                         break;
                     #endregion
@@ -187,17 +178,17 @@ namespace TaldeRio.Controllers
 
                     case ConferenceStatus.LoginToVendorCallToOperator:
                         LogInfo(string.Format("{0}", "متد ورود به اتاق اپراتور مرکز تماس به عنوان تماس گیرنده صدا زده شد"));
-                        Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Calling CallToOperator", Whois.Server, CategoryLog.PresentationLogic, "Calling CallToOperator");
-                        if (!(await Task.Factory.StartNew(() => this.CallToOperator())))
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Calling CallToOperator", WhoisLog.Server, CategoryLog.PresentationLogic, "Calling CallToOperator");
+                        if (!(await Task.Factory.StartNew(() => this.JoinToIncomeAssignedUser())))
                         {
                             this.GoToIdleState();
                             LogInfo(string.Format("{0}", "ورود به اتاق اپراتور مرکز تماس به عنوان تماس گیرنده ناموفق بود"));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login failed CallToOperator", Whois.Server, CategoryLog.PresentationLogic, "failed CallToOperator");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login failed CallToOperator", WhoisLog.Server, CategoryLog.PresentationLogic, "failed CallToOperator");
                         }
                         else
                         {
                             LogInfo(string.Format("{0}", "متد ورود به اتاق اپراتور مرکز تماس به عنوان تماس گیرنده با موفقیت صدا زده شد "));
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Login SUccessFull CallToOperator", Whois.Server, CategoryLog.PresentationLogic, "SUccessFull CallToOperator");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Login SUccessFull CallToOperator", WhoisLog.Server, CategoryLog.PresentationLogic, "SUccessFull CallToOperator");
                         }
                         break;
                     #endregion
@@ -228,11 +219,11 @@ namespace TaldeRio.Controllers
 
             #region Login To Vendor
 
-            if (obj is LoginEvent)
+            if (obj is Minolor.VideoInfra.Event.OUT.LoginEvent)
             {
                 // The failure message is shown only if a conference flow is under way. Errors
                 // while idle stay silent.
-                if (((LoginEvent)obj).HasError && Status != ConferenceStatus.IdleState)
+                if (((Minolor.VideoInfra.Event.OUT.LoginEvent)obj).HasError && Status != ConferenceStatus.IdleState)
                     Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("LoginToVendorFail"), true));
             }
 
@@ -248,7 +239,7 @@ namespace TaldeRio.Controllers
                 if (signedOutEvent.Error != 0)
                 {
                     LogError(string.Format("خطا در احراز هویت کاربر ویدیویی. کد خطا : {0} و دلیل خطا : {1}", signedOutEvent.Error, signedOutEvent.Reason));
-                    Minolor.Common.Loggers.Log.SetException((int)PresenterErrors.Authentication_Error_Code, "Authentication_Error_Code", Whois.Server, CategoryLog.System, "Authentication_Error_Code");
+                    Minolor.Common.Loggers.Log.SetException(Minolor.Core.Exception.ExceptionCodes.Authentication_Error_Code, "Authentication_Error_Code", WhoisLog.Server, CategoryLog.System, "Authentication_Error_Code");
                 }
                 // Retries sign-in only while LoginCount is below the configured retry number and
                 // the login timer still exists. The return skips the sign-out handling below, so
@@ -260,8 +251,8 @@ namespace TaldeRio.Controllers
                     LoginCount += 1;
                     // The log text adds 1 to the count that was just incremented. After the first
                     // retry LoginCount is 1 and the log shows 2.
-                    Minolor.Common.Loggers.Log.SetInfolog((int)InfoLogCode.ConferenceController_LoginToVendorRetry, "ConferenceController_LoginToVendorRetry", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_LoginToVendorRetry " + (LoginCount + 1));
-                    await Task.Factory.StartNew(() => this.SendUserAuthenticationToken());
+                    Minolor.Common.Loggers.Log.SetInfolog((int)InfoLogCode.ConferenceController_LoginToVendorRetry, "ConferenceController_LoginToVendorRetry", WhoisLog.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_LoginToVendorRetry " + (LoginCount + 1));
+                    await Task.Factory.StartNew(() => this.LoginToVendor());
                     return;
                }else{
 
@@ -270,7 +261,7 @@ namespace TaldeRio.Controllers
                         Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("VideoService_is_not_active"), true));
                     }
                     LogInfo(string.Format("{0}", "کاربر signed out شد"));
-                    Minolor.Common.Loggers.Log.SetException((int)PresenterErrors.UnknownAccident, "User was Signed Out By VD", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.PresentationLogic, "User Was Signed Out By VD");
+                    Minolor.Common.Loggers.Log.SetException(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "User was Signed Out By VD", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "User Was Signed Out By VD");
                     Recorder.GetInstance().StopPlaySoundLoop();
                 }
             }
@@ -282,7 +273,7 @@ namespace TaldeRio.Controllers
             if (obj is LicenseEvent)
             {
                 if (((LicenseEvent)obj).OutOfLicense)
-                    this.Host.ShowDialogMessageBox(string.Format("{0} - {1}", (int)PresenterErrors.Tamume_license_has_been_expired, ResourceManager.Instance.FindStringResource("FinishLicense")), null);
+                    this.Host.ShowDialogMessageBox(string.Format("{0} - {1}", Minolor.Core.Exception.ExceptionCodes.Dalmevel_Finished_License_Dalmevel_Error_Code, ResourceManager.Instance.FindStringResource("FinishLicense")), null);
             }
 
             #endregion
@@ -316,12 +307,12 @@ namespace TaldeRio.Controllers
                         string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media\\newcaller.wav");
                         if (File.Exists(path))
                         {
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Find Music File", Whois.Server, CategoryLog.Debugging, "Find Music File");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Find Music File", WhoisLog.Server, CategoryLog.Debugging, "Find Music File");
                             // Plays on the first speaker the recorder reports. FirstOrDefault
                             // gives null when the list is empty.
                             string device = Recorder.GetInstance().GetSpeakers().FirstOrDefault();
                             Recorder.GetInstance().StartPlaySoundLoop(path, device);
-                            Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "Start Music File", Whois.Server, CategoryLog.Debugging, "Start Music File");
+                            Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Start Music File", WhoisLog.Server, CategoryLog.Debugging, "Start Music File");
                         }
                         else
                         {
@@ -337,9 +328,9 @@ namespace TaldeRio.Controllers
                         // The incoming-call controller is resolved from the container each time
                         // but initialized only once, when it has no Host yet.
                         if (incomingCallWindow.Host == null)
-                            ViewModelCore.IocControllerContainer.Instance.InitilizeController(incomingCallWindow, false);
+                            Host.RunController(typeof(Minolor.UI.WPF.Common.Controllers.IIncomingCallController));
 
-                        incomingCallWindow.ShowIncomingCall(incomingCallevent.DisplayName, incomingCallevent.CallerID);
+                        incomingCallWindow.ShowIncomingCall(incomingCallevent.Caller, incomingCallevent.Caller);
 
                     });
                 }
@@ -361,8 +352,8 @@ namespace TaldeRio.Controllers
 
             if (obj is CallingEvent)
             {
-                Minolor.Common.Loggers.Log.SetInfolog((int)InfoLogCode.ConferenceController_ProcessEvent, "Dalmevel Calling Event",
-                    Minolor.Common.Whois.Server,Minolor.Common.CategoryLog.System, "Outgoing call received");
+                Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_CallingEvent, "Dalmevel Calling Event",
+                    WhoisLog.Server,Minolor.Common.CategoryLog.System, "Outgoing call received");
                 var callingEvent = obj as CallingEvent;
                 this.StopLoginToVendorTimer();
                 // File lookup and sound start run on a worker task. The status message inside is
@@ -374,12 +365,12 @@ namespace TaldeRio.Controllers
                     string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media\\callerwaiting.wav");
                     if (File.Exists(path))
                     {
-                        Minolor.Common.Loggers.Log.SetInfolog((int) PresenterErrors.UnknownAccident, "Find Music File",
-                            Whois.Server, CategoryLog.Debugging, "Find Music File");
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Find Music File",
+                            WhoisLog.Server, CategoryLog.Debugging, "Find Music File");
                         string device = Recorder.GetInstance().GetSpeakers().FirstOrDefault();
                         Recorder.GetInstance().StartPlaySoundLoop(path, device);
-                        Minolor.Common.Loggers.Log.SetInfolog((int) PresenterErrors.UnknownAccident, "Start Music File",
-                            Whois.Server, CategoryLog.Debugging, "Start Music File");
+                        Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Start Music File",
+                            WhoisLog.Server, CategoryLog.Debugging, "Start Music File");
                     }
                     else
                     {
@@ -444,12 +435,12 @@ namespace TaldeRio.Controllers
                         if (this.RedialCount < ConfigurationManager.GetRetryActions().DalmevelRedialNumber)
                         {
                             this.RedialCount += 1;
-                                Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
+                                Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", WhoisLog.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
                             var status = this.Status;
                             var entityID = this.directCallAssignedUser.AssignedUserModel.MemberId.ToString();
                             var roomID = this._joinToRoomAssinedUser.AssignedUserModel.RoomId.ToString();
                             var roomID2 = this._meetingRoomIdentifier;
-                            await Task.Factory.StartNew(() => this.ReDirectCallToMemeber());
+                            await Task.Factory.StartNew(() => this.DirectCallOneTime(entityID));
                         }
                         else
                         {
@@ -466,9 +457,9 @@ namespace TaldeRio.Controllers
                             if (this.RedialCount < ConfigurationManager.GetRetryActions().DalmevelRedialNumber)
                             {
                                 this.RedialCount += 1;
-                                Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
+                                Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", WhoisLog.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
                                 var entityID = this.directCallAssignedUser.AssignedUserModel.MemberId.ToString();
-                                await Task.Factory.StartNew(() => this.ReDirectCallToMemeber());
+                                await Task.Factory.StartNew(() => this.DirectCallOneTime(entityID));
                             }
                         }
                         else
@@ -598,7 +589,7 @@ namespace TaldeRio.Controllers
                 }
 
                 ClientContext.Current.Session["isinconference"] = false;
-                Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.BusinessLogic);
+                Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], WhoisLog.Server, Minolor.Common.CategoryLog.BusinessLogic);
                 this.SetDockPreviewMode();
                 Dispatcher.InvokeAsync(() => this.Host.HideConferenceStateMessage());
                 // These two flows were ended from the other side, so the user is told the operator
@@ -613,17 +604,17 @@ namespace TaldeRio.Controllers
                     // A leave call is sent only when a room was actually assigned, meaning a
                     // positive RoomId.
                     if (this._joinToRoomAssinedUser != null && this._joinToRoomAssinedUser.AssignedUserModel != null && this._joinToRoomAssinedUser.AssignedUserModel.RoomId > 0)
-                        await Task.Factory.StartNew(() => LeaveToRoom());
+                        await Task.Factory.StartNew(() => AssginUserFromOwnRoom());
                 }
                 else if (this.Status == ConferenceStatus.LoginToVendorJoinToOwnRoom)
                 {
                     if (this._joinToOwnRoomResponse != null && this._joinToOwnRoomResponse.AssignedUser != null && this._joinToOwnRoomResponse.AssignedUser.RoomId > 0)
-                        await Task.Factory.StartNew(() => LeaveFromOwnRoom());
+                        await Task.Factory.StartNew(() => AssginUserFromMyRoom());
                 }
                 else if (this.Status == ConferenceStatus.LoginToVendorInviteToRoom)
                 {
                     if (this._inviteToRoomMessage != null && this._inviteToRoomMessage.RoomId > 0)
-                        await Task.Factory.StartNew(() => LeaveFromInviteToMemberRoom());
+                        await Task.Factory.StartNew(() => AssginUserFromFriendRoom());
                 }
                 // The window is hidden before the status is reset.
                 this.HideWindow();
@@ -663,7 +654,7 @@ namespace TaldeRio.Controllers
                                                         var m = this._conferenceTime.Minutes;
                                                         var s = this._conferenceTime.Seconds;
 
-                                                        ClientContext.Current.Session[Constants.ConferenceTimeSessionKey] =
+                                                        ClientContext.Current.Session[TaldeRioConstants.ConferenceTimeSessionKey] =
                                                             string.Format("{0:00}:{1:00}:{2:00}", h, m, s);
                                                         this.Host.SetConferenceStateTime();
                                                         this._conferenceTime = this._conferenceTime.Add(TimeSpan.FromSeconds(1));
@@ -673,11 +664,11 @@ namespace TaldeRio.Controllers
                 // The session flag is set only after the timer starts. ConferenceEndEvent sets it
                 // back to false.
                 ClientContext.Current.Session["isinconference"] = true;
-                Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.BusinessLogic);
+                Minolor.Common.Loggers.Log.SetInfolog(123456, "IsInConference" + ClientContext.Current.Session["isinconference"], WhoisLog.Server, Minolor.Common.CategoryLog.BusinessLogic);
                 VendorManager.Instance.GetCurrentSessionVideoRouter();
                 Dispatcher.InvokeAsync(() => this.Host.ShowConferenceStateMessage());
                 Recorder.GetInstance().StopPlaySoundLoop();
-                Minolor.Common.Loggers.Log.SetInfolog((int)PresenterErrors.UnknownAccident, "End Music File", Whois.Server, CategoryLog.Debugging, "End Music File");
+                Minolor.Common.Loggers.Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "End Music File", WhoisLog.Server, CategoryLog.Debugging, "End Music File");
 
                 if (this.Status == ConferenceStatus.LoginToVendorForCall)
                 {
@@ -689,19 +680,19 @@ namespace TaldeRio.Controllers
                     // Once the conference is active, the room assignment is released, guarded by a
                     // positive RoomId as on conference end.
                     if (this._inviteToRoomMessage != null && this._inviteToRoomMessage.RoomId > 0)
-                        await Task.Factory.StartNew(() => LeaveFromInviteToMemberRoom());
+                        await Task.Factory.StartNew(() => AssginUserFromFriendRoom());
                 }
                 else if (this.Status == ConferenceStatus.LoginToVendorJoinToOwnRoom)
                 {
 
                     Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("WelcomeConferenceOwner"), false));
                     if (this._joinToOwnRoomResponse != null && this._joinToOwnRoomResponse.AssignedUser != null && this._joinToOwnRoomResponse.AssignedUser.RoomId > 0)
-                        await Task.Factory.StartNew(() => LeaveFromOwnRoom());
+                        await Task.Factory.StartNew(() => AssginUserFromMyRoom());
                 }
                 else if (this.Status == ConferenceStatus.LoginToVendorJoinToRoom)
                 {
                     if (this._joinToRoomAssinedUser != null && this._joinToRoomAssinedUser.AssignedUserModel != null && this._joinToRoomAssinedUser.AssignedUserModel.RoomId > 0)
-                        await Task.Factory.StartNew(() => this.LeaveToRoom());
+                        await Task.Factory.StartNew(() => this.AssginUserFromOwnRoom());
                 }
                 else
                 {
@@ -711,7 +702,7 @@ namespace TaldeRio.Controllers
                         Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("WelcomeConferenceMember"), false));
                 }
                 // Layout preview is turned off before the status changes and the window is shown.
-                VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.Off);
+                VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.NONE);
                 // Status becomes ConferenceStarted only after the branches above, because every
                 // branch chooses its message and its leave call from the status that was used to
                 // join.
@@ -745,7 +736,7 @@ namespace TaldeRio.Controllers
             {
                 // Mouse handling is marshalled to the UI dispatcher because the event can arrive
                 // from another thread.
-                Dispatcher.InvokeAsync(() => this.HandleMouseMove());
+                Dispatcher.InvokeAsync(() => this.ViewCore.ShowToolbar());
             }
 
             #endregion
@@ -754,7 +745,7 @@ namespace TaldeRio.Controllers
             if (obj is AddShareEvent)
             {
                 LogInfo(string.Format("{0}", "آیتم جدیدی به اشتراک گذاشته شد"));
-                Minolor.Common.Loggers.Log.SetInfolog(3501, "Dalmevel AddShareEvent", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.PresentationLogic, "Dalmevel Shared new item");
+                Minolor.Common.Loggers.Log.SetInfolog(3501, "Dalmevel AddShareEvent", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "Dalmevel Shared new item");
                 var addShareEvent = obj as AddShareEvent;
                 if (this.WindowShareBehavior != null)
                     this.WindowShareBehavior.ShareAdded(addShareEvent.URI);
@@ -767,7 +758,7 @@ namespace TaldeRio.Controllers
             if (obj is RemoveShareEvent)
             {
                 LogInfo(string.Format("{0}", "آیتم قبلی به اشتراک گذاشته شد"));
-                Minolor.Common.Loggers.Log.SetInfolog(3502, "Dalmevel RemoveShareEvent", Minolor.Common.Whois.Server, Minolor.Common.CategoryLog.PresentationLogic, "Dalmevel Remove Shared item");
+                Minolor.Common.Loggers.Log.SetInfolog(3502, "Dalmevel RemoveShareEvent", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "Dalmevel Remove Shared item");
                 var removeShareEvent = obj as RemoveShareEvent;
                 if (this.WindowShareBehavior != null)
                     this.WindowShareBehavior.ShareRemoved(removeShareEvent.URI);

@@ -1,12 +1,7 @@
 using System;
 using System.Reflection;
 using System.Threading.Tasks;
-using TaldeRio.PresentationModels;
-using TaldeRioClients;
-using TaldeRio.Resources;
-using TaldeRio.ViewModels.Commands;
 using TaldeRio.ViewModels;
-using Minolor.Controls.WPF.CallRequestDialog;
 using Minolor.VBS.DataContracts;
 
 using Minolor.Common;
@@ -17,19 +12,11 @@ using Minolor.Core.Controller;
 using Minolor.Core.Resource;
 using Minolor.UI.WPF.Common;
 using Minolor.UI.WPF.Common.Controllers;
-using Minolor.Common.Log.LogProvider;
-using Minolor.Core.OperationResult;
 using Minolor.Common.ServiceLocators;
 using Minolor.Common.Loggers;
-using Minolor.VBS.Localization;
 using System.Windows.Automation;
-using Minolor.UI.WPF.Common.MemberPermissions;
 using TaldeRio.Models;
 using Minolor.VBS.ServiceContracts;
-using EazyRecorder;
-using Minolor.Module.OranizatinalMeeting.Views.RequestToJoinAuthorityControl.UserManagment;
-using Minolor.VBS.AccessControl;
-using Minolor.UI.WPF.Common.History;
 
 
 namespace TaldeRio.Controllers
@@ -38,9 +25,9 @@ namespace TaldeRio.Controllers
     {
         #region privateMethods
 
-        private async void StartCallThreadAsync()
+        private async void StartCallThreadAsync(string memberMobile, long groupId)
         {
-             await Task.Factory.StartNew(StartCallThread);
+             await Task.Factory.StartNew(() => StartCallThread(memberMobile, groupId));
         }
 
         /// <summary>
@@ -64,7 +51,7 @@ namespace TaldeRio.Controllers
                 if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
                 {
                     LogManager.Instance.LogInfo(new LogData("conference", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , ChangeUserStatus ", memberStatus, mobileNumber)));
-                    throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                    throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
                 }
                 var setUserStatus =
                     await
@@ -72,7 +59,7 @@ namespace TaldeRio.Controllers
                         () => _vbsService.ChangeStatus(memberStatus, mobileNumber));
                 LogInfo(string.Format("وضعیت کاربر به {0} تغییر کرد", memberStatus));
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Failures are only logged, so a failed status change never interrupts the
                 // caller's flow.
@@ -109,7 +96,7 @@ namespace TaldeRio.Controllers
             if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , JoinToMemberRoom ", "memberMobile_GroupID", mobileNumber)));
-                throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
             }
             var sessionId = long.Parse(ClientContext.Current.Session["sessionId"].ToString());
             var setUserStatus =
@@ -208,7 +195,7 @@ namespace TaldeRio.Controllers
             // is set just above.
             var authenticateResult =
                 await
-                Task.Factory.StartNew(AuthenticateUser);
+                Task.Factory.StartNew(LoginToVendor);
 
 
             if (authenticateResult)
@@ -226,96 +213,6 @@ namespace TaldeRio.Controllers
             }
         }
 
-        /// <summary>
-        /// Same sequence as StartCallThread but for the caller's own room, keyed by sessionId
-        /// instead of a member mobile.
-        /// </summary>
-        private async void StartSelfCallThread(long groupId)
-        {
-            Log.SetInfolog(11111, string.Format("متد {0} از کنفرانس صدا زده شد", "JoinToOwnRoom"), WhoisLog.Server, CategoryLog.AuthenticateAction, string.Format("متد {0} از کنفرانس صدا زده شد", "JoinToOwnRoom"));
-            if (Status != ConferenceStatus.Unauthorized)
-            {
-                LogInfo(string.Format("امکان ورود به اتاق وجود ندارد. وضعیت جاری {0}", Status.ToString()));
-                Host.ShowDialogMessageBox("در حال حاضر امکان تماس وجود ندارد, لطفا چند ثانیه بعد تلاش کنید");
-                return;
-            }
-
-            Status = ConferenceStatus.WaitingForSelfJoinToRoom;
-            // The own-room path reports a successful login response before any service call; a
-            // failure afterwards is reported through FireLoginFailedCallback.
-            FireLoginResponseChangedEvent(new LoginToObarResponse
-            {
-                Failed = false,
-                Reason = LoginToObarReason.Successful,
-                ObarResult = (int)LoginToObarReason.Successful
-            });
-            var mobileNumber = string.Format("{0}-{1}",
-                                                 long.Parse(
-                                                     ClientContext.Current.Session["AreaCode"].ToString()).ToString(),
-                                                 long.Parse(
-                                                     ClientContext.Current.Session["mobile"].ToString()).
-                                                     ToString());
-            if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
-            {
-                LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , JoinToOwnRoom ", "memberMobile_GroupID", mobileNumber)));
-                throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
-            }
-            // Throws if the session has no numeric sessionId, before the member is marked busy.
-            var sessionId = long.Parse(ClientContext.Current.Session["sessionId"].ToString());
-            var setUserStatus =
-                await
-                Task.Factory.StartNew(
-                    () => _vbsService.ChangeStatus(MemberStatus.Busy, mobileNumber));
-
-            if (setUserStatus == false)
-            {
-                LogInfo("تغییر وضعیت ناموفق بود. وضعیت به قابل استفاده تغییر کرد");
-                Log.SetInfolog(11111, "User Change status UnSuccessfull", WhoisLog.Server, CategoryLog.AuthenticateAction, "User Change status UnSuccessfull");
-                Status = ConferenceStatus.Unauthorized;
-                FireLoginFailedCallback();
-                Host.ShowDialogMessageBox("به دلیل عدم تغییر وضعیت کاربری شما قادر به ورود به اتاق نیستید");
-                return;
-            }
-            var response =
-                await
-                Task.Factory.StartNew(
-                    () => _vbsService.JoinToOwnRoom(mobileNumber, sessionId, groupId));
-            // A success flag without an assigned user is handled as a failure, because the code
-            // below reads AssignedUserModel.UserMapId.
-            if (response.Success == false || response.AssignedUserModel == null)
-            {
-                // The member is reset to NotDec so a failed own-room join does not leave them
-                // marked busy.
-                ChangeUserStatus(MemberStatus.NotDec);
-                LogInfo("تخصیص کاربر ناموفق بود");
-                FireLoginFailedCallback();
-                Status = ConferenceStatus.Unauthorized;
-                Host.ShowDialogMessageBox("کاربر شناسایی نشد. لطفا مجددا تلاش کنید");
-                return;
-            }
-            LogInfo("تخصیص کاربر با موفقیت انجام شد");
-            _joinOwnRoomAssinedUser = response;
-
-            CurrentMappedUserId = _joinOwnRoomAssinedUser.AssignedUserModel.UserMapId;
-
-            LogInfo("اهراز هویت برای ورود به اتاق اعضا آغاز شد");
-            var authenticateResult =
-                await
-                Task.Factory.StartNew(AuthenticateUser);
-
-
-            if (authenticateResult)
-            {
-                LogInfo("اهراز هویت برای ورود به اتاق اعضا انجام شد");
-                StartLoginToVendorTimer();
-            }
-            else
-            {
-                LogInfo("اهراز هویت برای ورود به اتاق اعضا ناموفق بود");
-                ChangeUserStatus(MemberStatus.NotDec);
-                Host.ShowDialogMessageBox("کاربر شناسایی نشد. لطفا مجددا تلاش کنید");
-            }
-        }
 
         /// <summary>
         /// Leaves the call. While waiting for an operator, the session is left on the server with
@@ -339,7 +236,7 @@ namespace TaldeRio.Controllers
                         for (var i = 0; ; i++)
                         {
                             var leaveFromSession =
-                                await Task.Factory.StartNew(() => _vbsService.LeaveFromSession());
+                                await Task.Factory.StartNew(() => RequestToRefuseCallCenterQueue());
                             if (leaveFromSession)
                             {
                                 break;
@@ -385,7 +282,7 @@ namespace TaldeRio.Controllers
                     currentCallCenterQueueId = null;
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // As an async void method, an exception escaping here would not reach any caller,
                 // so everything is caught and logged with code 96208.

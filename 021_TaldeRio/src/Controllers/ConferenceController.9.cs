@@ -1,15 +1,10 @@
-using Minolor.UI.WPF.AgentSelection.Views;
 using Minolor.UI.WPF.Common;
-using Minolor.UI.WPF.VideoConference.Models;
-using TaldeRio.Controllers.Infra;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
 using Minolor.Configuration;
-using Minolor.Configuration.PersistenceService;
 using Minolor.Common;
 using Minolor.Common.ServiceLocators;
-using Microsoft.Runtime.CompilerServices;
 using Minolor.Core.Controller;
 using Minolor.Core.Resource;
 using Minolor.UI.WPF.Common.Controllers;
@@ -17,9 +12,6 @@ using Minolor.VBS.DataContracts;
 using Minolor.VBS.ServiceContracts;
 using Minolor.VideoInfra.Interfaces;
 using Minolor.VideoInfra.Models;
-using Minolor.VideoInfra.Enums;
-using Minolor.Common.ExceptionManagement;
-using ConferenceEventArg = Minolor.VideoInfra.Models.ConferenceEventArg;
 using Minolor.Common.Log;
 using System.Reflection;
 using Minolor.Common.Loggers;
@@ -151,7 +143,7 @@ namespace TaldeRio.Controllers
                             "ConferenceController , JoinToOwnRoom ",
                             "Empty",
                             mobile)));
-                throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
             }
             var sesstionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
 
@@ -171,7 +163,7 @@ namespace TaldeRio.Controllers
             }
 
             LogInfo(String.Format("متد {0} از وی بی اس صدا زده شد", "JoinToOwnRoom"));
-            var directCallRes = await Task.Factory.StartNew(() => DirectCall(mobile, groupId, sesstionId));
+            var directCallRes = await Task.Factory.StartNew(() => _vbsService.JoinToOwnRoom(mobile, sesstionId, groupId));
 
             // AssignedUser is checked as well, because its UserMapId is read below.
             if (directCallRes.Success == false || directCallRes.AssignedUser == null)
@@ -244,7 +236,7 @@ namespace TaldeRio.Controllers
                             "ConferenceController , JoinToCallCenterRoom ",
                             "args",
                             mobileNumber)));
-                throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
+                throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
             }
             var sessionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
 

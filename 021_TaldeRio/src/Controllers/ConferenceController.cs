@@ -298,9 +298,11 @@ namespace TaldeRio.Controllers
 
             // Video infra events and server messages are subscribed only after the participant
             // collection and commands exist, so early handlers find them set.
-            EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(VideoEventHandler);
+            EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(ProcessEvent);
 
-            EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Subscribe(VbsMessageHandler);
+            EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(VSEventReceives);
+
+            EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Subscribe(VbsMessageHandler_ParticipantInvited);
             Log.SetInfolog(1500
                           , default(DateTime)
                           , "ConferenceController_Initialized"
@@ -764,23 +766,23 @@ namespace TaldeRio.Controllers
         /// </summary>
         private void SetPIPPreviewMode()
         {
-            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.Pip);
+            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.PIP);
 
-            ViewModelCore.PreviewMode = LayoutPreviewMode.Pip;
+            ViewModelCore.PreviewMode = LayoutPreviewMode.PIP;
         }
 
         private void SetNonePreviewMode()
         {
-            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.None);
+            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.NONE);
 
-            ViewModelCore.PreviewMode = LayoutPreviewMode.None;
+            ViewModelCore.PreviewMode = LayoutPreviewMode.NONE;
         }
 
         private void SetDockPreviewMode()
         {
-            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.Dock);
+            VendorManager.Instance.VideoLayoutPreview(LayoutPreviewMode.DOCK);
 
-            ViewModelCore.PreviewMode = LayoutPreviewMode.Dock;
+            ViewModelCore.PreviewMode = LayoutPreviewMode.DOCK;
         }
 
 

@@ -10,7 +10,6 @@ using Minolor.Common.ServiceLocators;
 using Minolor.Common.Loggers;
 using Minolor.Common;
 using Minolor.Common.Log;
-using Minolor.UI.WPF.Common.ViewControllers;
 using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Common.ViewModels;
 

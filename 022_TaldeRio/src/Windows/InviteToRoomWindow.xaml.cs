@@ -1,7 +1,6 @@
 using System.Windows;
 
 using Minolor.Common.ServiceLocators;
-using Minolor.UI.WPF.Common.ViewControllers;
 using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Common.ViewModels;
 using Minolor.UI.WPF.Controls;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 
 using Minolor.Common.ServiceLocators;
-using Minolor.UI.WPF.Common.ViewControllers;
 using Minolor.UI.WPF.Common.Views;
 using Minolor.UI.WPF.Common.ViewModels;
 using Minolor.UI.WPF.Controls;

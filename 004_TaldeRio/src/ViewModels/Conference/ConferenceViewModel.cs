@@ -1,20 +1,14 @@
 using Minolor.Common.Collections;
 using Minolor.Common.Data.Model;
 using Minolor.Common.ServiceLocators;
-using Minolor.Core.UIModel;
 using Minolor.Core.ViewModel;
-using Minolor.UI.WPF.Common.Managers;
 using Minolor.UI.WPF.Common.Models;
 using Minolor.UI.WPF.Common.ViewModels;
 using Minolor.UI.WPF.Common;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using Minolor.Common.Services;
 using Minolor.VideoInfra;
 using Minolor.VideoInfra.Models;
-using Minolor.VideoInfra.SharedObjects;
-using Minolor.UI.WPF.Common.Util;
-using Minolor.Common.Logging;
 
 namespace TaldeRio.ViewModels.Conference
 {

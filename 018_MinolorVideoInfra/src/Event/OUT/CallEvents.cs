@@ -12,6 +12,11 @@ namespace Minolor.VideoInfra.Event.OUT
         }
 
         public string caption { get; private set; }
+
+        /// <summary>
+        /// The call's state chart, when the raiser hands one on.
+        /// </summary>
+        public object StateChart { get; set; }
     }
 
     public class CallingProgressEvent : VendorEventBase
@@ -43,6 +48,8 @@ namespace Minolor.VideoInfra.Event.OUT
         public string Caller { get; private set; }
 
         public bool IsAutoAnswer { get; private set; }
+
+        public object StateChart { get; set; }
     }
 
     public class IncomingCallEndEvent : VendorEventBase
