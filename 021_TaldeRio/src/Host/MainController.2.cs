@@ -101,7 +101,7 @@ namespace TaldeRio.Host
         {
 
             if (!IsUserNameSecurity
-                && (Host.AppStatus == ApplicationStatus.Main
+                && (Host.AppStatus == ApplicationStatus.LoginFinished
                     || Host.AppStatus == ApplicationStatus.Logout))
             {
                 if (!_conferenceController.IsInConference)
@@ -230,7 +230,7 @@ namespace TaldeRio.Host
 
             if (networkEvent is PortNetworkStatus)
             {
-                if (networkEvent.RequestedUrl.ToLower().Equals("portal.minolor.ir"))
+                if (networkEvent.RequestedUrl.ToLower().Equals("portal.vendor-net.example"))
                 {
                     if (!networkEvent.IsAvailable)
                     {
@@ -262,7 +262,7 @@ namespace TaldeRio.Host
                         GotoLastviewAfterAvailable();
                     }
                 }
-                else if (networkEvent.RequestedUrl.ToLower().Equals("portal.minolor.ir.rabbitmq"))
+                else if (networkEvent.RequestedUrl.ToLower().Equals("portal.vendor-net.example.rabbitmq"))
                 {
                     if (!networkEvent.IsAvailable)
                     {
@@ -291,7 +291,7 @@ namespace TaldeRio.Host
                 {
                     ViewCore.MainContentUserControl = lastViewBeforeServerNotFound;
                     lastViewBeforeServerNotFound = null;
-                    if (Host.AppStatus == ApplicationStatus.Main)
+                    if (Host.AppStatus == ApplicationStatus.LoginFinished)
                     {
                         EnableActionbar();
                     }

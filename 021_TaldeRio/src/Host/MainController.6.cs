@@ -80,7 +80,7 @@ namespace TaldeRio.Host
 
                             // Status change and logout are attempted only when logged in or
                             // connected. In any other state the application stops directly.
-                            if (Host.AppStatus == ApplicationStatus.LoggedIn || Host.AppStatus == ApplicationStatus.Connected)
+                            if (Host.AppStatus == ApplicationStatus.LoginFinished || Host.AppStatus == ApplicationStatus.Connected)
                             {
                                 // The previous status is kept so every failure branch can put it
                                 // back after the temporary Disconnecting state.
