@@ -796,7 +796,7 @@ namespace Minolor.Modules.Meeting.Controllers
                             sb = new System.Text.StringBuilder();
 
                             sb.Append(string.Format("{0},{1},{2},{3}", model.Name, model.LastEnterTime, model.LastLeaveTime, model.DurationTime));
-                            csv.WriteLine(sb.ToString(), System.Text.Encoding.UTF8);
+                            csv.WriteLine(sb.ToString());
                         }
                         csv.Flush();
                     }
@@ -1221,7 +1221,7 @@ namespace Minolor.Modules.Meeting.Controllers
         {
             IEnumerable<UserMeetingSchdule> participants = null;
             var mobileNumber = string.Format("{0}-{1}", long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()));
-            Dispatcher.InvokeAsync(() =>
+            Dispatcher.Invoke(() =>
             {
                 if (ViewModelCore.Participants == null || !ViewModelCore.Participants.Any())
                     return;
