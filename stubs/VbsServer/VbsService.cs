@@ -299,7 +299,7 @@ namespace VbsServer
                 if (Num(sms, "wrong", 0) >= Num(db, "smsTries")) return 6;
                 if (Str(sms, "code") != null && DateTime.Now < DateTime.Parse(Str(sms, "sent")).AddSeconds(Num(db, "smsResendSeconds")))
                     return 2;
-                string code = new Random().Next(10000, 100000).ToString();
+                string code = new Random().Next(1000, 10000).ToString();
                 Set(sms, "code", code);
                 Set(sms, "sent", DateTime.Now.ToString("o"));
                 context.Out.WriteLine("SMS {0} {1}", mobile, code);
@@ -425,15 +425,13 @@ namespace VbsServer
             });
             Op("saveMinolorUser", Kind.Code, r =>
             {
+                // Registers the user only: the organizational meeting adds the new user to the group,
+                // with its seat, by addMemberNew right after.
                 string mobile = Str(r, "mobileNumber");
-                var group = Group(Num(r, "groupId"));
-                long roomStatus = Num(r, "roomStatus");
                 if (mobile == null || Str(r, "name") == null) return 3;
                 if (User(mobile) != null) return 2;
                 db.Add(new XElement("user", new XAttribute("id", NewId()), new XAttribute("mobile", mobile), new XAttribute("first", Str(r, "name")),
                     new XAttribute("last", Str(r, "family") ?? ""), new XAttribute("email", Str(r, "emailAddress") ?? "")));
-                if (group != null)
-                    group.Add(new XElement("member", new XAttribute("id", NewId()), new XAttribute("mobile", mobile), new XAttribute("seat", 0), new XAttribute("roomStatus", roomStatus)));
                 return 1;
             });
             Op("getMinolorUser", Kind.Model, r =>

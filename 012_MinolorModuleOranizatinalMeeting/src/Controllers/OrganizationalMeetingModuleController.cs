@@ -87,7 +87,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         {
             base.Initialized();
             SetSearchDefaults();
-            _refreshInviteTimer = new TimerElement();
+            _refreshInviteTimer = Minolor.Configuration.ConfigurationManager.GetTimers();
             ViewModelCore.HasError = false;  /// لزومی به ارسال ارور در صفحه اصلی نمی باشد.
             ViewModelCore.ErrorSummary = string.Empty;  /// لزومی به ارسال ارور در صفحه اصلی نمی باشد.
             ViewModelCore.ExtendParticipantBar = new RelayCommand(ExpandContentAction);
@@ -706,7 +706,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             // user is told, and nothing is joined.
             if (_conferenceController.Status != ConferenceStatus.Idle)
             {
-                Log.SetInfolog(11111, string.Format("you cant enter to group member's Room conferenceStatus = {0}", _conferenceController), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("you cant enter to group member's Room conferenceStatus = {0}", _conferenceController));
+                Log.SetInfolog(11111, string.Format("you cant enter to group member's Room conferenceStatus = {0}", _conferenceController.Status), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("you cant enter to group member's Room conferenceStatus = {0}", _conferenceController.Status));
                 Host.ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("NotAllowToRoom"), null);
             }
             else
