@@ -497,11 +497,6 @@ namespace TaldeRio
             return Minolor.Common.Messaging.ChannelFactory.VerifyRabbitMQChannel();
         }
 
-        public void Close()
-        {
-            ShutDown();
-        }
-
         public void ShowMainWindow()
         {
             MainController.ViewModelCore.IsInDisplayMode = true;
@@ -550,7 +545,7 @@ namespace TaldeRio
 
         public void SetConferenceStateTime()
         {
-            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session["conferencetime"]);
+            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session[Controllers.TaldeRioConstants.ConferenceTimeSessionKey]);
         }
 
         public void HideQuitConferenceWindow()

@@ -295,12 +295,13 @@ namespace TaldeRio.Host
         }
 
         /// <summary>
-        /// Attaches the handler that runs after a new version finishes downloading. A successful
-        /// download copies the loader to the temp updater folder and starts it elevated.
+        /// Downloads the new version to a temp file. A successful download copies the loader
+        /// (midaDex) to the temp updater folder and starts it elevated with the install folder and
+        /// the downloaded file.
         /// </summary>
         public async void CheckAndDownloadNewVersion()
         {
-            string tempFolderPath = string.Empty;
+            string tempFolderPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(ViewModelCore.UpdateVersionModel.DownloadUrl));
             var webClient = new WebClient();
             webClient.DownloadFileCompleted += (s, e) =>
             {
@@ -354,6 +355,7 @@ namespace TaldeRio.Host
                     ShowDownloadError();
                 }
             };
+            webClient.DownloadFileAsync(new Uri(ViewModelCore.UpdateVersionModel.DownloadUrl), tempFolderPath);
         }
     }
 }

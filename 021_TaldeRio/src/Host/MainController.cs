@@ -298,7 +298,7 @@ namespace TaldeRio.Host
                             IUpdateProgressView viewCore = IocContainer.Instance.Resolve<IUpdateProgressView>();
                             viewCore.DataContext = ViewModelCore;
 
-                            ViewModelCore.ReDownloadUpdateCommand = new RelayCommand(o => DownloadNewVersion());
+                            ViewModelCore.ReDownloadUpdateCommand = new RelayCommand(o => CheckAndDownloadNewVersion());
                             ViewCore.MainContentUserControl = viewCore;
                         });
                         Log.SetInfolog(1009, startInit, "MainController_InitializeUI", WhoisLog.TaldeRioApp, CategoryLog.Applicationflow,
