@@ -89,9 +89,10 @@ namespace TaldeRio.Controllers
                         Minolor.Common.IO.Recorder.GetInstance().StartPlaySoundLoop(MediaURL, enumerable.FirstOrDefault());
                         Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Start Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "Start Music File");
                     }
-                    // The prompt window is shown on the UI dispatcher because this handler may run
-                    // off the UI thread after an await.
-                    Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(Host.ShowInviteToRoomWindow);
+                    // The prompt window, with the accept and reject commands and the inviter, is
+                    // shown on the UI dispatcher because this handler may run off the UI thread
+                    // after an await.
+                    Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(ShowInviteToRoomRequest);
                 }
                 Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_Invite, startLogTime,
                     "ConferenceController_VbsMessageHandler_Invite", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End InvitetoRoom");
