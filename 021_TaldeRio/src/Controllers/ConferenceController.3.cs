@@ -304,6 +304,7 @@ namespace TaldeRio.Controllers
                 this.Host.CloseIncommingCallProgressWindow();
                 ViewModelCore.AcceptIncommingCallCommand = null;
                 ViewModelCore.RejectIncommingCallCommand = null;
+                ViewModelCore.IsBusy = false;
             });
             _calleeMobileNumber = null;
             _inviteToRoomMessage = null;

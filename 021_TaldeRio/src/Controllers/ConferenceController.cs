@@ -298,9 +298,11 @@ namespace TaldeRio.Controllers
 
             // Video infra events and server messages are subscribed only after the participant
             // collection and commands exist, so early handlers find them set.
-            EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(ProcessEvent);
-
+            // VSEventReceives comes first: on an incoming call it opens the prompt while the
+            // conference is not yet busy; ProcessEvent's automatic answer then marks it busy.
             EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(VSEventReceives);
+
+            EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(ProcessEvent);
 
             EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Subscribe(VbsMessageHandler_ParticipantInvited);
             Log.SetInfolog(1500
