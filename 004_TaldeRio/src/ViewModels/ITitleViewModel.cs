@@ -5,7 +5,7 @@ using Minolor.Core.ViewModel;
 namespace TaldeRio.ViewModels
 {
     /// <summary>
-    /// The title bar's view model: the signed-in user, the date and the help, settings and logout commands.
+    /// The title bar's view model: the signed-in user, the date and the help, settings, hardware test, report and logout commands.
     /// </summary>
     public interface ITitleViewModel : IUIViewModel
     {
@@ -16,6 +16,10 @@ namespace TaldeRio.ViewModels
         ICommand LogoutCommand { get; set; }
 
         ICommand SettingsCommand { get; set; }
+
+        ICommand TestHardwareCommand { get; set; }
+
+        ICommand ReportCommand { get; set; }
 
         PersianDate CurrentDate { get; set; }
 

@@ -94,6 +94,30 @@ namespace TaldeRio.ViewModels
                 RaisedPropertyChanged("SettingsCommand");
             }
         }
+        private ICommand _testHardwareCommand;
+        public ICommand TestHardwareCommand
+        {
+            get { return _testHardwareCommand; }
+            set
+            {
+                if (_testHardwareCommand == value) return;
+
+                _testHardwareCommand = value;
+                RaisedPropertyChanged("TestHardwareCommand");
+            }
+        }
+        private ICommand _reportCommand;
+        public ICommand ReportCommand
+        {
+            get { return _reportCommand; }
+            set
+            {
+                if (_reportCommand == value) return;
+
+                _reportCommand = value;
+                RaisedPropertyChanged("ReportCommand");
+            }
+        }
         private CurrentWindowStatus _currentWindowStatus;
         public CurrentWindowStatus CurrentWindowStatus
         {

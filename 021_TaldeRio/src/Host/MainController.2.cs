@@ -136,6 +136,16 @@ namespace TaldeRio.Host
             IocContainer.Instance.Resolve<IHost>().RunController(typeof(Minolor.UI.WPF.Common.Controllers.ISettingsController));
         }
 
+        private void RunTestHardwareCommand(object obj)
+        {
+            IocContainer.Instance.Resolve<IHost>().RunController(typeof(Minolor.UI.WPF.Common.Controllers.IHardwareTestController));
+        }
+
+        private void RunReportCommand(object obj)
+        {
+            IocContainer.Instance.Resolve<IHost>().RunController(typeof(Minolor.UI.WPF.Common.Controllers.ISendFeedbackController));
+        }
+
         private void MinimizeWindowAction(object obj)
         {
             (ViewCore as WindowBase).WindowState = WindowState.Minimized;

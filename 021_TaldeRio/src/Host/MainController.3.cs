@@ -68,6 +68,8 @@ namespace TaldeRio.Host
             ViewModelCore.RestoreWindowCommand = new RelayCommand(RestoreWindowFromHideAction);
             ViewModelCore.CancelLoginCommand = new RelayCommand<ConfirmCodeModel>(CancelLogin);
             ViewModelCore.TitleViewModel.SettingsCommand = new RelayCommand(RunSettingsCommand);
+            ViewModelCore.TitleViewModel.TestHardwareCommand = new RelayCommand(RunTestHardwareCommand, o => ViewModelCore.CanTestHardware);
+            ViewModelCore.TitleViewModel.ReportCommand = new RelayCommand(RunReportCommand, o => ViewModelCore.CanReport);
             ViewModelCore.LocationChangedCommand = new RelayCommand(LocationChangedEventAction);
             ViewModelCore.ReInitializeConfigCommand = new RelayCommand(ReInitializeConfigAction);
             ViewModelCore.AcceptErrorCommand = new RelayCommand(o => { ViewModelCore.SelectedError = null; });
