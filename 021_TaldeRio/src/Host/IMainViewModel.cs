@@ -123,8 +123,6 @@ namespace TaldeRio.Host
 
         bool ShowProgressbar { get; set; }
 
-        HostErrorData SelectedError { get; set; }
-
         LastViewType LastView { get; set; }
     }
 }

@@ -72,7 +72,7 @@ namespace TaldeRio.Host
             ViewModelCore.TitleViewModel.ReportCommand = new RelayCommand(RunReportCommand, o => ViewModelCore.CanReport);
             ViewModelCore.LocationChangedCommand = new RelayCommand(LocationChangedEventAction);
             ViewModelCore.ReInitializeConfigCommand = new RelayCommand(ReInitializeConfigAction);
-            ViewModelCore.AcceptErrorCommand = new RelayCommand(o => { ViewModelCore.SelectedError = null; });
+            ViewModelCore.AcceptErrorCommand = new RelayCommand(o => AcceptErrorAction());
             ViewModelCore.ReLogoutUserCommand = new RelayCommand(Logout,CanExecuteLogout);
             ViewModelCore.RetryCustomLoginCommand = new RelayCommand(o => CustomAuthentication());
             ViewModelCore.ShowParticipantsCommand = new RelayCommand(ShowParticipantsCommandAction);

@@ -514,6 +514,7 @@ namespace TaldeRio.Host
         {
             ViewModelCore.IsActiveValidationSummary = false;
             ViewModelCore.Errors.Clear();
+            Host.ClearExceptions();
         }
 
         private void ShowDownloadError()

@@ -840,20 +840,6 @@ namespace TaldeRio.Host
             }
         }
 
-        private HostErrorData _selectedError;
-        public HostErrorData SelectedError
-        {
-            get { return _selectedError; }
-            set
-            {
-                if (_selectedError == value) { return; }
-
-                _selectedError = value;
-
-                RaisedPropertyChanged(() => SelectedError);
-            }
-        }
-
         private LastViewType _lastView;
         public LastViewType LastView
         {
