@@ -91,8 +91,12 @@ namespace TaldeRio.Host
 
             // The confirmation or session flow starts only when InitializeUI succeeds. The busy
             // flag set above stays on until one of the flow branches clears it.
-            if (InitializeUI() && InitializeRabbitMq() && InitializeVendor())
+            if (InitializeUI())
             {
+                // The broker channel and the vendor are started here; GotoMainUserControl checks
+                // both and shows their error pages, whose retry starts them again.
+                InitializeRabbitMq();
+                InitializeVendor();
                 initialConfirmCodeView();
             }
             Log.SetInfolog(1001, startTime, "MainController_Initialized", WhoisLog.Client, CategoryLog.InTheMiddleOfOperation, "End Initialized");
