@@ -694,6 +694,10 @@ namespace VbsServer
             {
                 long role = Num(r, "roleId");
                 if (Str(r, "mobileNumber") == null) return M(3);
+                // Callers belong to no call center: the caller role (7) lists every call center.
+                if (role == 7)
+                    return M(1, db.Elements("callCenter").Select(c => F("tlVUserCallCenterList", new[] { F("callCenterId", Str(c, "id")),
+                        F("callCenterName", Str(c, "name")), F("fileUrl", Str(c, "logo")), F("roleId", "7") })).ToArray());
                 var rows = db.Elements("callCenter").SelectMany(c => c.Elements("operator").Where(o => Str(o, "mobile") == Str(r, "mobileNumber") && Num(o, "role") == role)
                     .Select(o => F("tlVUserCallCenterList", CallCenterUser(c, o)))).ToArray();
                 return rows.Length == 0 ? M(2) : M(1, rows);
@@ -702,6 +706,9 @@ namespace VbsServer
             {
                 string mobile = Str(r, "mobileNumber");
                 if (mobile == null) return M(3);
+                // The call-center module asks with the session's bare mobile number; users are kept as "area-mobile".
+                var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
+                if (bare != null) mobile = Str(bare, "mobile");
                 if (User(mobile) == null) return M(2);
                 var roles = db.Elements("callCenter").Elements("operator").Where(o => Str(o, "mobile") == mobile)
                     .Select(o => F("tlVRoleList", new[] { F("id", Str(o, "id")), F("mobileNumber", mobile), F("roleType", Str(o, "role")) })).ToArray();
@@ -811,6 +818,9 @@ namespace VbsServer
             {
                 string mobile = Str(r, "mobileNumber"), from = Str(r, "fromDate"), to = Str(r, "toDate");
                 if (mobile == null) return M(3);
+                // The meeting module asks with the session's bare mobile number; users are kept as "area-mobile".
+                var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
+                if (bare != null) mobile = Str(bare, "mobile");
                 var rows = db.Elements("schedule").Where(s => string.CompareOrdinal(PersianDate(ScheduleTime(s, "startIn")), from ?? "") >= 0
                         && (to == null || string.CompareOrdinal(PersianDate(ScheduleTime(s, "startIn")), to) <= 0))
                     .SelectMany(s => s.Elements("participant").Where(p => Str(p, "mobile") == mobile).Select(p => F("scheduleList", new[] {
