@@ -698,10 +698,6 @@ namespace VbsServer
                 if (role == 7)
                     return M(1, db.Elements("callCenter").Select(c => F("tlVUserCallCenterList", new[] { F("callCenterId", Str(c, "id")),
                         F("callCenterName", Str(c, "name")), F("fileUrl", Str(c, "logo")), F("roleId", "7") })).ToArray());
-                // Callers belong to no call center: the caller role (7) lists every call center.
-                if (role == 7)
-                    return M(1, db.Elements("callCenter").Select(c => F("tlVUserCallCenterList", new[] { F("callCenterId", Str(c, "id")),
-                        F("callCenterName", Str(c, "name")), F("fileUrl", Str(c, "logo")), F("roleId", "7") })).ToArray());
                 var rows = db.Elements("callCenter").SelectMany(c => c.Elements("operator").Where(o => Str(o, "mobile") == Str(r, "mobileNumber") && Num(o, "role") == role)
                     .Select(o => F("tlVUserCallCenterList", CallCenterUser(c, o)))).ToArray();
                 return rows.Length == 0 ? M(2) : M(1, rows);
@@ -710,9 +706,6 @@ namespace VbsServer
             {
                 string mobile = Str(r, "mobileNumber");
                 if (mobile == null) return M(3);
-                // The call-center module asks with the session's bare mobile number; users are kept as "area-mobile".
-                var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
-                if (bare != null) mobile = Str(bare, "mobile");
                 // The call-center module asks with the session's bare mobile number; users are kept as "area-mobile".
                 var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
                 if (bare != null) mobile = Str(bare, "mobile");
