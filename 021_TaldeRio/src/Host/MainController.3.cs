@@ -242,8 +242,6 @@ namespace TaldeRio.Host
             _conferenceController.Run();
             _conferenceController.ShowConferenceWindow();
             _conferenceController.HideConferenceWindow();
-            // The multicast service is queued on the dispatcher, so it starts after this method
-            // yields at the first await rather than inline.
             // The checks run in a fixed order: media link, then messaging link, then user status.
             // The first failure shows its own error page, clears the busy flag and stops, so later
             // checks never run after a failure.
