@@ -21,7 +21,7 @@ using System.Windows;
 
 namespace TaldeRio.Controllers
 {
-    [Dependency(typeof(IHardwareTestController), typeof(HardwareTestController), true)]
+    [Dependency(typeof(IHardwareTestController), typeof(HardwareTestController))]
     public class HardwareTestController : UIController, IHardwareTestController
     {
         #region constructors

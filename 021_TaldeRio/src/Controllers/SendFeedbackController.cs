@@ -21,7 +21,7 @@ using System.IO;
 
 namespace TaldeRio.Controllers
 {
-    [Dependency(typeof(ISendFeedbackController), typeof(SendFeedbackController), true)]
+    [Dependency(typeof(ISendFeedbackController), typeof(SendFeedbackController))]
     public class SendFeedbackController : UIController, ISendFeedbackController
     {
         /// <summary>
