@@ -797,6 +797,7 @@ namespace Minolor.Module.CallCenter.Integration
 
                 StrategyViewModel.CanGoNext = true;
 
+                ConferenceController.SetParticipantResolver(new Common.CallCenterParticipantResolver(StrategyViewModel));
                 ConferenceController.SetAfterShowConferenceStrategy(this.BeforeShowConferenceStrategy);
 
                 LogManager.Instance.LogInfo(new LogData("vbs", "استراتژی بعد از کنفرانس اعمال شد"));
