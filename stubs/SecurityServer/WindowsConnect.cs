@@ -1,3 +1,6 @@
+// Stand-in for the security server of the user-name login (Security.Mode=UserName), which the
+// first commit calls as WindowsConnect and does not hold. It answers from the VBS back end's state:
+// Logout asks whether the user is known, AcceptToLogin whether it has a profile.
 using Minolor.Common.ServiceLocators;
 using Minolor.VBS.ServiceContracts;
 
