@@ -31,11 +31,13 @@ namespace TaldeRio.Tests.Modules.CallCenter
     {
         /// <summary>
         /// What HostBase.CalculateAssembly asks of a plug-in (the identifier with a controller
-        /// start type and a non-empty Guid) and what the main window then looks up: the caption and
-        /// image keys in the resources/language/{culture}/string.xaml that WPFResourceHelper loads.
+        /// start type and a non-empty Guid) and what the main window and the strategies then look
+        /// up (FindStringResource throws on a missing key): the caption, the image and the
+        /// strategies' strings in the resources/language/{culture}/string.xaml that
+        /// WPFResourceHelper loads.
         /// </summary>
         [Fact]
-        public void ThePlugInCarriesItsIdentifierAndTheCaptionAndImageItNames()
+        public void ThePlugInCarriesItsIdentifierAndEveryResourceItLooksUpInEachLanguage()
         {
             var assembly = typeof(CallCenterController).Assembly;
             var plugin = (PlugginIdentifierAttribute)assembly.GetCustomAttributes(typeof(PlugginIdentifierAttribute), false).Single();
@@ -51,8 +53,10 @@ namespace TaldeRio.Tests.Modules.CallCenter
                 foreach (var culture in new[] { "fa-ir", "en-us" })
                 {
                     var baml = ReadAll((Stream)entries["resources/language/" + culture + "/string.baml"]);
-                    Assert.Contains(plugin.CaptionResourceKey, baml);
-                    Assert.Contains(plugin.ImageResourceKey, baml);
+                    foreach (var key in new[] { plugin.CaptionResourceKey, plugin.ImageResourceKey, "BriveNoEndConferenceCaption", "GCCQEmptyCaption",
+                                                "GCCQExceptionErrorCaption", "GCCQInternalServerErrorErrorCaption", "InvalidCallerInfoCaption",
+                                                "RabbitMQNotAvailableCameraCaption", "SendMuteCameraExceptionCaption", "SendMuteMicrophoneExceptionCaption" })
+                        Assert.Contains(key, baml);
                     Assert.Contains("component/resources/images/callcenter.png", baml);
                 }
                 Assert.True(entries.ContainsKey("resources/images/callcenter.png"));
