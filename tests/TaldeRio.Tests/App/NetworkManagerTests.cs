@@ -10,8 +10,8 @@ namespace TaldeRio.Tests.App
 {
     /// <summary>
     /// The network checker the host starts: after its first 40 s wait it probes the portal and the
-    /// broker of the configured provider (the test configuration names none, so the "default"
-    /// hosts, which never answer here) and publishes both as unavailable, under the host names that
+    /// broker of the configured provider (the test configuration's "custom" one: ports on 127.0.0.1
+    /// where nothing listens) and publishes both as unavailable, under the host names that
     /// MainController's network handler compares.
     /// </summary>
     public class NetworkManagerTests
