@@ -17,6 +17,7 @@ using System.Threading;
 using Minolor.Configuration;
 using System.Threading.Tasks;
 using Minolor.Common.Loggers;
+using Minolor.Controls.Dialog;
 
 namespace TaldeRio.Host
 {
@@ -96,7 +97,7 @@ namespace TaldeRio.Host
                 var value = obj.ToString().ToLower();
                 if (value.Equals("rabbitmq"))
                 {
-                    // InitializePrerequisites runs off the UI thread; the UI is rebuilt only when
+                    // InitializeRabbitMq runs off the UI thread; the UI is rebuilt only when
                     // it reports success.
                     if (await Task.Factory.StartNew(() => InitializeRabbitMq()))
                         InitializeUI();
@@ -122,7 +123,10 @@ namespace TaldeRio.Host
                             // IsBusy is cleared right after it is scheduled.
                             Dispatcher.InvokeAsync(() =>
                             {
-                                Host.ShowErrorMessageBox("خطا در برقراری ارتباط با سخت‌افزار جلسات");
+                                DialogPAC.Instance.Show(Minolor.UI.WPF.Controls.Interfaces.ucShootyban.HintHeaderText,
+                           Minolor.UI.WPF.Controls.Interfaces.DialogControlType.OK,
+                       "خطا در برقراری ارتباط با سخت‌افزار جلسات",
+                       Minolor.UI.WPF.Controls.Interfaces.DialogMessageType.Error, "", false);
                             });
                             ViewModelCore.IsBusy = false;
                             Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
