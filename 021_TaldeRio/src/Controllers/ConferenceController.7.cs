@@ -261,7 +261,7 @@ namespace TaldeRio.Controllers
                         Dispatcher.InvokeAsync(() => Host.ShowStatusMessage(ResourceManager.Instance.FindStringResource("VideoService_is_not_active"), true));
                     }
                     LogInfo(string.Format("{0}", "کاربر signed out شد"));
-                    Minolor.Common.Loggers.Log.SetException(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "User was Signed Out By VD", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "User Was Signed Out By VD");
+                    Minolor.Common.Loggers.Log.SetException(Minolor.Core.Exception.ExceptionCodes.UNHANDLED_CODE, "User was Signed Out By VD", WhoisLog.Server, Minolor.Common.CategoryLog.PresentationLogic, "User Was Signed Out By VD");
                     Recorder.GetInstance().StopPlaySoundLoop();
                 }
             }
