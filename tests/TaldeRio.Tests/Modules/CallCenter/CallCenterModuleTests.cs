@@ -47,20 +47,17 @@ namespace TaldeRio.Tests.Modules.CallCenter
             Assert.True(typeof(IController).IsAssignableFrom(plugin.StartUpControllerType));
             Assert.NotEqual(Guid.Empty, Guid.Parse(guid.Value));
 
-            using (var reader = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+            var entries = PluginResources.Read(assembly);
+            foreach (var culture in new[] { "fa-ir", "en-us" })
             {
-                var entries = reader.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => e.Value);
-                foreach (var culture in new[] { "fa-ir", "en-us" })
-                {
-                    var baml = ReadAll((Stream)entries["resources/language/" + culture + "/string.baml"]);
-                    foreach (var key in new[] { plugin.CaptionResourceKey, plugin.ImageResourceKey, "BriveNoEndConferenceCaption", "GCCQEmptyCaption",
-                                                "GCCQExceptionErrorCaption", "GCCQInternalServerErrorErrorCaption", "InvalidCallerInfoCaption",
-                                                "RabbitMQNotAvailableCameraCaption", "SendMuteCameraExceptionCaption", "SendMuteMicrophoneExceptionCaption" })
-                        Assert.Contains(key, baml);
-                    Assert.Contains("component/resources/images/callcenter.png", baml);
-                }
-                Assert.True(entries.ContainsKey("resources/images/callcenter.png"));
+                var baml = entries["resources/language/" + culture + "/string.baml"];
+                foreach (var key in new[] { plugin.CaptionResourceKey, plugin.ImageResourceKey, "BriveNoEndConferenceCaption", "GCCQEmptyCaption",
+                                            "GCCQExceptionErrorCaption", "GCCQInternalServerErrorErrorCaption", "InvalidCallerInfoCaption",
+                                            "RabbitMQNotAvailableCameraCaption", "SendMuteCameraExceptionCaption", "SendMuteMicrophoneExceptionCaption" })
+                    Assert.Contains(key, baml);
+                Assert.Contains("component/resources/images/callcenter.png", baml);
             }
+            Assert.True(entries.ContainsKey("resources/images/callcenter.png"));
         }
 
         /// <summary>
@@ -88,15 +85,6 @@ namespace TaldeRio.Tests.Modules.CallCenter
             finally
             {
                 peer.Stop();
-            }
-        }
-
-        private static string ReadAll(Stream stream)
-        {
-            using (var memory = new MemoryStream())
-            {
-                stream.CopyTo(memory);
-                return Encoding.UTF8.GetString(memory.ToArray());
             }
         }
     }

@@ -42,17 +42,12 @@ namespace TaldeRio.Tests.Modules.Meeting
                 "SendVoteGeneralErrorCaption", "SessionNotStart", "TimeConferenceIsFinished", "SaveRollCallTitle",
                 "SaveRollCallErrorMessage", "ExNothExpiredErrorCaption", "ExExceptionErrorCaption"
             };
-            using (var reader = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+            var entries = PluginResources.Read(assembly);
+            Assert.True(entries.ContainsKey("resources/images/meeting.png"));
+            foreach (var culture in new[] { "fa-ir", "en-us" })
             {
-                var entries = reader.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => e.Value);
-                Assert.True(entries.ContainsKey("resources/images/meeting.png"));
-                foreach (var culture in new[] { "fa-ir", "en-us" })
-                    using (var memory = new MemoryStream())
-                    {
-                        ((Stream)entries["resources/language/" + culture + "/string.baml"]).CopyTo(memory);
-                        var baml = Encoding.UTF8.GetString(memory.ToArray());
-                        Assert.Equal(new string[0], keys.Where(key => !baml.Contains(key)).ToArray());
-                    }
+                var baml = entries["resources/language/" + culture + "/string.baml"];
+                Assert.Equal(new string[0], keys.Where(key => !baml.Contains(key)).ToArray());
             }
         }
     }

@@ -46,18 +46,15 @@ namespace TaldeRio.Tests.Modules.OrganizationalMeeting
             Assert.Equal("Minolor.Module.OranizatinalMeeting.Controllers.OrganizationalMeetingModuleController", plugin.StarterControllerType.FullName);
             Assert.NotEqual(Guid.Empty, plugin.Id);
 
-            using (var reader = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+            var entries = PluginResources.Read(assembly);
+            foreach (var culture in new[] { "fa-ir", "en-us" })
             {
-                var entries = reader.Cast<DictionaryEntry>().ToDictionary(e => (string)e.Key, e => e.Value);
-                foreach (var culture in new[] { "fa-ir", "en-us" })
-                {
-                    var baml = ReadAll((Stream)entries["resources/language/" + culture + "/string.baml"]);
-                    Assert.Contains(plugin.CaptionResourceKey, baml);
-                    Assert.Contains(plugin.ImageResourceKey, baml);
-                    Assert.Contains("/Minolor.Module.OranizatinalMeeting;component/resources/images/organizationalmeeting.png", baml);
-                }
-                Assert.True(entries.ContainsKey("resources/images/organizationalmeeting.png"));
+                var baml = entries["resources/language/" + culture + "/string.baml"];
+                Assert.Contains(plugin.CaptionResourceKey, baml);
+                Assert.Contains(plugin.ImageResourceKey, baml);
+                Assert.Contains("/Minolor.Module.OranizatinalMeeting;component/resources/images/organizationalmeeting.png", baml);
             }
+            Assert.True(entries.ContainsKey("resources/images/organizationalmeeting.png"));
         }
 
         /// <summary>
@@ -117,15 +114,6 @@ namespace TaldeRio.Tests.Modules.OrganizationalMeeting
                 CaptionResourceKey = identifier.CaptionResourceKey,
                 StarterControllerType = identifier.StartUpControllerType
             };
-        }
-
-        private static string ReadAll(Stream stream)
-        {
-            using (var memory = new MemoryStream())
-            {
-                stream.CopyTo(memory);
-                return Encoding.UTF8.GetString(memory.ToArray());
-            }
         }
 
         private class TestHost : HostBase
