@@ -503,11 +503,6 @@ namespace TaldeRio
             MainController.ViewCore.Show();
         }
 
-        public void SwitchMainWindowToRemember()
-        {
-            ShowMainWindow();
-        }
-
         public void ShowStatusMessage(string message, bool autoHide)
         {
             NotifyTrayMessage(message);
@@ -523,16 +518,6 @@ namespace TaldeRio
             ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("FaildDirectCallMessage"));
         }
 
-        public void ShowErrorMessageBox(string message, Action<Minolor.UI.WPF.Common.MessageBoxResult> callback = null)
-        {
-            ShowDialogMessageBox(message, "خطا", Minolor.UI.WPF.Common.MessageBoxButton.OK, Minolor.UI.WPF.Common.MessageBoxIcon.None, callback);
-        }
-
-        public void ShowInviteToRoomWindow()
-        {
-            ShowInviteToRoomWindow(string.Empty, MainController.ViewModelCore);
-        }
-
         public void ShowConferenceStateMessage()
         {
             MainController.ViewModelCore.Title = ResourceManager.Instance.FindStringResource("ConferenceStateMessage");
@@ -545,7 +530,7 @@ namespace TaldeRio
 
         public void SetConferenceStateTime()
         {
-            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session[Controllers.TaldeRioConstants.ConferenceTimeSessionKey]);
+            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session["conferencetime"]);
         }
 
         public void HideQuitConferenceWindow()

@@ -30,8 +30,6 @@ namespace Minolor.Core.Host
 
         void ShowMainWindow();
 
-        void SwitchMainWindowToRemember();
-
         /// <summary>
         /// Shows the message box without blocking; the callback gets the button the user picked.
         /// </summary>
@@ -48,8 +46,6 @@ namespace Minolor.Core.Host
         /// </summary>
         MessageBoxResult ShowDialogMessageBox(string message, MessageBoxButton button);
 
-        void ShowErrorMessageBox(string message, Action<MessageBoxResult> callback = null);
-
         void ShowStatusMessage(string message, bool autoHide);
 
         void ShowThrowedMessage();
@@ -63,8 +59,6 @@ namespace Minolor.Core.Host
         void ShowNotification(string message, string subMessage, BitmapImage icon);
 
         void ShowNotification(string message, string subMessage, BitmapImage icon, Action clickedNotificationCallback);
-
-        void ShowInviteToRoomWindow();
 
         void ShowInviteToRoomWindow(string inviter, IViewModel viewModel);
 

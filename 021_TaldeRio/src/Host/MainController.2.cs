@@ -254,7 +254,7 @@ namespace TaldeRio.Host
                     }
                     else
                     {
-                        if (!Host.IsServerAvailable)
+                        if (!Host.IsServerAvailable && ClientContext.Current.Session["AreaCode"] != null && ClientContext.Current.Session["mobile"] != null)
                         {
                             var myMobileNumber = string.Format("{0}-{1}",
                                 long.Parse(ClientContext.Current.Session["AreaCode"].ToString()),

@@ -97,10 +97,10 @@ namespace TaldeRio.Host
                 var value = obj.ToString().ToLower();
                 if (value.Equals("rabbitmq"))
                 {
-                    // InitializeRabbitMq runs off the UI thread; the UI is rebuilt only when
+                    // InitializeRabbitMq runs off the UI thread; the sign-in goes on only when
                     // it reports success.
                     if (await Task.Factory.StartNew(() => InitializeRabbitMq()))
-                        InitializeUI();
+                        GotoMainUserControl();
                     else
                     {
                         ViewModelCore.IsBusy = false;
@@ -116,7 +116,7 @@ namespace TaldeRio.Host
                         // The camera is initialized only after the vendor hardware succeeds; a
                         // camera failure shows an error dialog.
                         if (await Task.Factory.StartNew(() => InitializeCamera()))
-                            InitializeUI();
+                            GotoMainUserControl();
                         else
                         {
                             // The dialog is queued on the dispatcher without being awaited, so
@@ -149,13 +149,13 @@ namespace TaldeRio.Host
                     {
                         // After the status change, the current application state decides the next
                         // step: a float button stops the application, an admin meeting signs the
-                        // user off, and any other state rebuilds the UI.
+                        // user off, and any other state finishes the sign-in.
                         if (Host.AppStatus == ApplicationStatus.FloatButton)
                             await StopApplication();
                         else if (Host.AppStatus == ApplicationStatus.AdminMeeting)
                             await SignOffUser();
                         else
-                            InitializeUI();
+                            GotoMainUserControl();
                         Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio,
                                                 CategoryLog.Debug, "End ReInitializeConfigAction");
                     }

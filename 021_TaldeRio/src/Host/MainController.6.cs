@@ -258,11 +258,11 @@ namespace TaldeRio.Host
                 // Subscribers are told about the sign-out before the modules are cleaned up.
                 EventAggregatorManager.Current.GetEvent<UserSignedOutEvent>().Publish(true);
 
-                // Module cleanup runs on a worker task and finishes before the content views are
-                // cleared.
+                // Module cleanup destroys the controllers' views, so the worker task hands it to the
+                // UI thread and finishes before the content views are cleared.
                 await System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    Host.Cleanup();
+                    Dispatcher.Invoke(() => Host.Cleanup());
                 });
 
                 MainContentView.TitleUserControl = null;

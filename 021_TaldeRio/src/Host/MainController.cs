@@ -75,6 +75,7 @@ namespace TaldeRio.Host
             this.Host = base.Host as WindowHost;
             this.HeaderView = headerView;
             this.FooterView = footerView;
+            this.TitleView = titleView;
             this._vbsService = vbsService;
             this.MainContentView = mainContentView;
             ApplicationSettingHelper = settingHelper;
@@ -347,9 +348,9 @@ namespace TaldeRio.Host
                     string userNameSecurity = string.Empty;
                     string areaCodeSecurity = string.Empty;
 
-                    SaveUserProfileView.DataContext = ViewModelCore;
                     Dispatcher.InvokeAsync(() =>
                     {
+                        SaveUserProfileView.DataContext = ViewModelCore;
                         if (ViewModelCore != null)
                             FocusManager.SetFocusedElement(
                                 SaveUserProfileView as UserControls.SaveUserProfileUserControl,
