@@ -179,10 +179,7 @@ static void own_uri(char *uri, size_t size)
 /* Enters the conference: with ourselves and, in a call, the other side. */
 static void enter_conference(const char *caption, const char *otherName, const char *otherUri)
 {
-    EvdaFenOutEventStartProgress progress;
     char uri[URI_LEN];
-    memset(&progress, 0, sizeof progress);
-    copy(progress.caption, sizeof progress.caption, caption);
     s.numParticipants = 0;
     own_uri(uri, sizeof uri);
     add_participant(s.userName, uri);
@@ -193,7 +190,6 @@ static void enter_conference(const char *caption, const char *otherName, const c
     s.speakerMuted = s.config.enableMuteSpeakerOnJoin != 0;
     s.cameraMuted = s.config.enableHideCameraOnJoin != 0;
     emit(EVDAFEN_OUT_EVENT_START_CONFERENCE_PROGRESS, NULL, 0);
-    emit(EVDAFEN_OUT_EVENT_CALL_ESTABLISHED, &progress, sizeof progress);
     emit(EVDAFEN_OUT_EVENT_CONFERENCE_ACTIVE, NULL, 0);
     emit_participants();
     slog("conference %s entered with %d participants", caption, s.numParticipants);
@@ -523,10 +519,15 @@ static DalmevelBool send_event(int32_t e, const void *param, int32_t size)
         }
         if (service->typeRequest == PORTAL_SERVICE_DIRECT_CALL) {
             const EvdaFenPortalServiceDirectCall *call = param;
+            EvdaFenOutEventStartProgress progress;
+            memset(&progress, 0, sizeof progress);
+            copy(progress.caption, sizeof progress.caption, call->entityID);
             copy(s.callee, sizeof s.callee, call->entityID);
             slog("IN DIRECT CALL %s (%s)", call->entityID, call->entityType == ENTITY_TYPE_GATEWAY ? "gateway" : "entity");
             s.callState = CALL_CALLING;
             emit_call_state(CALL_CLICK2CALL);
+            /* our outgoing call rings at the callee's */
+            emit(EVDAFEN_OUT_EVENT_CALL_ESTABLISHED, &progress, sizeof progress);
             return DALMEVEL_TRUE;
         }
         return DALMEVEL_FALSE;

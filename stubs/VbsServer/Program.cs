@@ -2,7 +2,9 @@
 // VBSService proxy) talks to. It is not the real server: it keeps users, SMS codes, apps and
 // sessions, MAC addresses, groups, rooms, call-center queues, schedules and the last version in
 // memory (loaded from seed.xml), answers every operation from that state, and prints one line per
-// request and the SMS codes it makes. It listens on 127.0.0.1 only.
+// request and the SMS codes it makes. It listens on 127.0.0.1 only. Like the back end, it sends the
+// clients their messages over RabbitMQ (see VbsService.Publish), and it serves the update package
+// that getLastVersion names (a GET of /<package>.zip: the seed's package folder, zipped).
 //
 //   mono VbsServer.exe <port> [seed.xml]
 //
@@ -11,6 +13,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -37,6 +40,7 @@ namespace VbsServer
     public class ServerContext
     {
         public XElement State;
+        public string Folder;
         public string BaseUrl;
         public TextWriter Out;
     }
@@ -57,6 +61,7 @@ namespace VbsServer
             var context = new ServerContext
             {
                 State = XElement.Load(seedFile),
+                Folder = Path.GetDirectoryName(Path.GetFullPath(seedFile)),
                 BaseUrl = "http://127.0.0.1:" + port,
                 Out = Console.Out
             };
@@ -73,6 +78,11 @@ namespace VbsServer
             {
                 var http = listener.GetContext();
                 ISoapHandler handler;
+                if (http.Request.HttpMethod == "GET")
+                {
+                    Download(http, context);
+                    continue;
+                }
                 if (!handlers.TryGetValue(http.Request.Url.AbsolutePath, out handler))
                 {
                     http.Response.StatusCode = 404;
@@ -81,6 +91,31 @@ namespace VbsServer
                 }
                 Answer(http, handler);
             }
+        }
+
+        /// <summary>
+        /// The update package of a seed version: its package folder (beside the seed file), zipped
+        /// when it is asked for; 404 for anything else.
+        /// </summary>
+        static void Download(HttpListenerContext http, ServerContext context)
+        {
+            var version = context.State.Elements("version").FirstOrDefault(v => "/" + (string)v.Attribute("package") + ".zip" == http.Request.Url.AbsolutePath);
+            string folder = version == null ? null : Path.Combine(context.Folder, (string)version.Attribute("package"));
+            if (folder == null || !Directory.Exists(folder))
+            {
+                http.Response.StatusCode = 404;
+                http.Response.Close();
+                return;
+            }
+            var zip = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            ZipFile.CreateFromDirectory(folder, zip);
+            var bytes = File.ReadAllBytes(zip);
+            File.Delete(zip);
+            Console.WriteLine("download {0} ({1} bytes)", http.Request.Url.AbsolutePath, bytes.Length);
+            http.Response.ContentType = "application/zip";
+            http.Response.ContentLength64 = bytes.Length;
+            http.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            http.Response.Close();
         }
 
         static void Answer(HttpListenerContext http, ISoapHandler handler)

@@ -3,13 +3,16 @@
 // memory by the requests. Every operation but altLogin answers 20 (access denied) until altLogin
 // succeeds and again once the alt session has been idle for sessionMinutes; a missing or
 // unreadable number argument answers 40 (request error). Other codes are those the client's
-// reason enums name.
+// reason enums name. What the back end tells a client on its own (an invitation, an incoming call,
+// a dequeued call-center caller) it publishes to that client's queue on the broker (Publish).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Xml.Linq;
+using RabbitMQ.Client;
 
 namespace VbsServer
 {
@@ -223,12 +226,44 @@ namespace VbsServer
                 Set(account, "heldBy", null);
                 Set(account, "mapId", null);
             }
+            db.Elements("room").Elements("in").Where(i => i.Value == mobile).Remove();
+        }
+
+        string PortalUrl()
+        {
+            return Str(db.Element("portal"), "url") ?? context.BaseUrl;
+        }
+
+        /// <summary>
+        /// Sends the client signed in as mobile a message as VBSMessageHandler reads it (the fields
+        /// comma-separated), the way the client's own RabbitMQChannel sends: to the exchange named
+        /// after its "area-mobile", which exists while it listens, on the seed's broker. A message
+        /// that cannot go is printed and dropped; the operation still answers.
+        /// </summary>
+        void Publish(string mobile, params object[] fields)
+        {
+            string message = string.Join(",", fields);
+            try
+            {
+                var broker = new ConnectionFactory { HostName = Str(db, "rabbitMQ") ?? "127.0.0.1", Port = (int)Num(db, "rabbitMQPort", 5672) };
+                using (var connection = broker.CreateConnection())
+                using (var model = connection.CreateModel())
+                {
+                    model.ExchangeDeclarePassive(mobile);
+                    model.BasicPublish(mobile, "", null, Encoding.UTF8.GetBytes(message));
+                }
+                context.Out.WriteLine("published to {0}: {1}", mobile, message);
+            }
+            catch (Exception e)
+            {
+                context.Out.WriteLine("not published to {0}: {1} ({2})", mobile, message, e.Message);
+            }
         }
 
         object[] Assigned(int retCode, XElement account, params object[] more)
         {
             return M(retCode, new[] { F("realUserName", Str(account, "name")), F("realUserPass", Str(account, "password")),
-                F("portalUrl", Str(db.Element("portal"), "url") ?? context.BaseUrl), F("userMapId", Str(account, "mapId")) }.Concat(more).ToArray());
+                F("portalUrl", PortalUrl()), F("userMapId", Str(account, "mapId")) }.Concat(more).ToArray());
         }
 
         object[] UserFields(XElement user)
@@ -281,7 +316,11 @@ namespace VbsServer
                 var v = db.Elements("version").FirstOrDefault(x => Str(x, "platform") == Str(r, "platform"));
                 if (v == null || Str(v, "user") != Str(r, "userName") || Str(v, "password") != Str(r, "password"))
                     return "40";
-                return Str(v, "latest");
+                Version current;
+                if (!Version.TryParse(Str(r, "currentVersion"), out current))
+                    throw new RequestError("currentVersion");
+                // The client reads 0 to 3 as "no update" and anything else as the package's address.
+                return current >= Version.Parse(Str(v, "latest")) ? "1" : context.BaseUrl + "/" + Str(v, "package") + ".zip";
             });
 
             #endregion
@@ -384,6 +423,8 @@ namespace VbsServer
                 if (user == null) return 4;
                 if (!user.Elements("mac").Any(m => m.Value == mac)) return 2;
                 Set(user, "activeMac", mac);
+                // The client checks again after its delay: that check learns whether another machine took over since.
+                Set(user.Elements("mac").First(m => m.Value == mac), "due", true);
                 return 1;
             });
             Op("checkMacAddress", Kind.Code, r =>
@@ -394,7 +435,12 @@ namespace VbsServer
                 if (mac == null || Str(r, "mobileNumber") == null) return 3;
                 if (user == null) return 4;
                 if (Str(user, "activeMac") == null) return 2;
-                return Str(user, "activeMac") == mac ? 1 : 5;
+                // 5 (signed in elsewhere) goes to a machine at its first check after its own update once another
+                // machine has updated since; a machine signing in checks before its update and gets 2.
+                var known = user.Elements("mac").FirstOrDefault(m => m.Value == mac);
+                bool due = known != null && Str(known, "due") != null;
+                if (known != null) Set(known, "due", null);
+                return Str(user, "activeMac") == mac ? 1 : due ? 5 : 2;
             });
 
             #endregion
@@ -413,7 +459,8 @@ namespace VbsServer
                 var user = User(Str(r, "mobileNumber"));
                 long sex = Num(r, "sex");
                 if (Str(r, "mobileNumber") == null) return 3;
-                if (user == null) return 2;
+                // A new number (userExist 2) registers here, from the client's profile page.
+                if (user == null) db.Add(user = new XElement("user", new XAttribute("id", NewId()), new XAttribute("mobile", Str(r, "mobileNumber"))));
                 Set(user, "email", Str(r, "emailAddress"));
                 Set(user, "first", Str(r, "firstName"));
                 Set(user, "last", Str(r, "lastName"));
@@ -489,7 +536,7 @@ namespace VbsServer
                         F("firstName", Str(user, "first")), F("lastName", Str(user, "last")), F("mobileNumber", mobile), F("shurId", Str(user, "id")),
                         F("allMembers", members.Count), F("onlineUser", members.Count(m => Status(Str(m, "mobile")) == 1)),
                         F("countTenSeat", Str(g, "tenSeats")), F("countFiveSeat", Str(g, "fiveSeats")),
-                        F("assignedTenSeat", members.Count(m => Num(m, "seat", 0) == 10)), F("assignedFiveSeat", members.Count(m => Num(m, "seat", 0) == 5)),
+                        F("assignedTenSeat", Str(g, "tenSeats")), F("assignedFiveSeat", Str(g, "fiveSeats")),
                         F("roleId", Str(member, "owner") == "true" ? 3 : 1), F("status", Status(mobile)), F("roomStatus", Str(member, "roomStatus")) });
                 }).ToArray();
                 return rows.Length == 0 ? M(2) : M(1, rows);
@@ -565,17 +612,18 @@ namespace VbsServer
                     F("countRoom", Num(group, seat == 10 ? "tenSeats" : "fiveSeats") - group.Elements("member").Count(m => Num(m, "seat", 0) == seat)),
                     F("seatOfRoom", seat) })).ToArray());
             });
-            Func<XElement, int> closeRoom = r =>
+            // The client sends it for its room once its conference is active and again when it ends: the
+            // room's assignment (its open invitations) is released. The room and those in it stay; each
+            // leaves it when its portal account is released (updateUserMap, at the end of its conference).
+            Func<XElement, int> releaseRoom = r =>
             {
                 var room = Room(Num(r, "privateRoomId"));
                 if (room == null) return 2;
-                foreach (var mobile in room.Elements("in").Select(i => i.Value).ToList())
-                    ReleasePortalUser(mobile);
-                room.Remove();
+                room.Elements("invited").Remove();
                 return 1;
             };
-            Op("updatePrivateRoom", Kind.Code, r => closeRoom(r));
-            Op("updatePrivateRoomPlus", Kind.Code, r => closeRoom(r));
+            Op("updatePrivateRoom", Kind.Code, r => releaseRoom(r));
+            Op("updatePrivateRoomPlus", Kind.Code, r => releaseRoom(r));
 
             #endregion
 
@@ -635,6 +683,12 @@ namespace VbsServer
                 {
                     room.Add(new XElement("invited", mobile));
                     context.Out.WriteLine("invite {0} to room {1} by {2}", mobile, Str(room, "id"), owner);
+                    var account = PortalUser(mobile);
+                    if (account == null)
+                        context.Out.WriteLine("no portal account for {0}", mobile);
+                    else
+                        Publish(mobile, "invite", Str(User(owner), "first") + " " + Str(User(owner), "last"), Str(account, "name"), Str(account, "password"),
+                            PortalUrl(), Str(room, "id"), Str(account, "mapId"), owner);
                 }
                 return 1;
             });
@@ -650,8 +704,10 @@ namespace VbsServer
                 if (Member(group, callee) == null) return M(6);
                 if (Status(callee) != 1) return M(4);
                 var account = PortalUser(caller);
-                if (account == null) return M(5);
-                var room = new XElement("room", new XAttribute("id", NewId()), new XAttribute("owner", caller), new XAttribute("group", Str(group, "id")), new XElement("in", caller), new XElement("invited", callee));
+                // The callee's account is held for the call; sendRabbitMQ, sent by the caller once it is
+                // signed in to the video portal, tells the callee.
+                if (account == null || PortalUser(callee) == null) return M(5);
+                var room = new XElement("room", new XAttribute("id", NewId()), new XAttribute("owner", caller), new XAttribute("group", Str(group, "id")), new XElement("in", caller), new XAttribute("callee", callee));
                 db.Add(room);
                 context.Out.WriteLine("incoming call {0} from {1} in room {2}", callee, caller, Str(room, "id"));
                 return Assigned(1, account, F("moderator", true), F("memberId", Str(Member(group, callee), "id")));
@@ -672,8 +728,12 @@ namespace VbsServer
             });
             Op("sendRabbitMQ", Kind.Code, r =>
             {
-                if (User(Str(r, "mobileNumber")) == null) return 2;
-                context.Out.WriteLine("message to {0}", Str(r, "mobileNumber"));
+                string callee = Str(r, "mobileNumber");
+                var room = db.Elements("room").LastOrDefault(x => Str(x, "callee") == callee);
+                var account = db.Element("portal").Elements("user").FirstOrDefault(a => Str(a, "heldBy") == callee);
+                if (User(callee) == null || room == null || account == null) return 2;
+                context.Out.WriteLine("message to {0}", callee);
+                Publish(callee, "incoming call", Str(room, "owner"), Str(account, "name"), Str(account, "password"), PortalUrl(), Str(account, "mapId"));
                 return 1;
             });
 
@@ -693,11 +753,12 @@ namespace VbsServer
             Op("getCallCenterOperator", Kind.Model, r =>
             {
                 long role = Num(r, "roleId");
-                if (Str(r, "mobileNumber") == null) return M(3);
-                // Callers belong to no call center: the caller role (7) lists every call center.
+                // Callers belong to no call center: the caller role (7) lists every call center, whatever
+                // the number (the caller step asks with none).
                 if (role == 7)
                     return M(1, db.Elements("callCenter").Select(c => F("tlVUserCallCenterList", new[] { F("callCenterId", Str(c, "id")),
                         F("callCenterName", Str(c, "name")), F("fileUrl", Str(c, "logo")), F("roleId", "7") })).ToArray());
+                if (Str(r, "mobileNumber") == null) return M(3);
                 var rows = db.Elements("callCenter").SelectMany(c => c.Elements("operator").Where(o => Str(o, "mobile") == Str(r, "mobileNumber") && Num(o, "role") == role)
                     .Select(o => F("tlVUserCallCenterList", CallCenterUser(c, o)))).ToArray();
                 return rows.Length == 0 ? M(2) : M(1, rows);
@@ -771,8 +832,13 @@ namespace VbsServer
                 if (cc == null) return M(2);
                 var entry = mobile == null ? Waiting(cc).FirstOrDefault() : Waiting(cc).FirstOrDefault(q => Str(q, "mobile") == mobile);
                 if (entry == null) return M(mobile == null ? 2 : 4);
+                var account = PortalUser(Str(entry, "mobile"));
+                if (account == null) return M(5);
                 Set(entry, "roomId", roomId);
                 context.Out.WriteLine("callcenter {0} to room {1}", Str(entry, "mobile"), roomId);
+                // The caller joins the operator's room (assignUserOperator) with a portal account of its own.
+                var op = Room(roomId) == null ? null : cc.Elements("operator").FirstOrDefault(o => Str(o, "mobile") == Str(Room(roomId), "owner"));
+                Publish(Str(entry, "mobile"), "callcenter", Str(account, "name"), Str(account, "password"), PortalUrl(), roomId, Str(account, "mapId"), Str(op, "id") ?? "0");
                 return M(1, F("mobileNumber", Str(entry, "mobile")));
             };
             Op("deQueueCallCenter", Kind.Model, r =>
@@ -802,12 +868,15 @@ namespace VbsServer
                 Num(q, "sessionId");
                 if (mobile == null) return M(3);
                 if (User(mobile) == null) return M(2);
-                var entry = cc == null ? null : cc.Elements("queue").FirstOrDefault(e => Str(e, "mobile") == mobile && Str(e, "roomId") != null);
-                if (entry == null) return M(4);
+                // An operator of the call center opens its room there, where the callers it dequeues are sent.
+                if (cc == null || !cc.Elements("operator").Any(o => Str(o, "mobile") == mobile)) return M(4);
                 var account = PortalUser(mobile);
                 if (account == null) return M(5);
-                entry.Remove();
-                return Assigned(1, account, F("roomId", Str(entry, "roomId")));
+                var room = db.Elements("room").FirstOrDefault(x => Str(x, "owner") == mobile && Str(x, "callCenter") == Str(cc, "id"));
+                if (room == null)
+                    db.Add(room = new XElement("room", new XAttribute("id", NewId()), new XAttribute("owner", mobile), new XAttribute("callCenter", Str(cc, "id"))));
+                enter(room, mobile);
+                return Assigned(1, account, F("roomId", Str(room, "id")));
             });
 
             #endregion

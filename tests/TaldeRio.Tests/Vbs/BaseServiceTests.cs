@@ -72,8 +72,11 @@ namespace TaldeRio.Tests.Vbs
 
                 Assert.Equal(1, s.SaveMacAddress(NewUser, "AA-BB"));
                 Assert.Equal(1, s.UpdateMacAddress(NewUser, "AA-BB"));
-                Assert.Equal(1, s.CheckMacAddress(NewUser, "AA-BB"));
-                Assert.Equal(5, s.CheckMacAddress(NewUser, "CC-DD"));
+                Assert.Equal(2, s.CheckMacAddress(NewUser, "CC-DD"));
+                Assert.Equal(1, s.SaveMacAddress(NewUser, "CC-DD"));
+                Assert.Equal(1, s.UpdateMacAddress(NewUser, "CC-DD"));
+                Assert.Equal(5, s.CheckMacAddress(NewUser, "AA-BB"));
+                Assert.Equal(1, s.CheckMacAddress(NewUser, "CC-DD"));
             }
         }
 
@@ -141,12 +144,11 @@ namespace TaldeRio.Tests.Vbs
                 Assert.Equal(new[] { Ali, Reza }, s.GetCallersQueue(20, Mina).CallersQueueList.Select(c => c.MobileNumber));
 
                 Assert.Equal(AssignUserOperatorReason.NumberNotInCallCenter, s.AssignUserOperator(Ali, 1, 20).Reason);
-                var taken = s.DequeueCallCenter(777, 20);
+                var assigned = s.AssignUserOperator(Mina, 1, 20);
+                Assert.True(assigned.Success);
+                var taken = s.DequeueCallCenter(assigned.AssignedUser.RoomId, 20);
                 Assert.True(taken.Success);
                 Assert.Equal(Ali, taken.MobileNumber);
-                var assigned = s.AssignUserOperator(Ali, 1, 20);
-                Assert.True(assigned.Success);
-                Assert.Equal(777, assigned.AssignedUser.RoomId);
                 Assert.Equal(1, s.GetDuringQueueOperator(20));
             }
         }
@@ -176,12 +178,13 @@ namespace TaldeRio.Tests.Vbs
         }
 
         [Fact]
-        public void CheckVersionGivesTheLatestVersionToItsAccountOnly()
+        public void CheckVersionGivesAnOlderVersionThePackageToItsAccountOnly()
         {
             using (var vbs = VbsStandIn.Start())
             {
-                Assert.Equal("2.1.0.0", vbs.Service.CheckVersion("update", "update-pass", "2.0.0.0"));
-                Assert.Equal("40", vbs.Service.CheckVersion("update", "wrong", "2.0.0.0"));
+                Assert.Equal("1", vbs.Service.CheckVersion("client@updates.example", "PASSWORD_PLACEHOLDER", "1.0.0.0"));
+                Assert.EndsWith("/update.zip", vbs.Service.CheckVersion("client@updates.example", "PASSWORD_PLACEHOLDER", "0.9.0.0"));
+                Assert.Equal("40", vbs.Service.CheckVersion("client@updates.example", "wrong", "1.0.0.0"));
             }
         }
 
