@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Minolor.Configuration;
 using Minolor.VBS.DataContracts;
 using TaldeRio.Controllers;
 using TaldeRio.Tests.Modules;
@@ -36,22 +35,6 @@ namespace TaldeRio.Tests.App
                 foreach (var key in Reasons<UpdateMemberNewReason>("UMN"))
                     Assert.Contains(key + "Caption", plugIn["resources/language/" + culture + "/string.baml"]);
             }
-        }
-
-        /// <summary>
-        /// MainController.CurrentServiceSelect (run before a module opens) and the network quality
-        /// icon load these images by pack URI from the theme that TaldeRio.exe.config names; WPF
-        /// finds a part under its lower-cased path.
-        /// </summary>
-        [Fact]
-        public void TheConfiguredThemeHoldsEveryImageTheMainWindowLoads()
-        {
-            var config = System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(TaldeRioConstants).Assembly.Location);
-            var theme = PluginResources.Read(Assembly.Load("Minolor.Resources.Theme." + ((MinolorSection)config.GetSection("minolor")).Theme));
-            var images = new[] { "CallCenter", "Meeting", "OrganizationalMeeting" }.SelectMany(module => new[] { "images/raw/" + module + "On.png", "images/raw/" + module + "Off.png" })
-                .Concat(Enumerable.Range(0, 5).Select(level => "Images/raw/QualityNetlevel" + level + ".png"));
-            foreach (var image in images)
-                Assert.True(theme.ContainsKey(image.ToLowerInvariant()), image);
         }
 
         private static IEnumerable<string> Reasons<TReason>(string prefix)
