@@ -6,7 +6,7 @@ namespace Minolor.Modules.Meeting.UserControls
 {
     /// <summary>
     /// The list of today's schedules that MeetingModuleController shows in the meeting view's
-    /// content region (IMeetingScheduleListView had no view in the first commit).
+    /// content region.
     /// </summary>
     [Dependency(typeof(IMeetingScheduleListView), typeof(MeetingScheduleListUserControl))]
     public partial class MeetingScheduleListUserControl : UserControlBase, IMeetingScheduleListView

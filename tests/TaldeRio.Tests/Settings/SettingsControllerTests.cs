@@ -127,7 +127,7 @@ namespace TaldeRio.Tests.Settings
                     new PlainView(), new PlainView(), null, host);
                 IocContainer.Instance.RegisterInstance<ISettingsController>(controller);
                 var previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new PoolContext());
+                SynchronizationContext.SetSynchronizationContext(new PoolContext(screen.ViewModel));
                 try
                 {
                     host.RunController(typeof(ISettingsController));
@@ -148,12 +148,20 @@ namespace TaldeRio.Tests.Settings
         }
 
         /// <summary>
-        /// Runs the controller's continuations on the thread pool. The last step of its
-        /// initialization reads the version of the entry assembly, which the program has and the
-        /// test host has not: that step's NullReferenceException stays out of the test.
+        /// Runs the controller's continuations on the thread pool. Initialization reads the file
+        /// version of the entry assembly right after setting the release date; the program has an
+        /// entry assembly, the test host has not: the NullReferenceException of that one step (the
+        /// release date set, the version not) stays out of the test.
         /// </summary>
         private sealed class PoolContext : SynchronizationContext
         {
+            private readonly SettingsViewModel _viewModel;
+
+            public PoolContext(SettingsViewModel viewModel)
+            {
+                _viewModel = viewModel;
+            }
+
             public override void Post(SendOrPostCallback d, object state)
             {
                 ThreadPool.QueueUserWorkItem(s =>
@@ -162,7 +170,8 @@ namespace TaldeRio.Tests.Settings
                     {
                         d(s);
                     }
-                    catch (NullReferenceException) when (Assembly.GetEntryAssembly() == null)
+                    catch (NullReferenceException) when (Assembly.GetEntryAssembly() == null
+                        && _viewModel.ProductVersion.ReleaseDate != null && _viewModel.ProductVersion.Version == null)
                     {
                     }
                 }, state);

@@ -101,6 +101,19 @@ namespace TaldeRio.Tests.Vbs
         }
 
         [Fact]
+        public void TheGroupAdminRegistersAnUnknownNumberOnce()
+        {
+            using (var vbs = VbsStandIn.Start())
+            {
+                var s = vbs.Service;
+                Assert.Null(s.SearchMinolorUser("98-9120000009"));
+                Assert.True(s.SaveMinolorUser("Leila", "Karimi", "98-9120000009", "leila@example.com", 10, 0).Success);
+                Assert.Equal("Karimi", s.SearchMinolorUser("98-9120000009").LastName);
+                Assert.Equal(SaveMinolorUserReason.UserExists, s.SaveMinolorUser("Leila", "Karimi", "98-9120000009", "leila@example.com", 10, 0).Reason);
+            }
+        }
+
+        [Fact]
         public void MembersJoinTheOwnersRoomAndLeaveIt()
         {
             using (var vbs = VbsStandIn.Start())
