@@ -24,8 +24,8 @@ namespace TaldeRio.Tests.App
         [Fact]
         public void EveryRefusalTheBackEndCanGiveHasItsCaptionInEachLanguage()
         {
-            var program = PluginResources.Read(typeof(TaldeRioConstants).Assembly);
-            var plugIn = PluginResources.Read(Assembly.Load("Minolor.Module.OranizatinalMeeting"));
+            var program = PluginTests.Read(typeof(TaldeRioConstants).Assembly);
+            var plugIn = PluginTests.Read(Assembly.Load("Minolor.Module.OranizatinalMeeting"));
             var refusals = Reasons<JoinOwnRoomReason>("O").Concat(Reasons<AssignUserOperatorReason>("C")).Concat(Reasons<AssignUserDirectCallReason>("D"))
                 .Where(key => !key.EndsWith("Success")).Concat(new[] { "MInternalServerError" });
             foreach (var culture in new[] { "fa-ir", "en-us" })

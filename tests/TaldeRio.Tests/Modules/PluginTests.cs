@@ -82,7 +82,7 @@ namespace TaldeRio.Tests.Modules
         /// A plug-in's WPF resources (its g.resources: compiled XAML dictionaries and images) by key,
         /// each read as text, so a language dictionary can be searched for the keys the code looks up.
         /// </summary>
-        private static Dictionary<string, string> Read(Assembly assembly)
+        internal static Dictionary<string, string> Read(Assembly assembly)
         {
             using (var reader = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
             {
