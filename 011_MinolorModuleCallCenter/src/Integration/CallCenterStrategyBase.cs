@@ -119,12 +119,12 @@ namespace Minolor.Module.CallCenter.Integration
                 var networkStatus = obj as PortNetworkStatus;
                 // The URL is compared in lower case, so status for either host matches regardless
                 // of casing; any other URL is ignored.
-                if (networkStatus.RequestedUrl.ToLower().Equals("portal.example"))
+                if (networkStatus.RequestedUrl.ToLower().Equals("portal.vendor-net.example"))
                 {
                     OnNetworkStatusChanged(networkStatus.IsAvailable);
                 }
 
-                else if (networkStatus.RequestedUrl.ToLower().Equals("portal.example.rabbitmq"))
+                else if (networkStatus.RequestedUrl.ToLower().Equals("portal.vendor-net.example.rabbitmq"))
                 {
                     OnRabbitMQStatusChanged(networkStatus.IsAvailable);
                 }

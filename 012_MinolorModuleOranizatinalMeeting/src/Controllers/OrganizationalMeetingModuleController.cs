@@ -747,6 +747,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                             GoToParticipantView();
                         });
                     });
+                _conferenceController.SetParticipantResolver(new OrganizationMeetingParticipantResolver(ViewModelCore));
                 _conferenceController.JoinToMemberRoom(member.MobileNumber, member.GroupId);
             }
         }

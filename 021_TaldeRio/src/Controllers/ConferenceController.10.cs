@@ -40,9 +40,6 @@ namespace TaldeRio.Controllers
                     // any other status does nothing at all.
                     LoginCount = 0;
                     RedialCount = 0;
-                    // This is awaited so the call-back timer is handled before Status changes to
-                    // OutgoingCall.
-                    await  Task.Factory.StartNew(() => StopLoginToVendorTimer());
                     _calleeMobileNumber = memberNumber;
                     Status = ConferenceStatus.OutgoingCall;
                     LogInfo("وضعیت کنفرانس به در حال تماس تغییر کرد");

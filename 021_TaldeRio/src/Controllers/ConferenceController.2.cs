@@ -357,10 +357,8 @@ namespace TaldeRio.Controllers
             LeaveConference();
             HideWindow();
             // The end callback runs only after the window has left the conference and been hidden.
-            if (_conferenceEndCallback != null)
-            {
-                _conferenceEndCallback();
-            }
+            // It is cleared as it runs, so the ConferenceEndEvent that follows does not run it again.
+            FireConferenceEndCallback();
         }
 
         private void FireMeetingParticipantCallback()

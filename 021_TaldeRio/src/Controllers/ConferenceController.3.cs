@@ -313,6 +313,7 @@ namespace TaldeRio.Controllers
             _callCenterAsignedUser = null;
             _chatParticipantResolver = null;
             _conferenceActiveCallback = null;
+            _participantConferenceActiveCallback = null;
             _meetingAssignUserResponse = null;
             _loginToVendorFailedCallback = null;
             _afterHideConferenceStrategy = null;

@@ -188,13 +188,13 @@ namespace TaldeRio.Controllers
                 // nothing is done apart from logging.
                 if (IsInConference)
                 {
-                    LeaveConference();
-                    // Status is read after LeaveConference, so the removal notice depends on the
-                    // state LeaveConference leaves behind.
-                    if (Status == ConferenceStatus.Recalling)
+                    // In a conference the status is InConference until the ConferenceEndEvent that
+                    // LeaveConference raises resets it, so it is read before leaving.
+                    if (Status == ConferenceStatus.InConference)
                     {
                         Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(Host.ShowThrowedMessage);
                     }
+                    LeaveConference();
                 }
 
                 Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_ThrowOut, startLogTime,

@@ -627,6 +627,10 @@ namespace TaldeRio.Controllers
                 {
                     this.Status = ConferenceStatus.LoginToVendorForCall;
                 }
+                // Every end (far end, vendor, throw-out, End command) passes here. The module is
+                // called back on the UI thread, as the End command calls it, and once: the callback
+                // is cleared as it runs.
+                Dispatcher.InvokeAsync(this.FireConferenceEndCallback);
             }
 
             #endregion
@@ -710,6 +714,10 @@ namespace TaldeRio.Controllers
                 // The share behavior is told about the start only if one exists.
                 if (this.WindowShareBehavior != null)
                     this.WindowShareBehavior.ConferenceStarted();
+                // The module that joined is called back before the window shows: the meeting's
+                // participant callback sets the after-show strategy that ShowWindow runs.
+                this.FireConferenceActiveCallback();
+                this.OnMeetingParticipantCallback();
                 this.ShowWindow();  
             }
 

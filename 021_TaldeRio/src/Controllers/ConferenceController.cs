@@ -305,6 +305,8 @@ namespace TaldeRio.Controllers
             EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>().Subscribe(ProcessEvent);
 
             EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Subscribe(VbsMessageHandler_ParticipantInvited);
+            // Run is called again at every sign-in; the handlers above are subscribed once.
+            IsInitialized = true;
             Log.SetInfolog(1500
                           , default(DateTime)
                           , "ConferenceController_Initialized"
