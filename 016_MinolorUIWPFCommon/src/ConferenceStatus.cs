@@ -11,7 +11,6 @@ namespace Minolor.UI.WPF.Common
     {
         None,
         LoginFailed,
-        PahChannelCreated,
         Disconnected,
         LoginToVendorForCall,
         LoginToVendorCallToOperator,
@@ -50,6 +49,7 @@ namespace Minolor.UI.WPF.Common
         WaitingForOperator = LoginToVendorCallToOperator,
         CallMeRequesting = LoginToVendorForCall,
         CallingToDynamicGroup = LoginToVendorCallToOperator,
+        PahChannelCreated = LoginToVendorCallToOperator,
         DirectCalling = CallMe,
         OutgoingCall = LoginToVendorForCall,
         Inviting = LoginToVendorInviteToRoom,

@@ -779,6 +779,8 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             _conferenceController.SetConferenceEndCallback(() =>
                 {
                     Host.HideBusyIndicator();
+                    // The invited members' statuses are refreshed only while the own room lasts.
+                    _inviteUserStatusTimer.Stop();
                     // Clearing these commands disables the invite UI before EnterToGroupAction
                     // rebuilds the group view.
                     ViewModelCore.GotoInviteViewCommand = null;

@@ -320,8 +320,8 @@ namespace TaldeRio.Controllers
             {
                 // The destination is chosen in a fixed order: assigned operator, then incoming
                 // caller, then room inviter, then callee mobile number, then the resolver. The
-                // first one that is set wins.
-                if (_callCenterAsignedUser != null)
+                // first one that is set wins; the operator's own room has no operator id.
+                if (_callCenterAsignedUser != null && !string.IsNullOrEmpty(_callCenterAsignedUser.OperatorId))
                 {
                     return _callCenterAsignedUser.OperatorId;
                 }

@@ -66,6 +66,9 @@ namespace TaldeRio.Controllers
                 // AcceptInviteToRoomAction runs, because both the auto-answer path and the prompt
                 // window read it.
                 _inviteToRoomMessage = obj as InvitetoRoomMessage;
+                // As for a direct call, the mapped user id comes from the message, so that
+                // SendUserMapping gives the account back at the conference's end.
+                CurrentMappedUserId = _inviteToRoomMessage.UserMapID;
                 Status = ConferenceStatus.Inviting;
                 ChangeUserStatus(MemberStatus.Busy);
                 VendorCofiguration configuration = VendorManager.Instance.GetConfiguration();

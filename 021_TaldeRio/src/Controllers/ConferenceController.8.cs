@@ -174,9 +174,9 @@ namespace TaldeRio.Controllers
                         validationMessage = string.Format("{0} - {1}", 1048, errorMessage);
                         break;
                     default:
-                        // Unlisted reasons get no numeric code; the looked-up text is passed to
-                        // FindStringResource again.
-                        validationMessage = ResourceManager.Instance.FindStringResource(errorMessage);
+                        // Unlisted reasons get no numeric code; the looked-up caption is shown as it
+                        // is.
+                        validationMessage = errorMessage;
                         break;
                 }
                 Host.ShowDialogMessageBox(validationMessage);

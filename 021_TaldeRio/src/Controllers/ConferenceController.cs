@@ -467,15 +467,15 @@ namespace TaldeRio.Controllers
                 RecordAction(null);
             }
 
-            if (conferenceInfoView != null)
-            {
-                ((Window)conferenceInfoView).Close();
-            }
-
-            // View teardown and the after-hide strategy run on the dispatcher; the strategy only
-            // runs when set and when CanDo allows it.
+            // The statistics window, view teardown and the after-hide strategy run on the
+            // dispatcher; the strategy only runs when set and when CanDo allows it.
             Dispatcher.InvokeAsync(new Action(() =>
                 {
+                    if (conferenceInfoView != null)
+                    {
+                        ((Window)conferenceInfoView).Close();
+                    }
+
                     UnLoadConferenceViewModel();
                     ViewCore.ParticipantView = null;
                     ViewCore.ExitFullScreen();

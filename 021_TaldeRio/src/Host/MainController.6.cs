@@ -241,6 +241,9 @@ namespace TaldeRio.Host
                     Log.SetInfolog(1013, startTime, "MainController_Logout", WhoisLog.ADABASI, CategoryLog.INFO, "End Logout");
                     return;
                 }
+                // As in SignOffUser, the channels, named after the user's number, are killed after
+                // the server logout.
+                await System.Threading.Tasks.Task.Factory.StartNew(() => Minolor.Common.Messaging.ChannelFactory.KillChannels());
 
                 // Clearing the app id, session and installation code forces a full confirmation on
                 // the next start.
