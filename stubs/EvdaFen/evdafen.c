@@ -473,7 +473,14 @@ static DalmevelBool send_event(int32_t e, const void *param, int32_t size)
     switch (e) {
     case EVDAFEN_IN_EVENT_LOGIN: {
         const EvdaFenInEventLogin *login = param;
-        if (s.signedIn || s.signingIn) return DALMEVEL_FALSE;
+        if (s.signingIn) return DALMEVEL_FALSE;
+        if (s.signedIn) {
+            /* signed in already (a call that ended before its conference): signs in afresh with the account given */
+            leave_conference();
+            if (s.callState != CALL_IDLE) end_call();
+            s.signedIn = 0;
+            slog("IN LOGIN while signed in as %s", s.userName);
+        }
         copy(s.portalUri, sizeof s.portalUri, login->portalUri);
         copy(s.userName, sizeof s.userName, login->userName);
         copy(s.userPass, sizeof s.userPass, login->userPass);

@@ -227,6 +227,9 @@ namespace VbsServer
                 Set(account, "mapId", null);
             }
             db.Elements("room").Elements("in").Where(i => i.Value == mobile).Remove();
+            // A meeting participant leaves its schedule with its account (the client's SendUserMapping at a conference's end).
+            foreach (var p in db.Elements("schedule").Elements("participant").Where(p => Str(p, "mobile") == mobile && Str(p, "joined") != null && Str(p, "left") == null))
+                Set(p, "left", DateTime.Now.ToString("HH:mm:ss"));
         }
 
         string PortalUrl()
@@ -398,8 +401,12 @@ namespace VbsServer
                 var session = db.Elements("session").FirstOrDefault(s => Num(s, "id") == id && Str(s, "mobile") == mobile);
                 if (session == null) return 2;
                 session.Remove();
-                Set(User(mobile), "status", 2);
-                ReleasePortalUser(mobile);
+                // The number goes offline only with its last session: another machine may hold one still.
+                if (!db.Elements("session").Any(s => Str(s, "mobile") == mobile))
+                {
+                    Set(User(mobile), "status", 2);
+                    ReleasePortalUser(mobile);
+                }
                 return 1;
             });
             Op("saveMacAddress", Kind.Code, r =>
@@ -836,9 +843,11 @@ namespace VbsServer
                 if (account == null) return M(5);
                 Set(entry, "roomId", roomId);
                 context.Out.WriteLine("callcenter {0} to room {1}", Str(entry, "mobile"), roomId);
-                // The caller joins the operator's room (assignUserOperator) with a portal account of its own.
+                // The caller joins the operator's room (assignUserOperator) with a portal account of its own; the
+                // operator's number is where the caller's chat goes (GetDetination).
                 var op = Room(roomId) == null ? null : cc.Elements("operator").FirstOrDefault(o => Str(o, "mobile") == Str(Room(roomId), "owner"));
-                Publish(Str(entry, "mobile"), "callcenter", Str(account, "name"), Str(account, "password"), PortalUrl(), roomId, Str(account, "mapId"), Str(op, "id") ?? "0");
+                if (Room(roomId) != null) enter(Room(roomId), Str(entry, "mobile"));
+                Publish(Str(entry, "mobile"), "callcenter", Str(account, "name"), Str(account, "password"), PortalUrl(), roomId, Str(account, "mapId"), Str(op, "mobile") ?? "0");
                 return M(1, F("mobileNumber", Str(entry, "mobile")));
             };
             Op("deQueueCallCenter", Kind.Model, r =>
