@@ -220,6 +220,15 @@ static void end_call(void)
     emit_call_state(CALL_IDLE);
 }
 
+/* Leaves any conference or call and forgets the signed-in user. */
+static void sign_out(void)
+{
+    leave_conference();
+    if (s.callState != CALL_IDLE) end_call();
+    s.signedIn = 0;
+    s.config.userID[0] = 0;
+}
+
 /* ---- sign-in: the portal's user service answers 2xx for its user, 401 otherwise ---- */
 
 static void base64(const char *in, char *out)
@@ -476,9 +485,7 @@ static DalmevelBool send_event(int32_t e, const void *param, int32_t size)
         if (s.signingIn) return DALMEVEL_FALSE;
         if (s.signedIn) {
             /* signed in already (a call that ended before its conference): signs in afresh with the account given */
-            leave_conference();
-            if (s.callState != CALL_IDLE) end_call();
-            s.signedIn = 0;
+            sign_out();
             slog("IN LOGIN while signed in as %s", s.userName);
         }
         copy(s.portalUri, sizeof s.portalUri, login->portalUri);
@@ -495,10 +502,7 @@ static DalmevelBool send_event(int32_t e, const void *param, int32_t size)
         emit(EVDAFEN_OUT_EVENT_LOGGED_OUT, NULL, 0);
         return DALMEVEL_TRUE;
     case EVDAFEN_IN_EVENT_LOGOUT:
-        leave_conference();
-        if (s.callState != CALL_IDLE) end_call();
-        s.signedIn = 0;
-        s.config.userID[0] = 0;
+        sign_out();
         slog("IN LOGOUT %s", s.userName);
         emit(EVDAFEN_OUT_EVENT_LOGGED_OUT, NULL, 0);
         return DALMEVEL_TRUE;

@@ -157,6 +157,22 @@ namespace VbsServer
             return mobile == null ? null : db.Elements("user").FirstOrDefault(u => Str(u, "mobile") == mobile);
         }
 
+        /// <summary>
+        /// The user's "area-mobile" for a bare mobile number (without its area code, leading zeros
+        /// allowed), as the modules send the session's; any other number as it is.
+        /// </summary>
+        string AreaMobile(string mobile)
+        {
+            var user = mobile.Contains("-") ? null : db.Elements("user").FirstOrDefault(u => Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
+            return user == null ? mobile : Str(user, "mobile");
+        }
+
+        /// <summary>The user's first and last name, as the client shows it.</summary>
+        string Name(string mobile)
+        {
+            return Str(User(mobile), "first") + " " + Str(User(mobile), "last");
+        }
+
         XElement Group(long id)
         {
             return db.Elements("group").FirstOrDefault(g => Num(g, "id") == id);
@@ -694,7 +710,7 @@ namespace VbsServer
                     if (account == null)
                         context.Out.WriteLine("no portal account for {0}", mobile);
                     else
-                        Publish(mobile, "invite", Str(User(owner), "first") + " " + Str(User(owner), "last"), Str(account, "name"), Str(account, "password"),
+                        Publish(mobile, "invite", Name(owner), Str(account, "name"), Str(account, "password"),
                             PortalUrl(), Str(room, "id"), Str(account, "mapId"), owner);
                 }
                 return 1;
@@ -728,8 +744,7 @@ namespace VbsServer
                 var taking = Schedule(id) == null ? null : Schedule(id).Elements("participant").FirstOrDefault(p => Str(p, "mobile") == mobile && Str(p, "joined") != null && Str(p, "left") == null);
                 var inRoom = Room(id) == null ? null : Room(id).Elements("in").FirstOrDefault(i => i.Value == mobile);
                 if (taking == null && inRoom == null) return 2;
-                if (taking != null) Set(taking, "left", DateTime.Now.ToString("HH:mm:ss"));
-                if (inRoom != null) inRoom.Remove();
+                // Releasing the account takes the number out of its rooms and marks its meeting left.
                 ReleasePortalUser(mobile);
                 return 1;
             });
@@ -774,9 +789,8 @@ namespace VbsServer
             {
                 string mobile = Str(r, "mobileNumber");
                 if (mobile == null) return M(3);
-                // The call-center module asks with the session's bare mobile number; users are kept as "area-mobile".
-                var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
-                if (bare != null) mobile = Str(bare, "mobile");
+                // The call-center module asks with the session's bare mobile number.
+                mobile = AreaMobile(mobile);
                 if (User(mobile) == null) return M(2);
                 var roles = db.Elements("callCenter").Elements("operator").Where(o => Str(o, "mobile") == mobile)
                     .Select(o => F("tlVRoleList", new[] { F("id", Str(o, "id")), F("mobileNumber", mobile), F("roleType", Str(o, "role")) })).ToArray();
@@ -822,7 +836,7 @@ namespace VbsServer
                 var cc = CallCenter(Num(r, "callCenterId"));
                 int count = (int)Num(r, "count");
                 if (cc == null) return new List<object[]> { M(2) };
-                return Waiting(cc).Take(count).Select(q => M(1, F("userName", Str(User(Str(q, "mobile")), "first") + " " + Str(User(Str(q, "mobile")), "last")),
+                return Waiting(cc).Take(count).Select(q => M(1, F("userName", Name(Str(q, "mobile"))),
                     F("mobileNumber", Str(q, "mobile")))).ToList();
             });
             Op("requestRefuseCustomer", Kind.Code, r =>
@@ -845,8 +859,9 @@ namespace VbsServer
                 context.Out.WriteLine("callcenter {0} to room {1}", Str(entry, "mobile"), roomId);
                 // The caller joins the operator's room (assignUserOperator) with a portal account of its own; the
                 // operator's number is where the caller's chat goes (GetDetination).
-                var op = Room(roomId) == null ? null : cc.Elements("operator").FirstOrDefault(o => Str(o, "mobile") == Str(Room(roomId), "owner"));
-                if (Room(roomId) != null) enter(Room(roomId), Str(entry, "mobile"));
+                var room = Room(roomId);
+                var op = room == null ? null : cc.Elements("operator").FirstOrDefault(o => Str(o, "mobile") == Str(room, "owner"));
+                if (room != null) enter(room, Str(entry, "mobile"));
                 Publish(Str(entry, "mobile"), "callcenter", Str(account, "name"), Str(account, "password"), PortalUrl(), roomId, Str(account, "mapId"), Str(op, "mobile") ?? "0");
                 return M(1, F("mobileNumber", Str(entry, "mobile")));
             };
@@ -896,9 +911,8 @@ namespace VbsServer
             {
                 string mobile = Str(r, "mobileNumber"), from = Str(r, "fromDate"), to = Str(r, "toDate");
                 if (mobile == null) return M(3);
-                // The meeting module asks with the session's bare mobile number; users are kept as "area-mobile".
-                var bare = db.Elements("user").FirstOrDefault(u => !mobile.Contains("-") && Str(u, "mobile").EndsWith("-" + mobile.TrimStart('0')));
-                if (bare != null) mobile = Str(bare, "mobile");
+                // The meeting module asks with the session's bare mobile number.
+                mobile = AreaMobile(mobile);
                 var rows = db.Elements("schedule").Where(s => string.CompareOrdinal(PersianDate(ScheduleTime(s, "startIn")), from ?? "") >= 0
                         && (to == null || string.CompareOrdinal(PersianDate(ScheduleTime(s, "startIn")), to) <= 0))
                     .SelectMany(s => s.Elements("participant").Where(p => Str(p, "mobile") == mobile).Select(p => F("scheduleList", new[] {
@@ -931,7 +945,7 @@ namespace VbsServer
                 var schedule = Schedule(Num(r, "scheduleId"));
                 if (schedule == null) return new List<object[]> { M(2) };
                 return schedule.Elements("participant").Select(p => M(1, F("id", Str(p, "id")), F("mobile", Str(p, "mobile")),
-                    F("displayName", Str(User(Str(p, "mobile")), "first") + " " + Str(User(Str(p, "mobile")), "last")),
+                    F("displayName", Name(Str(p, "mobile"))),
                     F("moderator", Str(p, "roleType") == "1"), F("participantID", Str(p, "participantID")),
                     F("status", Str(p, "joined") != null && Str(p, "left") == null ? 1 : 2))).ToList();
             });
