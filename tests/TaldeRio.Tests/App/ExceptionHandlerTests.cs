@@ -25,8 +25,10 @@ namespace TaldeRio.Tests.App
 
             ExceptionManager.HandleException("Logout", new ExceptionBase("-1", new Exception("logout refused")));
 
+            // The first encryption for a user makes that user's key pair, which on a new machine can
+            // take many seconds.
             string line = null;
-            Assert.True(SpinWait.SpinUntil(() => (line = IsolatedStorage.ReadFileLines().Skip(before).FirstOrDefault()) != null, 10000));
+            Assert.True(SpinWait.SpinUntil(() => (line = IsolatedStorage.ReadFileLines().Skip(before).FirstOrDefault()) != null, 60000));
             var xml = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(line), null, DataProtectionScope.CurrentUser));
             Assert.Contains("<Source>Logout</Source>", xml);
             Assert.Contains("logout refused", xml);

@@ -88,7 +88,10 @@ namespace TaldeRio.Tests.Video
             lock (Events) Events.Clear();
         }
 
-        /// <summary>Waits for the first event of type T (that matches) since the last Clear, and takes it.</summary>
+        /// <summary>
+        /// Waits for the first event of type T (that matches) since the last Clear, and takes it; up
+        /// to 30 s, as the sign-in goes through the portal's process.
+        /// </summary>
         public static T Expect<T>(Func<T, bool> match = null) where T : VendorEventBase
         {
             T found = null;
@@ -100,7 +103,7 @@ namespace TaldeRio.Tests.Video
                     if (found != null) Events.Remove(found);
                 }
                 return found != null;
-            }, 10000);
+            }, 30000);
             if (found == null)
                 throw new TimeoutException("no " + typeof(T).Name + " was published");
             return found;
@@ -125,7 +128,9 @@ namespace TaldeRio.Tests.Video
             {
                 Clear();
                 Vendor.Login(Account());
-                Expect<SignedInEvent>();
+                var refused = Expect<VendorEventBase>(e => e is SignedInEvent || e is LoginEvent) as LoginEvent;
+                if (refused != null)
+                    throw new InvalidOperationException("the sign-in was refused: " + refused.Error);
             }
             if (Vendor.GetCallState() != CallState.STATE_IDLE)
             {
