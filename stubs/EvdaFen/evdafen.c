@@ -9,6 +9,8 @@
  * see portal_login). What only a far end can cause is raised with EvdaFenStubFarEnd.
  * What it does, in and out, is logged to <pathToLogDir>/<logBaseFileName>stub.log.
  */
+#include <errno.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdarg.h>
 #include <stdio.h>
@@ -248,6 +250,36 @@ static void base64(const char *in, char *out)
     *out = 0;
 }
 
+/*
+ * The worker also runs the runtime's callbacks, so the runtime's signals (its garbage collector
+ * stopping threads) reach it; a socket call with a timeout is then interrupted (EINTR) and is
+ * tried again. An interrupted connect goes on by itself and is waited for.
+ */
+static int connect_uninterrupted(int fd, const struct sockaddr *addr, socklen_t length)
+{
+    struct pollfd wait = { fd, POLLOUT, 0 };
+    int error = 0, ready;
+    socklen_t size = sizeof error;
+    if (connect(fd, addr, length) == 0) return 0;
+    if (errno != EINTR) return -1;
+    while ((ready = poll(&wait, 1, 10000)) < 0 && errno == EINTR);
+    return ready == 1 && getsockopt(fd, SOL_SOCKET, SO_ERROR, &error, &size) == 0 && error == 0 ? 0 : -1;
+}
+
+static ssize_t write_uninterrupted(int fd, const char *data, size_t size)
+{
+    ssize_t n;
+    while ((n = write(fd, data, size)) < 0 && errno == EINTR);
+    return n;
+}
+
+static ssize_t read_uninterrupted(int fd, char *data, size_t size)
+{
+    ssize_t n;
+    while ((n = read(fd, data, size)) < 0 && errno == EINTR);
+    return n;
+}
+
 /* Returns the HTTP status of the portal's answer, or 408 when the portal cannot be reached. */
 static int portal_login(const char *portalUri, const char *user, const char *pass)
 {
@@ -273,8 +305,8 @@ static int portal_login(const char *portalUri, const char *user, const char *pas
     if (getaddrinfo(host, port, &hints, &addr) == 0 && (fd = socket(addr->ai_family, SOCK_STREAM, 0)) >= 0) {
         setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &timeout, sizeof timeout);
         setsockopt(fd, SOL_SOCKET, SO_SNDTIMEO, &timeout, sizeof timeout);
-        if (connect(fd, addr->ai_addr, addr->ai_addrlen) == 0 && write(fd, request, strlen(request)) > 0
-            && (n = (int) read(fd, answer, sizeof answer - 1)) > 12) {
+        if (connect_uninterrupted(fd, addr->ai_addr, addr->ai_addrlen) == 0 && write_uninterrupted(fd, request, strlen(request)) > 0
+            && (n = (int) read_uninterrupted(fd, answer, sizeof answer - 1)) > 12) {
             answer[n] = 0;
             if (!strncmp(answer, "HTTP/", 5)) status = atoi(strchr(answer, ' ') + 1);
         }

@@ -88,10 +88,7 @@ namespace TaldeRio.Tests.Video
             lock (Events) Events.Clear();
         }
 
-        /// <summary>
-        /// Waits for the first event of type T (that matches) since the last Clear, and takes it; up
-        /// to 30 s, as the sign-in goes through the portal's process.
-        /// </summary>
+        /// <summary>Waits for the first event of type T (that matches) since the last Clear, and takes it.</summary>
         public static T Expect<T>(Func<T, bool> match = null) where T : VendorEventBase
         {
             T found = null;
@@ -103,7 +100,7 @@ namespace TaldeRio.Tests.Video
                     if (found != null) Events.Remove(found);
                 }
                 return found != null;
-            }, 30000);
+            }, 10000);
             if (found == null)
                 throw new TimeoutException("no " + typeof(T).Name + " was published");
             return found;
