@@ -253,16 +253,17 @@ static void base64(const char *in, char *out)
 /*
  * The worker also runs the runtime's callbacks, so the runtime's signals (its garbage collector
  * stopping threads) reach it; a socket call with a timeout is then interrupted (EINTR) and is
- * tried again. An interrupted connect goes on by itself and is waited for.
+ * tried again. An interrupted connect goes on by itself and is waited for, up to the socket's
+ * own timeout.
  */
-static int connect_uninterrupted(int fd, const struct sockaddr *addr, socklen_t length)
+static int connect_uninterrupted(int fd, const struct sockaddr *addr, socklen_t length, const struct timeval *timeout)
 {
     struct pollfd wait = { fd, POLLOUT, 0 };
     int error = 0, ready;
     socklen_t size = sizeof error;
     if (connect(fd, addr, length) == 0) return 0;
     if (errno != EINTR) return -1;
-    while ((ready = poll(&wait, 1, 10000)) < 0 && errno == EINTR);
+    while ((ready = poll(&wait, 1, (int) (timeout->tv_sec * 1000))) < 0 && errno == EINTR);
     return ready == 1 && getsockopt(fd, SOL_SOCKET, SO_ERROR, &error, &size) == 0 && error == 0 ? 0 : -1;
 }
 
@@ -305,7 +306,7 @@ static int portal_login(const char *portalUri, const char *user, const char *pas
     if (getaddrinfo(host, port, &hints, &addr) == 0 && (fd = socket(addr->ai_family, SOCK_STREAM, 0)) >= 0) {
         setsockopt(fd, SOL_SOCKET, SO_RCVTIMEO, &timeout, sizeof timeout);
         setsockopt(fd, SOL_SOCKET, SO_SNDTIMEO, &timeout, sizeof timeout);
-        if (connect_uninterrupted(fd, addr->ai_addr, addr->ai_addrlen) == 0 && write_uninterrupted(fd, request, strlen(request)) > 0
+        if (connect_uninterrupted(fd, addr->ai_addr, addr->ai_addrlen, &timeout) == 0 && write_uninterrupted(fd, request, strlen(request)) > 0
             && (n = (int) read_uninterrupted(fd, answer, sizeof answer - 1)) > 12) {
             answer[n] = 0;
             if (!strncmp(answer, "HTTP/", 5)) status = atoi(strchr(answer, ' ') + 1);
