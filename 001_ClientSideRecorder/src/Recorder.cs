@@ -133,7 +133,11 @@ namespace ClientSideRecorder
 					{
 						// A microphone that can't start ends the whole recording through the
 						// normal teardown.
+						ffmpegProcess.Exited -= ffmpegProcess_Exited;
+						ffmpegProcess.StandardInput.Write("q");
+						ffmpegProcess.WaitForExit();
 						ffmpegProcess_Exited(null, null);
+						return;
 					}
 				}
 				// Loopback starts only after the microphone has been set up, so both tracks begin
@@ -178,6 +182,7 @@ namespace ClientSideRecorder
 			try
 			{
 				ffmpegProcess.Dispose();
+				ffmpegProcess = null;
 				if (loopback != null) loopback.StopRecording();
 
 				string temp = "";
@@ -201,6 +206,7 @@ namespace ClientSideRecorder
                 // Inputs must come before the output name, and the audio inputs are listed ahead
                 // of the capture, which is why the capture input is added last.
                 string Arguments = "-y -r " + fps + " ";
+				bool hasLoopback = loopback != null;
 
 				if (loopback != null)
 				{
@@ -210,9 +216,10 @@ namespace ClientSideRecorder
 				if (recordMicrophone && waveIn != null)
 				{
 					Arguments += "-i \"" + dataDirectory + "tempWaveIn.wav\" ";
-					// amix runs only when the microphone is included. With duration=first, the
-					// mixed length follows the first audio input, the loopback file.
-					Arguments += "-filter_complex amix=inputs=2:duration=first ";
+					// amix runs only when both the microphone and the loopback are included. With
+					// duration=first, the mixed length follows the first audio input, the loopback file.
+					if (hasLoopback)
+						Arguments += "-filter_complex amix=inputs=2:duration=first ";
 					waveIn = null;
 				}
 
