@@ -124,12 +124,9 @@ namespace Minolor.Core.Exception
 
                 var exceptionData = new ExceptionData(exception.Code, source, exception, DateTime.Now, sb.ToString());
 
-                await Task.Factory.StartNew(() =>
-                {
-                    // Async lambdas passed to ForEach are not awaited, so the returned task
-                    // completes before loggers finish and their failures are not observed.
-                    _exceptionLoggers.ForEach(async _l => { await _l.HandleTaskAsync(exceptionData); });
-                });
+                // Every logger's task is awaited, so the returned task completes after all loggers
+                // finish and their failures reach the caller.
+                await Task.WhenAll(_exceptionLoggers.Select(_l => _l.HandleTaskAsync(exceptionData)));
             }
         }
 
