@@ -10,7 +10,7 @@ namespace Minolor.Configuration
     public class RetryActions : ConfigurationElement
     {
         /// <summary>
-        /// Milliseconds in one second, used to scale the wait intervals.
+        /// Milliseconds in one second, for scaling wait intervals given in seconds.
         /// </summary>
         public const int Second = 1000;
         /// <summary>
@@ -32,7 +32,7 @@ namespace Minolor.Configuration
         {
             // The default 1000*2 is read back as 2000, a value in milliseconds.
             get { return (int)this["rabbitMQInitializationRetryWaitInterval"]; }
-            set { this["rabbitMQInitializationRetryWaitInterval"] = value * Second; }
+            set { this["rabbitMQInitializationRetryWaitInterval"] = value; }
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Minolor.Configuration
         {
             // The default 1000*3 is read back as 3000 milliseconds.
             get { return (int)this["dalmevelLoginRetryWaitInterval"]; }
-            set { this["dalmevelLoginRetryWaitInterval"] = value * Second; }
+            set { this["dalmevelLoginRetryWaitInterval"] = value; }
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Minolor.Configuration
         {
             // The default 1000*2 is read back as 2000 milliseconds.
             get { return (int)this["directCallBusyRetryWaitInterval"]; }
-            set { this["directCallBusyRetryWaitInterval"] = value * Second; }
+            set { this["directCallBusyRetryWaitInterval"] = value; }
         }
 
         /// <summary>
