@@ -30,10 +30,10 @@ namespace Minolor.Common.Data.Model
         /// </summary>
         public new int Id
         {
-            get { return _id; }
+            get { return base.Id; }
             set
             {
-                if (_id == value)
+                if (base.Id == value)
                 {
                     return;
                 }
