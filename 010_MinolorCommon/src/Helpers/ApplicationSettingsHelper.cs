@@ -77,8 +77,10 @@ namespace Minolor.Common.Helpers
         }
 
         /// <summary>
-        /// A missing or unreadable file yields a fresh context with null models, which is why the
-        /// Get* methods fill in defaults.
+        /// A missing file, or one whose content can't be read back, yields a fresh context with
+        /// null models. A file that can't be opened, such as one that another save holds, yields
+        /// null, so a save then fails instead of writing back an empty context. The Get* methods
+        /// fill in defaults.
         /// </summary>
         private SettingObjectContext GetContext()
         {
@@ -101,7 +103,7 @@ namespace Minolor.Common.Helpers
             catch (Exception e)
             {
                 Log.SetException(99619, "CORE_GET_SETTING_CONTEXT_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, e.Message, e.StackTrace);
-                return new SettingObjectContext();
+                return e is IOException ? null : new SettingObjectContext();
             }
         }
 
