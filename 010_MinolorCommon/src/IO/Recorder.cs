@@ -267,9 +267,9 @@ namespace Minolor.Common.IO
                     catch (Exception ex)
                     {
                         Log.SetException(96001, "RECORDER_UNABLE_TO_START_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
-                        // If the microphone cannot start, the stop-and-merge path runs at once
-                        // while the screen capture keeps running.
-                        ffmpegProcess_Exited(null, null);
+                        // If the microphone cannot start, the screen capture is stopped and its
+                        // Exited handler then runs the merge.
+                        StopVideoRecording();
                     }
                 }
                 if (hasSpeaker)
@@ -472,7 +472,7 @@ namespace Minolor.Common.IO
                 _isInCaptureVideo = true;
                 captureVideoDevice = new VideoCaptureDevice(device.MonikerString);
                 /* Resolutions : index>   least=0  :::: 2  :::: 4=max   */
-                captureVideoDevice.VideoResolution = captureVideoDevice.VideoCapabilities[2];
+                captureVideoDevice.VideoResolution = captureVideoDevice.VideoCapabilities[Math.Min(2, captureVideoDevice.VideoCapabilities.Length - 1)];
                 captureVideoDevice.NewFrame += (s, e) =>
                     {
                         OnVideoFrameCaptured(new CaptureFrameEventArgs(e.Frame));
@@ -654,9 +654,10 @@ namespace Minolor.Common.IO
 
 
                 // Inputs are listed as loopback, then microphone, then screen video. The amix
-                // filter is added only with the microphone and expects both WAV inputs;
+                // filter is added only when both the microphone and loopback WAV inputs are present;
                 // duration=first ends the mix with the first input.
                 var parameters = "-y ";
+                var hasLoopback = loopback != null;
 
                 if(loopback!=null)
                 {
@@ -666,7 +667,8 @@ namespace Minolor.Common.IO
                 if (CanRecordMicrophone && waveInEvent!=null)
                 {
                     parameters += "-i \"" + Path.Combine(_dataDirectory, "tempWaveIn.wav") + "\" ";
-                    parameters += "-filter_complex amix=inputs=2:duration=first ";
+                    if (hasLoopback)
+                        parameters += "-filter_complex amix=inputs=2:duration=first ";
                     waveInEvent = null;
                 }
 
