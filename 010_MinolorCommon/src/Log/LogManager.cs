@@ -128,9 +128,10 @@ namespace Minolor.Common.Log
         /// <param name="value"></param>
         public async Task LogInfoAsync(LogData value)
         {
-            // Completes once LogInfo has reached its first await, not once the loggers have
-            // finished writing.
-            await Task.Factory.StartNew(() => LogInfo(value));
+            // Completes once the loggers have finished writing; a logger's failure reaches the
+            // caller.
+            value.Type = LogType.Information;
+            await Task.Factory.StartNew(() => _loggers.ForEach(logger => logger.LogInfo(value)));
         }
 
         /// <summary>
@@ -139,7 +140,8 @@ namespace Minolor.Common.Log
         /// <param name="value"></param>
         public async Task LogErrorAsync(LogData value)
         {
-            await Task.Factory.StartNew(() => LogError(value));
+            value.Type = LogType.Error;
+            await Task.Factory.StartNew(() => _loggers.ForEach(logger => logger.LogError(value)));
         }
 
         /// <summary>
@@ -148,7 +150,8 @@ namespace Minolor.Common.Log
         /// <param name="value"></param>
         public async Task LogWarningAsync(LogData value)
         {
-            await Task.Factory.StartNew(() => LogWarning(value));
+            value.Type = LogType.Warning;
+            await Task.Factory.StartNew(() => _loggers.ForEach(logger => logger.LogWarning(value)));
         }
 
         #endregion
