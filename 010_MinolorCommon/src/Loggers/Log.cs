@@ -528,12 +528,15 @@ namespace Minolor.Common.Loggers
                }
                else
                {
-                   // Retries every second until the files exist. If the folders can never be
-                   // created, this blocks the caller indefinitely while holding the log lock.
+                   // Tries again after one second. If the files still cannot be created, the
+                   // current entry is dropped so the log lock is released.
                    while (CreateLogFile() == false)
                    {
                        System.Threading.Thread.Sleep(1000);
-                       CreateLogFile();
+                       if (CreateLogFile() == false)
+                       {
+                           return;
+                       }
                    }
 
                    // Recursion is used so the entry is written after the file exists.
@@ -583,7 +586,7 @@ namespace Minolor.Common.Loggers
 
        /// <summary>
        /// If the file is missing, the header retries creation without any delay, then recurses to
-       /// write the header.
+       /// write the header; if the file still cannot be created, the header is dropped.
        /// </summary>
        private static void SetHeader(string minolorVersion, string RamCapacity, string OS, string OsVersion, string ARCK)
        {
@@ -610,7 +613,10 @@ namespace Minolor.Common.Loggers
 
                    while (CreateLogFile() == false)
                    {
-                       CreateLogFile();
+                       if (CreateLogFile() == false)
+                       {
+                           return;
+                       }
                    }
 
                    SetHeader(minolorVersion, RamCapacity, OS, OsVersion, ARCK);
@@ -650,7 +656,10 @@ namespace Minolor.Common.Loggers
                {
                    while (CreateLogFile() == false)
                    {
-                       CreateLogFile();
+                       if (CreateLogFile() == false)
+                       {
+                           return;
+                       }
                    }
 
                    SetFooter();
