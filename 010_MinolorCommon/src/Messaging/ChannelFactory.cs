@@ -238,7 +238,7 @@ namespace Minolor.Common.Messaging
                 }
 
                 if (channel != null)
-                    _channels.TryAdd(channelType, channel);
+                    _channels[channelType] = channel;
 
                 return channel;
             }

@@ -62,6 +62,26 @@ namespace TaldeRio.Tests.Messaging
             }
         }
 
+        [Fact]
+        public void AChannelThatCouldNotOpenIsReplacedWhenVerifiedAgain()
+        {
+            CommonSetup.Init();
+            ChannelFactory.KillChannels();
+            var holder = new TcpListener(IPAddress.Loopback, ListenPort);
+            holder.Start();
+            try
+            {
+                Assert.False(ChannelFactory.VerifyTcpIntegrationChannel());
+            }
+            finally
+            {
+                holder.Stop();
+            }
+
+            Assert.True(ChannelFactory.VerifyTcpIntegrationChannel());
+            Assert.True(ChannelFactory.GetChannelIfExists(ChannelTypes.TcpChannel).IsOpen);
+        }
+
         internal static bool CanConnect(int port)
         {
             try
