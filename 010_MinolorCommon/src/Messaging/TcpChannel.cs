@@ -95,6 +95,7 @@ namespace Minolor.Common.Messaging
             listener.Bind(new IPEndPoint(ipAdress, Options.PortNumber));
             if (listener.IsBound)
             {
+                _isCanceledListener = false;
                 // Listening and the first accept run on a task, so OnOpening returns once the
                 // socket is bound.
                 Task.Factory.StartNew(() => { Startlistening(); });
@@ -222,6 +223,7 @@ namespace Minolor.Common.Messaging
                         // The connection is one-shot: it is shut down after the single read and no
                         // reply is sent.
                         e.AcceptSocket.Shutdown(SocketShutdown.Both);
+                        e.AcceptSocket.Close();
                         Log.SetInfolog(11111, "Closed the Port", WhoisLog.Support, CategoryLog.Information, "Closed the Port");
                         LogManager.Instance.LogInfo(new LogData("vbs", "پورت بسته شد"));
                     }
@@ -229,8 +231,8 @@ namespace Minolor.Common.Messaging
                     {
                         LogManager.Instance.LogError(new LogData("vbs", "خطا در بستن پورت"));
                         Log.SetInfolog(11111, "Error To Close the Port", WhoisLog.Support, CategoryLog.Information, "Error To Close the Port");
-                        // Close runs only when Shutdown throws; after a successful Shutdown the
-                        // socket is not closed here.
+                        // Close also runs here when Shutdown throws, so the socket is still
+                        // released.
                         e.AcceptSocket.Close();
                         Log.SetInfolog(11111, " Close the Port", WhoisLog.Support, CategoryLog.Information, "Close the Port");
                         LogManager.Instance.LogError(new LogData("vbs", "ارتباط بسته شد"));
