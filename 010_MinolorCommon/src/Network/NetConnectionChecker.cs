@@ -102,37 +102,29 @@ namespace Minolor.Common.Network
         }
 
         /// <summary>
-        /// Runs the check synchronously on the calling thread and returns an already completed
-        /// task; awaiting it does not move the blocking work elsewhere.
+        /// Runs the check on a thread-pool thread, so the calling thread is not blocked while
+        /// the ping completes.
         /// </summary>
         public Task<bool> HasInternetTaskAsync(string url)
         {
-            var tcs = new TaskCompletionSource<bool>();
-            tcs.TrySetResult(HasInternet(url));
-            return tcs.Task;
+            return Task.Run(() => HasInternet(url));
         }
 
         public Task<bool> CheckUrlTaskAsync(string url)
         {
-            var tcs = new TaskCompletionSource<bool>();
-            tcs.TrySetResult(CheckUrl(url));
-            return tcs.Task;
+            return Task.Run(() => CheckUrl(url));
         }
 
 
         public Task<bool> CheckUrlTcpPortTaskAsync(string url, int port)
         {
-            var tcs = new TaskCompletionSource<bool>();
-            tcs.TrySetResult(CheckUrlTcpPort(url, port));
-            return tcs.Task;
+            return Task.Run(() => CheckUrlTcpPort(url, port));
         }
 
 
         public Task<bool> CheckUrlUDPPortTaskAsync(string url, int port)
         {
-            var tcs = new TaskCompletionSource<bool>();
-            tcs.TrySetResult(CheckUrlUDPPort(url, port));
-            return tcs.Task;
+            return Task.Run(() => CheckUrlUDPPort(url, port));
         }
     }
 }
