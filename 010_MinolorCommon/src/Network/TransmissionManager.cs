@@ -81,8 +81,8 @@ namespace Minolor.Common.Network
         }
 
         /// <summary>
-        /// Builds the framed message by string concatenation; keys and values are not escaped, so a
-        /// quote or backslash in them yields invalid JSON.
+        /// Builds the framed message by string concatenation; quotes and backslashes in keys and
+        /// values are escaped.
         /// </summary>
         public static string ParseSelvotiaMessageToJson(string Id, Dictionary<string, Dictionary<string, string>> commandParameters = null)
         {
@@ -101,7 +101,7 @@ namespace Minolor.Common.Network
 
             foreach (var command in commandParameters)
             {
-                parameters += "{\"title\":\"" + command.Key;
+                parameters += "{\"title\":\"" + EscapeJson(command.Key);
 
                 // A command without parameters is written as just its title, e.g. {"title":"X"}.
                 if (command.Value == null || !command.Value.Any())
@@ -120,7 +120,7 @@ namespace Minolor.Common.Network
                     Loggers.Log.SetInfolog(11111, string.Format("parameter = {0} = {1}", param.Key, param.Value), WhoisLog.Support, CategoryLog.Information,
                                    string.Format("parameter = {0} = {1}", param.Key, param.Value));
 
-                    parameters += "\"" + param.Key + "\":\"" + param.Value + "\",";
+                    parameters += "\"" + EscapeJson(param.Key) + "\":\"" + EscapeJson(param.Value) + "\",";
                 }
 
                 // Drops the trailing comma after the last parameter pair before closing the
@@ -148,6 +148,16 @@ namespace Minolor.Common.Network
                            "End ParseSelvotiaMessageToJson");
 
             return message;
+        }
+
+        private static string EscapeJson(string text)
+        {
+            if (text == null)
+            {
+                return text;
+            }
+
+            return text.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }

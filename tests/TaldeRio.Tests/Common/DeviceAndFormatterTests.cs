@@ -54,7 +54,7 @@ namespace TaldeRio.Tests.Common
         {
             var text = TransmissionManager.ParseSelvotiaMessageToJson("7", new Dictionary<string, Dictionary<string, string>>
             {
-                { "GetState", new Dictionary<string, string> { { "State", "Ready" }, { "MonitorId", "1" } } },
+                { "GetState", new Dictionary<string, string> { { "State", "Ready" }, { "MonitorId", "1" }, { "Path", "C:\\a \"b\"" } } },
                 { "Kill", null }
             });
 
@@ -63,6 +63,7 @@ namespace TaldeRio.Tests.Common
             JObject json = new ChannelMessage(text, "peer", "client").Convert(new SelvotiaJsonMessageFormatter());
             Assert.Equal("7", (string)json["id"]);
             Assert.Equal("ready", (string)json["commandresponselist"][0]["parameters"]["state"]);
+            Assert.Equal("c:\\a \"b\"", (string)json["commandresponselist"][0]["parameters"]["path"]);
             Assert.Equal("kill", (string)json["commandresponselist"][1]["title"]);
             Assert.Equal(string.Empty, TransmissionManager.ParseSelvotiaMessageToJson("7"));
         }
