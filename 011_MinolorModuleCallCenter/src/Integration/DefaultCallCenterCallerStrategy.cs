@@ -48,6 +48,7 @@ namespace Minolor.Module.CallCenter.Integration
         private ICallCenterView _callCenterView;
         private ICallCenterCallerView _callerView;
         private bool isSendCancelCallToOperator;
+        private bool _isStrategyStopped;
         /// <summary>
         /// A single timer serves both the before-call and after-call polls. Each Start method
         /// returns early if a timer already exists, so the running poll must be stopped before the
@@ -86,6 +87,7 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         public override void Stop()
         {
+            _isStrategyStopped = true;
             Host.ShowBusyIndicator();
             StrategyViewModel.QueueLength = 0;
             StopGetQueueCountForCallerAfterCall();
@@ -98,6 +100,10 @@ namespace Minolor.Module.CallCenter.Integration
             else if (StrategyViewModel.IsInCallMode)
             {
                 CancelCallToOperatorAction();
+            }
+            else
+            {
+                Host.HideBusyIndicator();
             }
 
             StrategyViewModel.IsInCallMode = false;
@@ -213,8 +219,8 @@ namespace Minolor.Module.CallCenter.Integration
 
 
                     // When the conference ends, the view returns to its idle state and before-call
-                    // polling resumes. The message handler that was subscribed on activation is
-                    // removed here.
+                    // polling resumes unless the strategy was stopped. The message handler that was
+                    // subscribed on activation is removed here.
                     ConferenceController.SetConferenceEndCallback(() =>
                     {
                         Log.SetInfolog(11111, "SetConferenceEndCallback", WhoisLog.MinolorClient, CategoryLog.CallCenter, null);
@@ -377,6 +383,7 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         protected override async void DoStrategy()
         {
+            _isStrategyStopped = false;
             Host.ShowBusyIndicator();
             StrategyViewModel.CanShowCallToOperator = CanShowCallToCallCenter();
 
@@ -390,9 +397,18 @@ namespace Minolor.Module.CallCenter.Integration
 
             OnStart();
 
+            try
+            {
                var result = await Task.Factory.StartNew(()=>((ICallCenterService)VbsService).GetUrlAndNotification(StrategyViewModel.CurrentCallCenter.Id.Value));
                StrategyViewModel.Notification = result;
                Dispatcher.InvokeAsync(() => { StrategyView.CallCenterContentView = _callerView; });
+            }
+            catch (Exception ex)
+            {
+                LogManager.Instance.LogError(new LogData("vbs", ex.Message));
+                Host.HideBusyIndicator();
+                return;
+            }
 
             StartGetQueueCountForCallerBeforeCall();
             OnCompleted();
@@ -464,8 +480,15 @@ namespace Minolor.Module.CallCenter.Integration
             {
                 if (currentCallCenterQueueId != -1)
                 {
-                    var queueCount = await Task.Factory.StartNew(() => ((ICallCenterService)VbsService).GetDuringQueueCustomer(currentCallCenterQueueId));
-                    StrategyViewModel.QueueLength = queueCount;
+                    try
+                    {
+                        var queueCount = await Task.Factory.StartNew(() => ((ICallCenterService)VbsService).GetDuringQueueCustomer(currentCallCenterQueueId));
+                        StrategyViewModel.QueueLength = queueCount;
+                    }
+                    catch (Exception ex)
+                    {
+                        LogManager.Instance.LogError(new LogData("vbs", ex.Message));
+                    }
                 }
             };
             _queueCountForCallerBeforCallTimer.Start();
@@ -526,6 +549,8 @@ namespace Minolor.Module.CallCenter.Integration
         {
             if (_queueCountForCallerBeforCallTimer != null)
                 return;
+            if (_isStrategyStopped)
+                return;
 
 
             CreateCallerQueueCountTimer();
@@ -533,8 +558,15 @@ namespace Minolor.Module.CallCenter.Integration
             {
                 if (StrategyViewModel.CurrentCallCenter != null)
                 {
-                    var queueCount = await Task.Factory.StartNew(() => ((ICallCenterService)VbsService).GetDuringQueueOperator(StrategyViewModel.CurrentCallCenter.Id.Value));
-                    StrategyViewModel.QueueLength = queueCount;
+                    try
+                    {
+                        var queueCount = await Task.Factory.StartNew(() => ((ICallCenterService)VbsService).GetDuringQueueOperator(StrategyViewModel.CurrentCallCenter.Id.Value));
+                        StrategyViewModel.QueueLength = queueCount;
+                    }
+                    catch (Exception ex)
+                    {
+                        LogManager.Instance.LogError(new LogData("vbs", ex.Message));
+                    }
                 }
             };
             _queueCountForCallerBeforCallTimer.Start();
