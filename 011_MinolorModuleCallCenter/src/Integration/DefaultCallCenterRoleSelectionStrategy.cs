@@ -40,7 +40,16 @@ namespace Minolor.Module.CallCenter.Integration
             // reload.
             StrategyViewModel.SelectedCallCenterRole = null;
             StrategyViewModel.RefreshCommand = new RelayCommand<string>(RefreshRolesAction, CanRefreshRolesAction);
-            await LoadUserRoles(false);
+            try
+            {
+                await LoadUserRoles(false);
+            }
+            catch (Exception ex)
+            {
+                Host.HideBusyIndicator();
+                LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("DefaultCallCenterRoleSelectionStrategy , DoStrategy - {0}", ex.Message)));
+                return;
+            }
 
             // When CanDo is false the role is picked from launch parameters and the user enters
             // directly, with no way back to role selection.
@@ -71,7 +80,7 @@ namespace Minolor.Module.CallCenter.Integration
             if (refresh) Host.ShowBusyIndicator();
             StrategyViewModel.SelectedCallCenterRole = null;
             string mobileNumber = Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString();
-            if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+            if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "DefaultCallCenterRoleSelectionStrategy , LoadUserRoles ", refresh.ToString(), mobileNumber)));
                 throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -105,7 +114,18 @@ namespace Minolor.Module.CallCenter.Integration
         private async void RefreshRolesAction(string tag)
         {
             tag = tag.ToLower().Trim();
-            if (tag.Equals("roles")) await LoadUserRoles(true);
+            if (tag.Equals("roles"))
+            {
+                try
+                {
+                    await LoadUserRoles(true);
+                }
+                catch (Exception ex)
+                {
+                    Host.HideBusyIndicator();
+                    LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("DefaultCallCenterRoleSelectionStrategy , RefreshRolesAction - {0}", ex.Message)));
+                }
+            }
         }
 
         private bool CanRefreshRolesAction(string tag)

@@ -333,7 +333,7 @@ namespace Minolor.Modules.Meeting.Controllers
                 var mobileNumber = Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString();
 
 
-                if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
                 {
                     Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("meeting", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString())));
                     Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString()), WhoisLog.Sender, CategoryLog.Meeting, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString()));

@@ -49,7 +49,7 @@ namespace TaldeRio.Controllers
                     // value throws here. That exception goes to the catch below, after Status was
                     // already set to OutgoingCall.
                     var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                    if (mobileNumber.ToString().Length < 8 &&
+                    if (mobileNumber.ToString().Length < 8 ||
                         mobileNumber.ToString().Length >
                         18)
                     {
@@ -259,7 +259,7 @@ namespace TaldeRio.Controllers
                 // mobile from the session with leading zeros dropped. This method has no catch
                 // block, so a parse failure escapes the async void method.
                 var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                if (mobileNumber.ToString().Length < 8 &&
+                if (mobileNumber.ToString().Length < 8 ||
                     mobileNumber.ToString().Length >
                     18)
                 {

@@ -48,7 +48,7 @@ namespace TaldeRio.Controllers
                                                  long.Parse(
                                                      ClientContext.Current.Session["mobile"].ToString()).
                                                      ToString());
-                if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
                 {
                     LogManager.Instance.LogInfo(new LogData("conference", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , ChangeUserStatus ", memberStatus, mobileNumber)));
                     throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
