@@ -414,7 +414,15 @@ namespace Minolor.Module.CallCenter.Integration
             {
                 case "operators":
                     {
-                        await LoadOperators(true);
+                        try
+                        {
+                            await LoadOperators(true);
+                        }
+                        catch (Exception exception)
+                        {
+                            LogManager.Instance.LogError(new LogData("vbs", exception.Message));
+                            Host.HideBusyIndicator();
+                        }
                         break;
                     }
                 default:
@@ -944,16 +952,16 @@ namespace Minolor.Module.CallCenter.Integration
         }
 
         /// <summary>
-        /// There are three cases. When conference participants are known, the caller is removed
-        /// through the vendor. When a caller has been dequeued but has not joined yet, a throw-out
-        /// message is sent over RabbitMQ. Otherwise the method only logs and still reports success.
+        /// There are three cases. When the caller is in the conference with the operator, the
+        /// caller is removed through the vendor. When a caller has been dequeued but has not joined
+        /// yet, a throw-out message is sent over RabbitMQ. Otherwise the method only logs and still reports success.
         /// It returns false only on a failed step or an exception.
         /// </summary>
         private bool ThrowOutParticipant()
         {
             try
             {
-                if (_participants != null)
+                if (_participants != null && _participants.Count() > 1)
                 {
 
                     var caller = WhoIsCaller();
