@@ -107,6 +107,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                 // This runs inside Dispatcher.Invoke, so CurrentDispatcher is the UI dispatcher
                 // and the ticks fire on the UI thread. Each call builds a new timer with its own
                 // Tick handler.
+                if (_inviteUserStatusTimer != null)
+                {
+                    _inviteUserStatusTimer.Stop();
+                    _inviteUserStatusTimer.Tick -= UserStatusTimer_Tick;
+                }
                 _inviteUserStatusTimer = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Threading.Dispatcher.CurrentDispatcher);
                 _inviteUserStatusTimer.Interval = _refreshInviteTimer.Meeting_UserStatusInvite;
                 _inviteUserStatusTimer.Tick += UserStatusTimer_Tick;
@@ -168,6 +173,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         }
         private async void RefreshInviteChangeStatus(Group group)
         {
+            if (group == null) return;
             Host.ShowBusyIndicator();
             Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("groupID : {0}", group == null ? 0 : group.GroupId), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("groupID : {0}", group == null ? 0 : group.GroupId));
             var tempInvitedMember = await Task.Factory.StartNew(() => _vbsService.GetGroupMembers(group.GroupId));
@@ -430,9 +436,9 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             {
                 Log.SetInfolog(11111, string.Format("Remove User SuccessFully : retCodeVBS = {0}", result.Reason.ToString()), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("Remove User SuccessFully : retCodeVBS = {0}", result.Reason.ToString()));
                 // The local entry is matched by DisplayName without regard to case, not by mobile.
-                // SingleOrDefault throws if two members share a display name. The reload below
-                // fetches the list again anyway.
-                GroupMember item = ViewModelCore.GroupMembers.SingleOrDefault(m => m.DisplayName.ToLower().Equals(memberToRemove.DisplayName.ToLower()));
+                // FirstOrDefault takes the first match if two members share a display name. The
+                // reload below fetches the list again anyway.
+                GroupMember item = ViewModelCore.GroupMembers.FirstOrDefault(m => m.DisplayName.ToLower().Equals(memberToRemove.DisplayName.ToLower()));
                 if (item != null)
                 {
                     ViewModelCore.GroupMembers.Remove(item);
@@ -461,9 +467,16 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             // the server here, so they are only as fresh as the last entry into the group.
             if ((seatTypeId == 5 && ViewModelCore.HasFiveSeatEmptyRoom) || (seatTypeId == 10 && ViewModelCore.HasTenSeatEmptyRoom) || seatTypeId == 0)
             {
-                await Task.Factory.StartNew(() => _vbsService.AddMemberNew(memberToAdd.MobileNumber, memberToAdd.GroupId, seatTypeId));
-                Host.ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("missionAccomplished"), null);
-                ReloadGroupMembers();
+                var addMemberResult = await Task.Factory.StartNew(() => _vbsService.AddMemberNew(memberToAdd.MobileNumber, memberToAdd.GroupId, seatTypeId));
+                if (addMemberResult.Success)
+                {
+                    Host.ShowDialogMessageBox(ResourceManager.Instance.FindStringResource("missionAccomplished"), null);
+                    ReloadGroupMembers();
+                }
+                else
+                {
+                    Host.ShowDialogMessageBox(ResourceManager.Instance.FindStringResource(string.Format("AM{0}Caption", addMemberResult.Reason.ToString())), null);
+                }
             }
             else
             {
@@ -550,9 +563,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         {
             if (string.IsNullOrWhiteSpace(mobileToSearch)) return false;
             if (string.IsNullOrWhiteSpace(ViewModelCore.AreaCode)) return false;
-            string formattedMobile = string.Format("{0}-{1}", long.Parse(ViewModelCore.AreaCode), long.Parse(mobileToSearch));
+            long areaValue, mobileValue;
+            if (!long.TryParse(ViewModelCore.AreaCode, out areaValue) || !long.TryParse(mobileToSearch, out mobileValue)) return false;
+            string formattedMobile = string.Format("{0}-{1}", areaValue, mobileValue);
             // Searching needs an area code of at least 2 characters and a mobile of at least 7
-            // characters. The parse above throws on non-numeric input rather than returning false.
+            // characters. Input that does not parse as a number returns false.
             return (ViewModelCore.AreaCode.Length > 1 && mobileToSearch.Length > 6);
         }
         private async void SearchUserAction(string mobileToSearch)
