@@ -17,13 +17,14 @@ namespace Minolor.Module.OranizatinalMeeting.Converters
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            if (values == null || !values.Any())
+            if (values == null || !values.Any() || values.Length < 2 || values[0] == null
+                || !(values[1] is OrganizationalGroupMember))
             {
                 return ResourceManager.Instance.FindResource("ImgUserOffline");
             }
 
-            // Only a null or empty array falls back above; with fewer than two values, or a null
-            // entry, these lines throw.
+            // Missing, null or unset values fall back above, so these lines see a viewer number
+            // and a group member.
             var visitorMobileNumber = values[0].ToString();
             var member = (OrganizationalGroupMember)values[1];
 
