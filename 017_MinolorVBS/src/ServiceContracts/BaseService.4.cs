@@ -216,20 +216,20 @@ namespace Minolor.VBS.ServiceContracts
                     CategoryLog.VbsOut);
 
                 var scheduleAttendance = GetVbsProxy(Counter).getMinolorUserSchedule(scheduleId, true);
-                // This compares the whole reply object with 20, not a return code. It ends the
-                // loop after one call unless the reply itself equals 20.
-                while (scheduleAttendance.Equals(20) && Counter < 5)
+                // Code 20 means access denied, and each one is retried on the next proxy. Any
+                // other code ends the loop at once.
+                while (scheduleAttendance.retCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
                     scheduleAttendance = GetVbsProxy(Counter).getMinolorUserSchedule(scheduleId, true);
                 }
-                if (scheduleAttendance.Equals(20))
+                if (scheduleAttendance.retCode.Equals(20))
                 {
                     Log.SetInfolog(LogCode.GetBankTorvaraQuotaCodeDoingProccess,
                         LogCode.VbsErrCodeAccessDenied,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Access Denied");
                 }
-                else if (scheduleAttendance.Equals(40))
+                else if (scheduleAttendance.retCode.Equals(40))
                 {
                     Log.SetInfolog(LogCode.GetBankTorvaraQuotaCodeDoingProccess,
                         LogCode.VbsErrCodeRequestError,

@@ -298,6 +298,7 @@ namespace Minolor.VBS.Services.VBS
 
     public class ResponseShurUrmp
     {
+        public int? retCode { get; set; }
         [XmlElement("tlVShurUrmpList")]
         public TlVShurUrmp[] tlVShurUrmpList { get; set; }
     }
