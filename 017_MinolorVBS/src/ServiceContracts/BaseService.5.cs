@@ -32,7 +32,7 @@ namespace Minolor.VBS.ServiceContracts
                 var t1 = DateTime.Now;
                 Log.SetInfolog(51, "VBS_GET_CALLERS_QUEUE", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
 
-                ResponseCallCenterQueueModel[] callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId,true, count,true, mobileNumber);
+                ResponseCallCenterQueueModel[] callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId,true, count,true, mobileNumber) ?? new ResponseCallCenterQueueModel[0];
                 // Retry and result-code logging look only at the first queue entry, and only when
                 // the array is non-empty. An empty array skips straight to the empty result.
                 if (callCenterResult.Length > 0)
@@ -42,7 +42,7 @@ namespace Minolor.VBS.ServiceContracts
                     while (callCenterResult[0].retCode.Equals(20) && Counter < 5)
                     {
                         Counter += 1;
-                        callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId, true, count, true, mobileNumber);
+                        callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId, true, count, true, mobileNumber) ?? new ResponseCallCenterQueueModel[0];
                     }
                     // This is checked after the loop, so it logs only when all six attempts were
                     // denied.

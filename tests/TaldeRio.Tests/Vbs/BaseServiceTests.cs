@@ -148,6 +148,7 @@ namespace TaldeRio.Tests.Vbs
                 var s = vbs.Service;
                 Assert.Equal(new long?[] { 20, 21 }, s.GetCallCenterList().Select(c => c.Id));
                 Assert.Equal(Mina, s.GetOperators(20).Single().MobileNumber);
+                Assert.Empty(s.GetCallersQueue(20, Mina).CallersQueueList);
 
                 long first = s.CreateCallCenterQueue(Ali, 1, 20).CreatedQueueID;
                 long second = s.CreateCallCenterQueue(Reza, 2, 20).CreatedQueueID;
