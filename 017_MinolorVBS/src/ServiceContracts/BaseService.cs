@@ -157,7 +157,7 @@ namespace Minolor.VBS.ServiceContracts
                 // Retries while the service answers 20, which the logs below treat as access
                 // denied. Each retry re-logs in through GetVbsProxy. The loop makes at most 5
                 // retries after the first call, so there are at most 6 calls in total.
-                while (result.Equals(20) && Counter < 5)
+                while (result.Equals("20") && Counter < 5)
                 {
                     Counter++;
                     result = GetVbsProxy(Counter).getCurrentDate();
@@ -171,14 +171,14 @@ namespace Minolor.VBS.ServiceContracts
                 // The codes are checked only after retries are exhausted. A 20 here means every
                 // re-login attempt still got access denied, and 40 is logged as a request error.
                 // Any other value passes through unchanged.
-                if (result.Equals(20))
+                if (result.Equals("20"))
                 {
                     Log.SetInfolog(502, "VBS_Access_Denied",
                                    LoggerUtil.WHOIS,
                                    LoggerUtil.SERVICE,
                                    "retCode Access Denied ");
                 }
-                else if (result.Equals(40))
+                else if (result.Equals("40"))
                 {
                     Log.SetInfolog(503, "VBS_Request_Error",
                                    LoggerUtil.WHOIS,
@@ -221,7 +221,7 @@ namespace Minolor.VBS.ServiceContracts
                     null);
                 string result = GetVbsProxy(Counter).getCurrentTime();
 
-                while (result.Equals(20) && Counter < 5)
+                while (result.Equals("20") && Counter < 5)
                 {
                     Counter++;
                     result = GetVbsProxy(Counter).getCurrentTime();
@@ -232,14 +232,14 @@ namespace Minolor.VBS.ServiceContracts
                         "Result : " + result + "Counter" + Counter);
                 }
 
-                if (result.Equals(20))
+                if (result.Equals("20"))
                 {
                     Log.SetInfolog(502, "VBS_Access_Denied",
                                    LoggerUtil.WHOIS,
                                    LoggerUtil.SERVICE,
                                    "retCode Access Denied ");
                 }
-                else if (result.Equals(40))
+                else if (result.Equals("40"))
                 {
                     Log.SetInfolog(503, "VBS_Request_Error",
                                    LoggerUtil.WHOIS,
