@@ -133,8 +133,8 @@ namespace Minolor.DalmevelWrapper
             Mapper.CreateMap<EvdaFenRequestGetDockCounts, Minolor.VideoInfra.Models.DockInfoModel>()
                 .ForMember(dest => dest.DockedApplicationsCount, opt => opt.MapFrom(src => src.numApplicationsDocked))
                 .ForMember(dest => dest.DockedParticipantsCount, opt => opt.MapFrom(src => src.numParticipantsDocked))
-                .ForMember(dest => dest.IsApplicationdockVisible, opt => opt.MapFrom(src => src.numApplicationsDocked==1))
-                .ForMember(dest => dest.IsParticipantdockVisible, opt => opt.MapFrom(src => src.numParticipantsDocked==1));
+                .ForMember(dest => dest.IsApplicationdockVisible, opt => opt.MapFrom(src => src.numApplicationsDocked>0))
+                .ForMember(dest => dest.IsParticipantdockVisible, opt => opt.MapFrom(src => src.numParticipantsDocked>0));
 
             // FECC controller and endpoint are treated as enabled only when the native value is
             // exactly 1. The reverse map writes them back as 1 or 0.
