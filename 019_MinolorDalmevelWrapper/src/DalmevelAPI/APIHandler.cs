@@ -1154,7 +1154,14 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             // caller.
             except.ToList().ForEach(async e =>
                 {
-                    await Task<bool>.Factory.StartNew(() => UnMuteMicrophone(conferenceId, e));
+                    try
+                    {
+                        await Task<bool>.Factory.StartNew(() => UnMuteMicrophone(conferenceId, e));
+                    }
+                    catch (Exception ex)
+                    {
+                        LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Unmute failed : {0}", ex.Message)));
+                    }
                 });
         }
 
@@ -1214,7 +1221,14 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             // exceptions do not reach this caller.
             exceptions.ToList().ForEach(async e =>
             {
-                await Task<bool>.Factory.StartNew(() => MuteMicrophone(conferenceID, e));
+                try
+                {
+                    await Task<bool>.Factory.StartNew(() => MuteMicrophone(conferenceID, e));
+                }
+                catch (Exception ex)
+                {
+                    LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Mute failed : {0}", ex.Message)));
+                }
             });
         }
 
