@@ -73,6 +73,7 @@ namespace TaldeRio
             catch (Exception exception)
             {
                 Log.SetException(96609, "NETWORK_DELETE_OLD_VERSION_UPDATE_EXCEPTION_CODE", WhoisLog.WPF, CategoryLog.BUG, exception.Message, exception.StackTrace);
+                Process.GetCurrentProcess().Kill();
             }
         }
 
