@@ -235,11 +235,16 @@ namespace TaldeRio.Controllers
             catch (System.Exception exception)
             {
                 // Any exception stops the busy tone, which may still be looping from the retry
-                // wait. The exception is then only logged; nothing is shown to the user.
+                // wait. The exception is then logged, the call returns to Idle and the user is told.
                 Recorder.GetInstance().StopPlaySoundLoop();
                 
                 Log.SetException(1037, "", WhoisLog.icsCurrentMethod, CategoryLog.Exception, exception.Message,
                             exception.StackTrace);
+                if (Status == ConferenceStatus.OutgoingCall)
+                {
+                    Status = ConferenceStatus.Idle;
+                }
+                Host.ShowDialogMessageBox("تماس ناموفق بود. لطفا مجددا تلاش کنید", null);
             }
         }
 
@@ -255,9 +260,12 @@ namespace TaldeRio.Controllers
 
                 Status = ConferenceStatus.CallingToDynamicGroup;
 
+                CreateCallCenterQueueResponse callToOperatorResponse;
+                try
+                {
                 // Same caller number format as DirectCallToMember, built as area code, dash,
-                // mobile from the session with leading zeros dropped. This method has no catch
-                // block, so a parse failure escapes the async void method.
+                // mobile from the session with leading zeros dropped. A parse failure goes to
+                // the catch below.
                 var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
                 if (mobileNumber.ToString().Length < 8 ||
                     mobileNumber.ToString().Length >
@@ -285,7 +293,20 @@ namespace TaldeRio.Controllers
                         () =>
                             _vbsService.CreateCallCenterQueue(mobileNumber.ToString(),
                                 long.Parse(sessionId.ToString()), callCenterId));
-                CreateCallCenterQueueResponse callToOperatorResponse = await callToOperatorResponseTask;
+                callToOperatorResponse = await callToOperatorResponseTask;
+                }
+                catch (Exception exception)
+                {
+                    Log.SetException(1037, "", WhoisLog.icsCurrentMethod, CategoryLog.Exception, exception.Message,
+                                exception.StackTrace);
+                    if (failed != null)
+                    {
+                        failed();
+                    }
+                    Status = ConferenceStatus.Idle;
+                    Host.ShowDialogMessageBox("تماس ناموفق بود. لطفا مجددا تلاش کنید", null);
+                    return;
+                }
 
 
                 // A queue id of zero or less counts as failure even when Success is true.
