@@ -75,6 +75,9 @@ namespace TaldeRio.Controllers
 
         }
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteGdiObject(IntPtr hObject);
+
         private async void ShareWindows()
         {
             ViewModelCore.IsShareWindowDesktopOpen = !ViewModelCore.IsShareWindowDesktopOpen;
@@ -137,12 +140,22 @@ namespace TaldeRio.Controllers
                             {
                                 // The native icon is converted through a GDI bitmap into a WPF
                                 // BitmapSource sized to the icon's own width and height.
-                                var imgBmp = System.Drawing.Icon.FromHandle(imgHandle).ToBitmap();
-                                windowDesktopAppModel.Icon = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                                    imgBmp.GetHbitmap(),
-                                    IntPtr.Zero,
-                                    System.Windows.Int32Rect.Empty,
-                                    System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(imgBmp.Width, imgBmp.Height));
+                                using (var imgBmp = System.Drawing.Icon.FromHandle(imgHandle).ToBitmap())
+                                {
+                                    IntPtr hBitmap = imgBmp.GetHbitmap();
+                                    try
+                                    {
+                                        windowDesktopAppModel.Icon = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                                            hBitmap,
+                                            IntPtr.Zero,
+                                            System.Windows.Int32Rect.Empty,
+                                            System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(imgBmp.Width, imgBmp.Height));
+                                    }
+                                    finally
+                                    {
+                                        DeleteGdiObject(hBitmap);
+                                    }
+                                }
                             }
 
                         }
@@ -214,7 +227,7 @@ namespace TaldeRio.Controllers
                             JoinToRoom(roomID);
                         break;
                 }
-            });
+            }).Unwrap();
         }
 
         /// <summary>
@@ -228,7 +241,7 @@ namespace TaldeRio.Controllers
 
                 Status = ConferenceStatus.Calling;
                 await DirectCallOneTime(entityID);
-            });
+            }).Unwrap();
         }
 
         /// <summary>
@@ -292,10 +305,10 @@ namespace TaldeRio.Controllers
                     var connectedEventitem = obj as ActivityConnectedEvent;
 
                     if (Status != ConferenceStatus.InBreak &&
-                       !(Status == ConferenceStatus.Leaving &&
-                       Status == ConferenceStatus.InMCUConference &&
-                       Status == ConferenceStatus.BriefingRoom &&
-                       Status == ConferenceStatus.Calling &&
+                       !(Status == ConferenceStatus.Leaving ||
+                       Status == ConferenceStatus.InMCUConference ||
+                       Status == ConferenceStatus.BriefingRoom ||
+                       Status == ConferenceStatus.Calling ||
                        Status == ConferenceStatus.PointToPointConference))
                     {
                         SendMessage("呼叫PPC:" + connectedEventitem.entityId);
@@ -323,10 +336,10 @@ namespace TaldeRio.Controllers
                     }
 
                     if (Status != ConferenceStatus.InBreak &&
-                       !(Status == ConferenceStatus.Leaving &&
-                         Status == ConferenceStatus.InMCUConference &&
-                         Status == ConferenceStatus.BriefingRoom &&
-                         Status == ConferenceStatus.Calling &&
+                       !(Status == ConferenceStatus.Leaving ||
+                         Status == ConferenceStatus.InMCUConference ||
+                         Status == ConferenceStatus.BriefingRoom ||
+                         Status == ConferenceStatus.Calling ||
                          Status == ConferenceStatus.PointToPointConference))
                     {
                         await EscortController.SetActive();
@@ -367,7 +380,7 @@ namespace TaldeRio.Controllers
                 {
                     var activityMessageReceivedEvent = obj as ActivityMessageReceivedEvent;
                     SendMessage(string.Format("{0} 說: {1}", activityMessageReceivedEvent.fromName, activityMessageReceivedEvent.text));
-                    Regex regex = new Regex("Lob");
+                    Regex regex = new Regex("Lob", RegexOptions.IgnoreCase);
                     if (regex.IsMatch(activityMessageReceivedEvent.text.ToLower()))
                         this.SafeExitMCUorP2P().GetAwaiter().GetResult();
                     else if ((VendorManager.Instance.MainWindowSource == ChangeRoomModeEvent.MCURoom || VendorManager.Instance.MainWindowSource == ChangeRoomModeEvent.P2PRoom) && ((VendorManager.Instance.SenderName.Trim() == activityMessageReceivedEvent.fromName.Trim() && VendorManager.Instance.ReceiverName.Trim() == activityMessageReceivedEvent.toName.Trim())
