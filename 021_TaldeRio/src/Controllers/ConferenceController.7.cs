@@ -437,8 +437,8 @@ namespace TaldeRio.Controllers
                             this.RedialCount += 1;
                                 Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", WhoisLog.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
                             var status = this.Status;
-                            var entityID = this.directCallAssignedUser.AssignedUserModel.MemberId.ToString();
-                            var roomID = this._joinToRoomAssinedUser.AssignedUserModel.RoomId.ToString();
+                            var entityID = this.directCallAssignedUser != null && this.directCallAssignedUser.AssignedUserModel != null ? this.directCallAssignedUser.AssignedUserModel.MemberId.ToString() : null;
+                            var roomID = this._joinToRoomAssinedUser != null && this._joinToRoomAssinedUser.AssignedUserModel != null ? this._joinToRoomAssinedUser.AssignedUserModel.RoomId.ToString() : null;
                             var roomID2 = this._meetingRoomIdentifier;
                             await Task.Factory.StartNew(() => this.DirectCallOneTime(entityID));
                         }
