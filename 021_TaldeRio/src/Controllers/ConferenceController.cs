@@ -253,7 +253,9 @@ namespace TaldeRio.Controllers
 
             // The configured value is lower-cased so the switch matches regardless of case;
             // unknown values fall through to the default behavior.
-            string shareBehavior = vendorconfiguration.Conference.ShareBehavior.ToLower();
+            string shareBehavior = (vendorconfiguration != null && vendorconfiguration.Conference != null && vendorconfiguration.Conference.ShareBehavior != null)
+                ? vendorconfiguration.Conference.ShareBehavior.ToLower()
+                : "default";
 
             switch (shareBehavior)
             {
@@ -277,8 +279,8 @@ namespace TaldeRio.Controllers
             // section.
             _conferenceParticipantLimit = 8;
 
-            // This null check comes after the share behavior switch, which already dereferenced
-            // Conference, so it only guards the limit assignment.
+            // This null check comes after the share behavior switch and guards the limit
+            // assignment.
             if (vendorconfiguration != null && vendorconfiguration.Conference != null)
             {
                 _conferenceParticipantLimit = vendorconfiguration.Conference.ParticipantLimit;
