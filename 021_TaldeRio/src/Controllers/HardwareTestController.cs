@@ -149,6 +149,11 @@ namespace TaldeRio.Controllers
 
             // These resets run even when no test was active, so leaving the test screen always
             // restores the idle captions and states.
+            if (ViewModelCore.MicrophoneTestStarted == true)
+            {
+                Recorder.GetInstance().StopVoiceRecording();
+            }
+
             ViewModelCore.IsInCaptureCamera = false;
             ViewModelCore.SpeakerTestStarted = false;
             // The microphone state is a nullable bool: null is idle, true is recording, false is
@@ -343,7 +348,12 @@ namespace TaldeRio.Controllers
 
             Dispatcher.InvokeAsync(() =>
             {
+                var previousFrame = ViewModelCore.Frame;
                 ViewModelCore.Frame = cFrame;
+                if (previousFrame != null)
+                {
+                    previousFrame.Dispose();
+                }
             });
         }
 
