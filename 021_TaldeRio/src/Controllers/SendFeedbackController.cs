@@ -216,9 +216,15 @@ namespace TaldeRio.Controllers
                 catch (Exception ex)
                 {
                     // Any failure while gathering files or sending, including a missing
-                    // isolated-storage folder, ends up here and is only logged.
+                    // isolated-storage folder, ends up here; it is logged and the user is told.
                     Log.SetException(98800, "LOGGER_EXCEPTION_CODE", WhoisLog.Client, CategoryLog.UI,
                                      ex.Message, ex.StackTrace);
+
+                    Dispatcher.InvokeAsync(() =>
+                    {
+                        Host.ShowDialogMessageBox($"{1021} - {ResourceManager.Instance.FindStringResource("SendLogReportErrorCode")}", null);
+                        Host.HideBusyIndicator();
+                    });
                 }
             });
         }
