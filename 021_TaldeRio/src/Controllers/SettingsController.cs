@@ -511,12 +511,14 @@ namespace TaldeRio.Controllers
             if (config == VideoPreferences.ADVANCED_720p15)
             {
                 ViewModelCore.Display.IsAdvanced15PerSecondHDSelected = true;
+                ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = false;
                 return;
             }
 
             if (config == VideoPreferences.ADVANCED_720p30)
             {
                 ViewModelCore.Display.IsAdvanced30PerSecondHDSelected = true;
+                ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = false;
             }
         }
 
@@ -753,11 +755,21 @@ namespace TaldeRio.Controllers
         /// <returns></returns>
         private async Task LoadUserProfile()
         {
-            UserProfile userProfileModel = await Task<UserProfile>.Factory.StartNew(() =>
+            UserProfile userProfileModel;
+            try
             {
-                var service = (IUserProfileService)_vbsService;
-                return service.GetUserProfile(ViewModelCore.MobileNumber);
-            });
+                userProfileModel = await Task<UserProfile>.Factory.StartNew(() =>
+                {
+                    var service = (IUserProfileService)_vbsService;
+                    return service.GetUserProfile(ViewModelCore.MobileNumber);
+                });
+            }
+            catch (Exception)
+            {
+                // A failed service call leaves the shown fields as they are.
+                ViewModelCore.IsBusy = false;
+                return;
+            }
 
             // When the service returns no profile, the shown fields keep their current values.
             if (userProfileModel == null)

@@ -98,6 +98,15 @@ namespace TaldeRio.Tests.Settings
                 var applied = vendor.GetConfiguration();
                 Assert.Equal(VideoPreferences.BEST_FRAMERATE, applied.VideoPrefrences);
                 Assert.Equal(1u, applied.ProxySettings & 1u);
+
+                // An advanced HD choice, shown again on a new screen, is applied unchanged.
+                vm.Display.IsHighestFrameCountSelected = false;
+                vm.Display.IsAdvancedSettingSelected = true;
+                vm.Display.IsAdvanced30PerSecondVGASelected = false;
+                vm.Display.IsAdvanced15PerSecondHDSelected = true;
+                vm.ApplyDisplaySettingCommand.Execute(null);
+                Screen.Run(null, null, null).ViewModel.ApplyDisplaySettingCommand.Execute(null);
+                Assert.Equal(VideoPreferences.ADVANCED_720p15, vendor.GetConfiguration().VideoPrefrences);
             }
             finally
             {
