@@ -126,10 +126,22 @@ namespace TaldeRio.Host
                 }
                 // CheckApp runs on a worker thread so the UI stays responsive; the await resumes
                 // on the UI thread, so the view-model and navigation calls below run there.
-                // long.Parse throws if the saved AppId is not numeric, and that exception is not
-                // caught in this async void method.
-                var response = await System.Threading.Tasks.Task.Factory.StartNew(() => 
+                // long.Parse throws if the saved AppId is not numeric; that exception, like a failed
+                // service call, is caught here and the number entry screen is shown.
+                var checkAppTask = System.Threading.Tasks.Task.Factory.StartNew(() => 
                     _vbsService.CheckApp(appSetting.InstallationCode, long.Parse(appSetting.AppId), (long)ApplicationType.Client));
+                try
+                {
+                    await checkAppTask;
+                }
+                catch (Exception)
+                {
+                    GotoGetNumberUserControl();
+                    ViewModelCore.IsBusy = false;
+                    Host.HideBusyIndicator();
+                    return;
+                }
+                var response = checkAppTask.Result;
                 // The saved session is checked only when the app is accepted and a session value
                 // exists. Any other outcome falls to the final else branch, which also wipes
                 // Session.
@@ -191,6 +203,7 @@ namespace TaldeRio.Host
                             ApplicationSettingHelper.SaveSetting(appSetting);
                             await InitializeSession(appSetting, user);
                             GotoMainUserControl();
+                            Host.HideBusyIndicator();
                             return;
                         }
                     }
