@@ -51,7 +51,18 @@ namespace TaldeRio.Host
 
                 var appSetting = this.ApplicationSettingHelper.GetSetting();
 
-                await this.GenerateInstallationCode(appSetting);
+                if (appSetting == null)
+                {
+                    appSetting = new Setting();
+                }
+
+                if (!await this.GenerateInstallationCode(appSetting))
+                {
+                    this.ViewModelCore.IsBusy = false;
+                    this.ViewModelCore.HasErrorProfile = true;
+                    this.ViewModelCore.GetConfirmCodeError = ResourceManager.Instance.FindStringResource("ErrorCommunicating");
+                    return;
+                }
 
                 this.ApplicationSettingHelper.SaveSetting(appSetting);
 
