@@ -108,10 +108,10 @@ namespace TaldeRio.Network
                                 count++;
                         }
 
-                        // Offline is published only when exactly three probes failed. With
+                        // Offline is published only when every probe failed. With
                         // KeepAliveCount 3, 3 failures report offline and 2 report online. With 5,
-                        // only exactly 3 failures report offline.
-                        if (count == 3)
+                        // only 5 failures report offline.
+                        if (count > 0 && count == keepAliveCount)
                             Minolor.Common.Event.EventAggregatorManager.Current.GetEvent<Minolor.Common.Network.NetworkStatusEvent>().Publish(new Minolor.Common.Network.PortNetworkStatus(false, "portal.vendor-net.example", true));
                         else
                             Minolor.Common.Event.EventAggregatorManager.Current.GetEvent<Minolor.Common.Network.NetworkStatusEvent>().Publish(new Minolor.Common.Network.PortNetworkStatus(true, "portal.vendor-net.example", true));
@@ -127,7 +127,7 @@ namespace TaldeRio.Network
                                 count++;
                         }
 
-                        if (count == 3)
+                        if (count > 0 && count == keepAliveCount)
                             Minolor.Common.Event.EventAggregatorManager.Current.GetEvent<Minolor.Common.Network.NetworkStatusEvent>().Publish(new Minolor.Common.Network.PortNetworkStatus(false, "portal.vendor-net.example.rabbitmq", true));
                         else
                             Minolor.Common.Event.EventAggregatorManager.Current.GetEvent<Minolor.Common.Network.NetworkStatusEvent>().Publish(new Minolor.Common.Network.PortNetworkStatus(true, "portal.vendor-net.example.rabbitmq", true));
