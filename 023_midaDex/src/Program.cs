@@ -232,6 +232,7 @@ namespace midaDex
         Console.WriteLine($"cannot extract!!!");
         Console.ReadLine();
         AddLog(MethodInfo.GetCurrentMethod().Name, "cannot extract!!!");
+        throw;
       }
     }
 
@@ -260,9 +261,9 @@ namespace midaDex
         DirectoryInfo dir = new DirectoryInfo(NewPath);
         foreach (FileInfo item in dir.GetFiles())
         {
-          // CopyTo without an overwrite flag throws IOException when the target already exists.
-          // This is why the old install is deleted before copying.
-          item.CopyTo(Path.Combine(Oldpath, item.Name));
+          // CopyTo replaces an existing target only when OverWrite is set; otherwise it throws
+          // IOException when the target already exists.
+          item.CopyTo(Path.Combine(Oldpath, item.Name), OverWrite);
         }
 
         foreach (DirectoryInfo item in dir.GetDirectories())
@@ -340,6 +341,7 @@ namespace midaDex
         Console.WriteLine("Delegting Warning : {0}\n \n exception", e.Message);
         Console.ReadLine();
         AddLog(MethodInfo.GetCurrentMethod().Name, e.Message, e.StackTrace);
+        throw;
       }
     }
 

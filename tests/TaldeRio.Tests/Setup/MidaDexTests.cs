@@ -69,7 +69,7 @@ namespace TaldeRio.Tests.Setup
 
             RunUpdater(appDir, package);
 
-            Assert.Equal("good", File.ReadAllText(appDir + "good.dll"));
+            Assert.False(File.Exists(appDir + "good.dll"));
             Assert.False(File.Exists(Path.Combine(_root, "tmp", "escaped.dll")));
             Assert.False(File.Exists(appDir + "escaped.dll"));
         }
