@@ -190,10 +190,10 @@ namespace EvdaFen.Net.Structures
   public struct EvdaFenRequestSetBackground : IEvdaFenRequest
   {
     /// <summary>
-    /// Not public, so callers cannot set it directly; it is still marshalled into the native
+    /// Public so callers can set it; it is marshalled into the native
     /// layout.
     /// </summary>
-    DalmevelBool willBackground;
+    public DalmevelBool willBackground;
   };
 
   public struct EvdaFenRequestSetBorder : IEvdaFenRequest
