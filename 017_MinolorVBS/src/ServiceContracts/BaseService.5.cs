@@ -30,7 +30,7 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(51, "VBS_GET_CALLERS_QUEUE", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(51, "VBS_GET_CALLERS_QUEUE", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
 
                 ResponseCallCenterQueueModel[] callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId,true, count,true, mobileNumber) ?? new ResponseCallCenterQueueModel[0];
                 // Retry and result-code logging look only at the first queue entry, and only when
@@ -48,11 +48,11 @@ namespace Minolor.VBS.ServiceContracts
                     // denied.
                     if (callCenterResult[0].retCode.Equals(20))
                     {
-                        Log.SetInfolog(51, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                        Log.SetInfolog(51, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                     }
                     if (callCenterResult[0].retCode.Equals(40))
                     {
-                        Log.SetInfolog(51, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                        Log.SetInfolog(51, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                     }
                 }
 
@@ -65,12 +65,12 @@ namespace Minolor.VBS.ServiceContracts
                     result = Mapper.Map<IEnumerable<ResponseCallCenterQueueModel>, ObservableCollection<CallerInfo>>(callCenterResult);
                 }
 
-                Log.SetInfolog(51, t1, "Result: " + result.Count, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + result.Count);
+                Log.SetInfolog(51, t1, "Result: " + result.Count, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Count);
                 return new CallersQueueResponse(true, CallersQueueReason.Success, result);
             }
             catch (Exception ex)
             {
-                Log.SetException(98065, "VBS_SERVICE_GET_CALL_CENTER_CALLERS_QUEUE_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98065, "VBS_SERVICE_GET_CALL_CENTER_CALLERS_QUEUE_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 return new CallersQueueResponse(false, CallersQueueReason.InternalServerError, null);
             }
         }
@@ -92,7 +92,7 @@ namespace Minolor.VBS.ServiceContracts
 
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(52, "VBS_ASSIGN_MEETING_USER", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(52, "VBS_ASSIGN_MEETING_USER", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 // The two true arguments are the Specified flags the generated proxy needs to send
                 // scheduleId and sessionId.
                 AssignUserModel response = GetVbsProxy(Counter).assignUser(scheduleId, true, mobile, sessionId, true);
@@ -103,11 +103,11 @@ namespace Minolor.VBS.ServiceContracts
                 }
                 if (response.retCode.Equals(20))
                 {
-                    Log.SetInfolog(52, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(52, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 if (response.retCode.Equals(40))
                 {
-                    Log.SetInfolog(52, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(52, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
                 AssignUser getResponse = null;
                 // retCode is nullable. A missing code is treated as failure, and the reason falls
@@ -130,11 +130,11 @@ namespace Minolor.VBS.ServiceContracts
                     result = new MeetingAssignUserResponse(false, MeetingAssignUserReason.InternalServerError, null, false);
                 }
 
-                Log.SetInfolog(52, t1, "Result: " + reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + reason);
+                Log.SetInfolog(52, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
-                Log.SetException(98053, "VBS_SERVICE_ASSIGN_MEETING_USER_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98053, "VBS_SERVICE_ASSIGN_MEETING_USER_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new MeetingAssignUserResponse(false, MeetingAssignUserReason.InternalServerError, null, false);
             }
 
@@ -158,7 +158,7 @@ namespace Minolor.VBS.ServiceContracts
 
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(53, "VBS_JOIN_TO_MEMBER_ROOM", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(53, "VBS_JOIN_TO_MEMBER_ROOM", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 AssignOwnUserModel response = GetVbsProxy(Counter).joinToConference(roomOwner, participantNumber, groupId, true);
                 while (response.retCode.Equals(20) && Counter < 5)
                 {
@@ -167,11 +167,11 @@ namespace Minolor.VBS.ServiceContracts
                 }
                 if (response.retCode.Equals(20))
                 {
-                    Log.SetInfolog(53, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(53, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 if (response.retCode.Equals(40))
                 {
-                    Log.SetInfolog(53, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(53, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
 
                 AssignUser getResponse = null;
@@ -191,11 +191,11 @@ namespace Minolor.VBS.ServiceContracts
                     // InternalServerError for every failure.
                     result = new JoinToRoomResponse(false, JoinToMemberRoomReason.InternalServerError, null);
                 }
-                Log.SetInfolog(53, t1, "Result: " + result.Reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + result.Reason);
+                Log.SetInfolog(53, t1, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
             }
             catch (Exception ex)
             {
-                Log.SetException(98058, "VBS_SERVICE_JOIN_TO_MEMBER_ROOM_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98058, "VBS_SERVICE_JOIN_TO_MEMBER_ROOM_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new JoinToRoomResponse(false, JoinToMemberRoomReason.InternalServerError, null);
             }
 
@@ -215,7 +215,7 @@ namespace Minolor.VBS.ServiceContracts
             {
                 Counter = 0;
                 var t1 = DateTime.Now;
-                Log.SetInfolog(54, "VBS_GET_SCHEDULES", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(54, "VBS_GET_SCHEDULES", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 SchedulModel response = GetVbsProxy(Counter).getSchedule(mobileNumber, startDate, toDate);
                 while (response.retCode.Equals(20) && Counter < 5)
                 {
@@ -224,11 +224,11 @@ namespace Minolor.VBS.ServiceContracts
                 }
                 if (response.retCode.Equals(20))
                 {
-                    Log.SetInfolog(54, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(54, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 if (response.retCode.Equals(40))
                 {
-                    Log.SetInfolog(54, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(54, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
 
                 // A null code, or any code other than 1 or 2, throws. The catch below logs it and
@@ -250,15 +250,15 @@ namespace Minolor.VBS.ServiceContracts
                 // a mapped result.
                 if (response.scheduleList == null || !response.scheduleList.Any())
                 {
-                    Log.SetInfolog(54, t1, "Result: -1", (WhoisLog)((int)1), (CategoryLog)((int)8), "retCode : " + -1);
+                    Log.SetInfolog(54, t1, "Result: -1", WhoisLog.Support, CategoryLog.VBS_Web_Service, "retCode : " + -1);
                     return Enumerable.Empty<MeetingSchdule>();
                 }
-                Log.SetInfolog(54, t1, "Result: " + response.scheduleList.Count(), (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + response.scheduleList.Count());
+                Log.SetInfolog(54, t1, "Result: " + response.scheduleList.Count(), WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + response.scheduleList.Count());
                 return Mapper.Map<IEnumerable<TlVSchedule>, IEnumerable<MeetingSchdule>>(response.scheduleList);
             }
             catch (Exception ex)
             {
-                Log.SetException(98052, "VBS_SERVICE_GET_SCHEDULES_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98052, "VBS_SERVICE_GET_SCHEDULES_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 return Enumerable.Empty<MeetingSchdule>();
             }
         }
@@ -286,7 +286,7 @@ namespace Minolor.VBS.ServiceContracts
 
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(55, "VBS_DIRECT_CALL", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(55, "VBS_DIRECT_CALL", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                  AssignUserConferenceModel response = GetVbsProxy(Counter).assignUserConference(caller, callee
                                                                                                , sessionId,true
                                                                                                ,groupId,true);
@@ -300,11 +300,11 @@ namespace Minolor.VBS.ServiceContracts
                  }
                  if (response.retCode.Equals(20))
                  {
-                     Log.SetInfolog(55, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                     Log.SetInfolog(55, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                  }
                  if (response.retCode.Equals(40))
                  {
-                     Log.SetInfolog(55, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                     Log.SetInfolog(55, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                  }
 
                 AssignUser getResponse = null;
@@ -318,17 +318,17 @@ namespace Minolor.VBS.ServiceContracts
                 if(isSuccess)
                 {
                     getResponse = Mapper.Map<AssignUserConferenceModel,AssignUser>(response);
-                    Log.SetInfolog(66, "VBS_assign_User_Conference", (WhoisLog)((int)1), (CategoryLog)((int)13), string.Format("assign User caller --> {0} = User : {1}", caller, response.realUserName));
+                    Log.SetInfolog(66, "VBS_assign_User_Conference", WhoisLog.Support, CategoryLog.Information, string.Format("assign User caller --> {0} = User : {1}", caller, response.realUserName));
                 }
                 
                 // getResponse stays null on failure. The reason is the raw server code cast to the
                 // enum, so undefined codes pass through as numbers.
                 result = new AssignUserDirectCallResponse(isSuccess, reason, getResponse);
-                Log.SetInfolog(55, t1, "Result: " + result.Reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + result.Reason);
+                Log.SetInfolog(55, t1, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
             }
             catch (Exception ex)
             {
-                Log.SetException(98059, "VBS_SERVICE_DIRECT_CALL_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98059, "VBS_SERVICE_DIRECT_CALL_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new AssignUserDirectCallResponse(false, AssignUserDirectCallReason.InternalServerError, null);
             }
 
@@ -364,7 +364,7 @@ namespace Minolor.VBS.ServiceContracts
 
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(57, "VBS_INVITE", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(57, "VBS_INVITE", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 string[] arrayMobileNumber = mobileNumberList.ToArray();
                 int retCode;
                 bool waitForReport;
@@ -378,21 +378,21 @@ namespace Minolor.VBS.ServiceContracts
                 }
                 if (retCode.Equals(20))
                 {
-                    Log.SetInfolog(57, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(57, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 if (retCode.Equals(40))
                 {
-                    Log.SetInfolog(57, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(57, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
                 // Any integer is cast to InviteReason, and success is only the Success member.
                 // Codes the enum does not define still reach the caller as numbers.
                 var reason = (InviteReason)retCode;
                 result = new InviteResponse(reason == InviteReason.Success, reason);
-                Log.SetInfolog(57, t1, "Result: " + reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + reason);
+                Log.SetInfolog(57, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
-                Log.SetException(98009, "VBS_SERVICE_INVITE_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98009, "VBS_SERVICE_INVITE_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new InviteResponse(false, InviteReason.InternalServerError);
             }
 
@@ -412,7 +412,7 @@ namespace Minolor.VBS.ServiceContracts
 
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(58, "VBS_ASSIGN_USER_OPERATOR", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(58, "VBS_ASSIGN_USER_OPERATOR", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 AssignUser getResponse = null;
                 // A new request object is built for each attempt. Its Specified flags must be
                 // true, or the proxy leaves sessionId and callCenterId out.
@@ -445,21 +445,21 @@ namespace Minolor.VBS.ServiceContracts
                 // for 7 and 8, so the numbering is per operation.
                 if (response.retCode.Equals(6))
                 {
-                    Log.SetInfolog(58, "dont defined Location Tag for this contract ", (WhoisLog)(int)1, (CategoryLog)(int)8,
+                    Log.SetInfolog(58, "dont defined Location Tag for this contract ", WhoisLog.Support, CategoryLog.VBS_Web_Service,
                         "dont defined Location Tag for this contract ");
                 }
                 else if (response.retCode.Equals(7))
                 {
-                    Log.SetInfolog(58, "The contract for directCall is finished", (WhoisLog)(int)1, (CategoryLog)(int)8,
+                    Log.SetInfolog(58, "The contract for directCall is finished", WhoisLog.Support, CategoryLog.VBS_Web_Service,
                         "The contract for directCall is finished");
                 }
                 else if (response.retCode.Equals(20))
                 {
-                    Log.SetInfolog(58, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(58, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 else if (response.retCode.Equals(40))
                 {
-                    Log.SetInfolog(58, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(58, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
 
 
@@ -477,11 +477,11 @@ namespace Minolor.VBS.ServiceContracts
                 {
                     result = new AssignUserOperatorResponse(false, null, reason);
                 }
-                Log.SetInfolog(58, t1, "Result: " + reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + reason);
+                Log.SetInfolog(58, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
-                Log.SetException(98043, "VBS_SERVICE_ASSIGN_USER_OPERATOR_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98043, "VBS_SERVICE_ASSIGN_USER_OPERATOR_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new AssignUserOperatorResponse(false, null, AssignUserOperatorReason.InternalServerError);
             }
 
@@ -501,7 +501,7 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
                 var t1 = DateTime.Now;
-                Log.SetInfolog(59, "VBS_DEQUQUE_CALL_CENTER", (WhoisLog)((int)1), (CategoryLog)((int)8), null);
+                Log.SetInfolog(59, "VBS_DEQUQUE_CALL_CENTER", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
 
                 // apptId is always sent as 1 on every attempt.
                 ResponseDeQueue response = GetVbsProxy(Counter).deQueueCallCenterUniqueId(new RequestDeQueueOperatorUnique
@@ -535,21 +535,21 @@ namespace Minolor.VBS.ServiceContracts
                 // one code higher than in AssignUserOperator.
                 if (response.retCode.Equals(7))
                 {
-                    Log.SetInfolog(59, "dont defined Location Tag for this contract ", (WhoisLog)(int)1, (CategoryLog)(int)8,
+                    Log.SetInfolog(59, "dont defined Location Tag for this contract ", WhoisLog.Support, CategoryLog.VBS_Web_Service,
                         "dont defined Location Tag for this contract ");
                 }
                 else if (response.retCode.Equals(8))
                 {
-                    Log.SetInfolog(59, "The contract for directCall is finished", (WhoisLog)(int)1, (CategoryLog)(int)8,
+                    Log.SetInfolog(59, "The contract for directCall is finished", WhoisLog.Support, CategoryLog.VBS_Web_Service,
                         "The contract for directCall is finished");
                 }
                 else if (response.retCode.Equals(20))
                 {
-                    Log.SetInfolog(59, "VBS_Access_Denied", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Access Denied");
+                    Log.SetInfolog(59, "VBS_Access_Denied", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Access Denied");
                 }
                 else if (response.retCode.Equals(40))
                 {
-                    Log.SetInfolog(59, "VBS_Request_Error", (WhoisLog)(int)1, (CategoryLog)(int)8,"retCode Exception");
+                    Log.SetInfolog(59, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
 
 
@@ -560,7 +560,7 @@ namespace Minolor.VBS.ServiceContracts
                                  : DequeueCallCenterReason.InternalServerError;
                 // The result is logged before the response is built, so this entry shows the raw
                 // reason even for failures.
-                Log.SetInfolog(59, t1, "Result: " + reason, (WhoisLog)((int)1), (CategoryLog)((int)8), "Result : " + reason);
+                Log.SetInfolog(59, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
                
                 if (isSuccess)
                 {
@@ -575,7 +575,7 @@ namespace Minolor.VBS.ServiceContracts
             }
             catch (Exception ex)
             {
-                Log.SetException(98060, "VBS_SERVICE_DEQUEUE_CALL_CENTER_UNIQUE_ID_EXCEPTION_CODE", (WhoisLog)((int)1), (CategoryLog)((int)11), ex.Message, ex.StackTrace);
+                Log.SetException(98060, "VBS_SERVICE_DEQUEUE_CALL_CENTER_UNIQUE_ID_EXCEPTION_CODE", WhoisLog.Support, CategoryLog.Exceptions, ex.Message, ex.StackTrace);
                 result = new DequeueCallCenterResponse(false, DequeueCallCenterReason.InternalServerError,string.Empty);
             }
 
