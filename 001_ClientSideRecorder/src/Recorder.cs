@@ -108,11 +108,11 @@ namespace ClientSideRecorder
 				ffmpegProcess.BeginErrorReadLine();
 				if (SpeakerEnable)
 				{
-					string fileWaveIn = dataDirectory + "tempLoopback.wav";
+					string fileLoopback = dataDirectory + "tempLoopback.wav";
 					MMDevice defaultDevice = WasapiLoopbackCapture.GetDefaultLoopbackCaptureDevice();
 					loopback = new WasapiLoopbackCapture(defaultDevice);
 					loopback.DataAvailable += loopback_DataAvailable;
-					loopbackWriter = new WaveFileWriter(fileWaveIn, loopback.WaveFormat);
+					loopbackWriter = new WaveFileWriter(fileLoopback, loopback.WaveFormat);
 				}
 				if (recordMicrophone && MicEnable)
 				{

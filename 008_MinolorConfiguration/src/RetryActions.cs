@@ -27,7 +27,7 @@ namespace Minolor.Configuration
         /// <summary>
         /// initializtion rabbitMQ wait to start action
         /// </summary>
-        [ConfigurationProperty("rabbitMQInitializationRetryWaitInterval", DefaultValue = 1000*2)]
+        [ConfigurationProperty("rabbitMQInitializationRetryWaitInterval", DefaultValue = Second*2)]
         public int RabbitMQInitializationRetryWaitInterval
         {
             // The default 1000*2 is read back as 2000, a value in milliseconds.
@@ -68,7 +68,7 @@ namespace Minolor.Configuration
         /// <summary>
         /// dalmevel login wait to start action
         /// </summary>
-        [ConfigurationProperty("dalmevelLoginRetryWaitInterval", DefaultValue = 1000*3)]
+        [ConfigurationProperty("dalmevelLoginRetryWaitInterval", DefaultValue = Second*3)]
         public int DalmevelLoginRetryWaitInterval
         {
             // The default 1000*3 is read back as 3000 milliseconds.
@@ -90,7 +90,7 @@ namespace Minolor.Configuration
         /// <summary>
         ///  direct call busy wait to start action
         /// </summary>
-        [ConfigurationProperty("directCallBusyRetryWaitInterval", DefaultValue = 1000*2)]
+        [ConfigurationProperty("directCallBusyRetryWaitInterval", DefaultValue = Second*2)]
         public int DirectCallBusyRetryWaitInterval
         {
             // The default 1000*2 is read back as 2000 milliseconds.

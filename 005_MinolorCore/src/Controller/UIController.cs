@@ -62,7 +62,7 @@ namespace Minolor.Core.Controller
             EventAggregatorManager.Current.GetEvent<ApplicationShutdownEvent>().Subscribe(ApplicationShutedDownHandler);
             ViewModelCore.LoadCommand=new RelayCommand(LoadAction);
             // Close destroys the controller through the host, using the runtime type.
-            ViewModelCore.CloseCommand = new RelayCommand(Action => Host.DestroyController(GetType()));
+            ViewModelCore.CloseCommand = new RelayCommand(parameter => Host.DestroyController(GetType()));
             ViewModelCore.MoveWindowCommand = new RelayCommand(MoveWindowAction);
             // This handler is never removed in Destroy; it is only dropped when ViewModelCore is
             // set to null.

@@ -390,11 +390,11 @@ namespace Minolor.Core.Host
         }
 
 
-        protected virtual void LoadAssemblies(IEnumerable<Directory> enumerable)
+        protected virtual void LoadAssemblies(IEnumerable<Directory> directories)
         {
-            if (enumerable == null || !enumerable.Any())
+            if (directories == null || !directories.Any())
                 return;
-            foreach (Directory directory in enumerable)
+            foreach (Directory directory in directories)
             {
                 IEnumerable<string> assembliesForLoad;
 
@@ -471,44 +471,44 @@ namespace Minolor.Core.Host
         /// the do/while loop finish; without that guard it would never end. If two plugins share
         /// one of these keys, only the first one found is kept.
         /// </summary>
-        private void SortPluggins(ObservableCollection<Plugin> MeetingModuleCaption)
+        private void SortPluggins(ObservableCollection<Plugin> plugins)
         {
             var captionKeys = new[] { "OrganizationalMeetingModuleCaption", "MeetingModuleCaption", "CallCenterModuleCaption" };
-            if (!captionKeys.All(key => MeetingModuleCaption.Any(plugin => plugin.CaptionResourceKey == key)))
+            if (!captionKeys.All(key => plugins.Any(plugin => plugin.CaptionResourceKey == key)))
                 return;
 
-            ObservableCollection<Plugin> tempDictionary = new ObservableCollection<Plugin>();
-            foreach (Plugin dic in MeetingModuleCaption)
+            ObservableCollection<Plugin> pluginsCopy = new ObservableCollection<Plugin>();
+            foreach (Plugin plugin in plugins)
             {
-                tempDictionary.Add(dic);
+                pluginsCopy.Add(plugin);
             }
-            MeetingModuleCaption.Clear();
+            plugins.Clear();
 
             do
             {
-                foreach (Plugin dic in tempDictionary)
+                foreach (Plugin plugin in pluginsCopy)
                 {
-                    if (MeetingModuleCaption.Count == 0)
+                    if (plugins.Count == 0)
                     {
-                        if (dic.CaptionResourceKey == "OrganizationalMeetingModuleCaption")
-                            MeetingModuleCaption.Add(dic);
+                        if (plugin.CaptionResourceKey == "OrganizationalMeetingModuleCaption")
+                            plugins.Add(plugin);
                     }
-                    else if (MeetingModuleCaption.Count == 1)
+                    else if (plugins.Count == 1)
                     {
-                        if (dic.CaptionResourceKey == "MeetingModuleCaption")
-                            MeetingModuleCaption.Add(dic);
+                        if (plugin.CaptionResourceKey == "MeetingModuleCaption")
+                            plugins.Add(plugin);
                     }
-                    else if (MeetingModuleCaption.Count == 2)
+                    else if (plugins.Count == 2)
                     {
-                        if (dic.CaptionResourceKey == "CallCenterModuleCaption")
-                            MeetingModuleCaption.Add(dic);
+                        if (plugin.CaptionResourceKey == "CallCenterModuleCaption")
+                            plugins.Add(plugin);
                     }
-                    if (MeetingModuleCaption.Count == 3)
+                    if (plugins.Count == 3)
                         break;
 
                 }
             }
-            while (MeetingModuleCaption.Count != 3);
+            while (plugins.Count != 3);
         }
 
         private TAttribute FindAttribute<TAttribute>(Assembly assembly, Type attributeType, bool inherited)

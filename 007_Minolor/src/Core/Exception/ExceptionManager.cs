@@ -60,7 +60,7 @@ namespace Minolor.Core.Exception
             {
                 // A null exception is replaced by one coded "100000" so it is still stored and
                 // logged.
-                if (exception == null) { exception = new ExceptionBase((100000).ToString(), new System.Exception("unhandled to raise error in handle exception method")); }
+                if (exception == null) { exception = new ExceptionBase(ExceptionCodes.UNHANDLED_CODE.ToString(), new System.Exception("unhandled to raise error in handle exception method")); }
                 // Keeps only the latest exception per code; an earlier one with the same code is
                 // overwritten.
                 _exceptions.AddOrUpdate(exception.Code, exception, (code, value) => { return exception; });
@@ -88,7 +88,7 @@ namespace Minolor.Core.Exception
 
                 await Task.Factory.StartNew(() =>
                 {
-                    _exceptionLoggers.ForEach(_l => { _l.Handle(exceptionData); });
+                    _exceptionLoggers.ForEach(logger => { logger.Handle(exceptionData); });
                 });
             }
             catch
@@ -102,7 +102,7 @@ namespace Minolor.Core.Exception
         /// </summary>
         public static async Task HandleExceptionAsync(string source, ExceptionBase exception)
         {
-            if (exception == null) { exception = new ExceptionBase((100000).ToString(), new System.Exception("unhandled to raise error in handle exception method")); }
+            if (exception == null) { exception = new ExceptionBase(ExceptionCodes.UNHANDLED_CODE.ToString(), new System.Exception("unhandled to raise error in handle exception method")); }
 
             if (_exceptionLoggers.Any())
             {
@@ -126,7 +126,7 @@ namespace Minolor.Core.Exception
 
                 // Every logger's task is awaited, so the returned task completes after all loggers
                 // finish and their failures reach the caller.
-                await Task.WhenAll(_exceptionLoggers.Select(_l => _l.HandleTaskAsync(exceptionData)));
+                await Task.WhenAll(_exceptionLoggers.Select(logger => logger.HandleTaskAsync(exceptionData)));
             }
         }
 
