@@ -13,8 +13,7 @@ namespace Minolor.Common.Helpers
         public static TClone CloneObject<TClone>(this TClone obj) where TClone : class
         {
             if (obj == null) return null;
-            TClone newobj;
-            newobj = null;
+            TClone newobj = null;
 
             // use Serialization
             var ds = new DataContractSerializer(typeof(TClone));

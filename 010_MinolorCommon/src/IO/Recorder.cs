@@ -518,13 +518,13 @@ namespace Minolor.Common.IO
             {
                 return Enumerable.Empty<string>();
             }
-            var comboBoxString = new string[WaveOut.DeviceCount];
+            var speakerNames = new string[WaveOut.DeviceCount];
             for (int i = 0; i < WaveOut.DeviceCount; i++)
             {
                 var capability = WaveOut.GetCapabilities(i);
-                comboBoxString[i] = capability.ProductName;
+                speakerNames[i] = capability.ProductName;
             }
-            return comboBoxString;
+            return speakerNames;
         }
 
         public event EventHandler<CaptureFrameEventArgs> VideoFrameCaptured;

@@ -22,7 +22,7 @@ namespace Minolor.Common.Loggers
        /// Shared lock object for every Set* method. The field is never reassigned, so all callers
        /// serialize on this one instance while the static fields are written and read.
        /// </summary>
-       private static String _activeLogFile = String.Empty;
+       private static String _logLock = String.Empty;
        /// <summary>
        /// Line count at which AppendLog stops appending to the active file and instead rewrites it
        /// with only its last 100 lines.
@@ -56,7 +56,7 @@ namespace Minolor.Common.Loggers
 
            // The static fields below hold one entry at a time, so filling them and calling
            // AppendLog must happen under the same lock.
-           lock (_activeLogFile)
+           lock (_logLock)
            {
                _whoIsLog = whoIsLog;
                _category = category;
@@ -96,7 +96,7 @@ namespace Minolor.Common.Loggers
        /// </summary>
        public static void SetInfolog(Int32 logCode, String hint, WhoisLog whoIsLog, CategoryLog category, Object message = null)
        {
-           lock (_activeLogFile)
+           lock (_logLock)
            {
                _whoIsLog = whoIsLog;
                _category = category;
@@ -139,7 +139,7 @@ namespace Minolor.Common.Loggers
        /// </summary>
        public static void SetWarninglog(Int32 logCode, DateTime startTime, String hint, WhoisLog whoIsLog, CategoryLog category, Object message = null)
        {
-           lock (_activeLogFile)
+           lock (_logLock)
            {
                _whoIsLog = whoIsLog;
                _category = category;
@@ -172,7 +172,7 @@ namespace Minolor.Common.Loggers
 
        public static void SetWarninglog(Int32 logCode, String hint, WhoisLog whoIsLog, CategoryLog category, Object message = null)
        {
-           lock (_activeLogFile)
+           lock (_logLock)
            {
                _whoIsLog = whoIsLog;
                _category = category;
@@ -209,7 +209,7 @@ namespace Minolor.Common.Loggers
        /// </summary>
        public static void SetException(Int32 logCode, string hint, WhoisLog whoIsLog, CategoryLog category, Object message = null, Object stackTrace = null)
        {
-           lock (_activeLogFile)
+           lock (_logLock)
            {
                _whoIsLog = whoIsLog;
                _category = category;
@@ -479,7 +479,7 @@ namespace Minolor.Common.Loggers
 
                        // Only exception lines, whose code starts with "E", are copied into the
                        // exception folders.
-                       if (str.Substring(0, 1).ToString() == "E")
+                       if (str.Substring(0, 1) == "E")
                        {
                            // Exception codes containing "10000" within the first 10 characters go
                            // to the unhandled folder and may trigger a support email. All other

@@ -148,13 +148,13 @@ namespace Minolor.Common.Messaging
                         break;
                 }
 
-                string sd = $"{long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString())}-{long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()) }";
-                if (sd.ToString().Length < 8 || sd.ToString().Length > 18)
+                string mobileNumber = $"{long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString())}-{long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()) }";
+                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                 {
-                    Log.LogManager.Instance.LogInfo(new Log.LogData("mailmanager", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "CannelFactory , VerifyRabbitMQChannel ", "Empty", sd)));
+                    Log.LogManager.Instance.LogInfo(new Log.LogData("mailmanager", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "CannelFactory , VerifyRabbitMQChannel ", "Empty", mobileNumber)));
                     throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
                 }
-                options = new RabbitMQChannelOptions(port, hostName, userName, password, typedRabbitMQChannelItem.AutoDelete, sd, sd, typedRabbitMQChannelItem.SslEnabled, typedRabbitMQChannelItem.SslType, typedRabbitMQChannelItem.SslSubject);
+                options = new RabbitMQChannelOptions(port, hostName, userName, password, typedRabbitMQChannelItem.AutoDelete, mobileNumber, mobileNumber, typedRabbitMQChannelItem.SslEnabled, typedRabbitMQChannelItem.SslType, typedRabbitMQChannelItem.SslSubject);
                 if (listener == null)
                     listener = new ChannelMessageListener(handlers);
 

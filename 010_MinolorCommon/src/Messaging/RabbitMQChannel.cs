@@ -37,7 +37,7 @@ namespace Minolor.Common.Messaging
         public RabbitMQChannel(RabbitMQChannelOptions options, IMessageListener listener)
             : base(options, listener)
         {
-            Options = options as RabbitMQChannelOptions;
+            Options = options;
             _rabbitMQConnectionFactory = new ConnectionFactory();
             _rabbitMQConnectionFactory.RequestedHeartbeat = TimeSpan.FromSeconds(10);
             _rabbitMQConnectionFactory.HostName = this.Options.Host;
@@ -88,7 +88,6 @@ namespace Minolor.Common.Messaging
 
                 Log.LogManager.Instance.LogInfo(new Log.LogData("vbs", $"در حال ارسال پیام {message.Value} از طریق ربیط برای {message.Destination}"));
                 Loggers.Log.SetInfolog(11111, $"sending Message by RabbitMq {message.Value} for {message.Destination}", WhoisLog.Support, CategoryLog.Information, $"ارسال پیام {message.Value} با موفقیت انجام شد برای {message.Destination}");
-                var source = message.Source;
 
                 byte[] messageBody = Encoding.UTF8.GetBytes(message.Value);
                 using (var checkModel = rabbitMQConnection.CreateModel())

@@ -127,13 +127,12 @@ namespace Minolor.Common.Messaging
                 // Checked on every loop so no new accept is posted after the channel closes.
                 if (_isCanceledListener)
                     return;
-                var newEventThread = new SocketAsyncEventArgs();
-                newEventThread.Completed += acceptConnectionEventargs_Completed;
-                var objectState = new ObjectState();
+                var acceptEventArgs = new SocketAsyncEventArgs();
+                acceptEventArgs.Completed += acceptConnectionEventargs_Completed;
                 // A false return means the accept finished synchronously and Completed will not be
                 // raised, so the handler is called directly here.
-                if (!listener.AcceptAsync(newEventThread))
-                    acceptConnectionEventargs_Completed(listener, newEventThread);
+                if (!listener.AcceptAsync(acceptEventArgs))
+                    acceptConnectionEventargs_Completed(listener, acceptEventArgs);
             }
             catch (Exception ex)
             {
@@ -181,19 +180,19 @@ namespace Minolor.Common.Messaging
             {
                 LogManager.Instance.LogError(new LogData("vbs", "انتظار برای دریافت پیام از توسن"));
                 Log.SetInfolog(11111, " Waiting For Recive Message", WhoisLog.Support, CategoryLog.Methods, " Waiting For Recive Message");
-                var newEventThread = new SocketAsyncEventArgs();
-                newEventThread.Completed += receiveEventArgs_Completed;
-                newEventThread.AcceptSocket = acceptedSocket;
+                var receiveEventArgs = new SocketAsyncEventArgs();
+                receiveEventArgs.Completed += receiveEventArgs_Completed;
+                receiveEventArgs.AcceptSocket = acceptedSocket;
                 var objectState = new ObjectState();
-                newEventThread.UserToken = objectState;
+                receiveEventArgs.UserToken = objectState;
                 // Each connection gets one receive into a buffer the size of the listener's
                 // receive buffer; a message longer than that, or split across packets, is cut at
                 // the first read.
-                newEventThread.SetBuffer(new byte[listener.ReceiveBufferSize], 0, listener.ReceiveBufferSize);
+                receiveEventArgs.SetBuffer(new byte[listener.ReceiveBufferSize], 0, listener.ReceiveBufferSize);
                 // A synchronous completion does not raise Completed, so the handler is invoked
                 // directly.
-                if (!acceptedSocket.ReceiveAsync(newEventThread))
-                    receiveEventArgs_Completed(acceptedSocket, newEventThread);
+                if (!acceptedSocket.ReceiveAsync(receiveEventArgs))
+                    receiveEventArgs_Completed(acceptedSocket, receiveEventArgs);
             }
             catch (Exception ex)
             {
@@ -209,15 +208,14 @@ namespace Minolor.Common.Messaging
                     return;
                 LogManager.Instance.LogError(new LogData("vbs", "دریافت پیام از توسن آغاز شد"));
                 Log.SetInfolog(11111, "start recive Message.", WhoisLog.Support, CategoryLog.Information, "start recive Message.");
-                var objectState = (ObjectState)e.UserToken;
                 if (e.SocketError == SocketError.Success)
                 {
                     // Decodes only the bytes actually received; zero bytes, a closed peer, gives
                     // an empty string that is still passed on.
-                    var aa = System.Text.Encoding.UTF8.GetString(e.Buffer, 0, e.BytesTransferred);
-                    Log.SetInfolog(11111, string.Format("reciveData : {0}", aa), WhoisLog.Support, CategoryLog.Information, string.Format("recive this Message : {0}", aa));
-                    LogManager.Instance.LogError(new LogData("vbs", string.Format("پیام {0} از توسن دریافت شد", aa)));
-                    Log.SetInfolog(11111, string.Format("پیام {0} از توسن دریافت شد", aa), WhoisLog.Support, CategoryLog.Information, string.Format("پیام {0} از توسن دریافت شد", aa));
+                    var receivedText = System.Text.Encoding.UTF8.GetString(e.Buffer, 0, e.BytesTransferred);
+                    Log.SetInfolog(11111, string.Format("reciveData : {0}", receivedText), WhoisLog.Support, CategoryLog.Information, string.Format("recive this Message : {0}", receivedText));
+                    LogManager.Instance.LogError(new LogData("vbs", string.Format("پیام {0} از توسن دریافت شد", receivedText)));
+                    Log.SetInfolog(11111, string.Format("پیام {0} از توسن دریافت شد", receivedText), WhoisLog.Support, CategoryLog.Information, string.Format("پیام {0} از توسن دریافت شد", receivedText));
                     try
                     {
                         // The connection is one-shot: it is shut down after the single read and no
@@ -242,7 +240,7 @@ namespace Minolor.Common.Messaging
                     // The listener gets the text with empty source and destination, since the
                     // sender's address is not kept.
                     if (MessageListener != null)
-                        MessageListener.ListenMessage(new ChannelMessage(aa, string.Empty,string.Empty));
+                        MessageListener.ListenMessage(new ChannelMessage(receivedText, string.Empty,string.Empty));
                 }
             }
             catch (Exception ex)

@@ -104,10 +104,10 @@ namespace Minolor.Common.Messaging.MessageHandlers
                     // Index 3 holds the fixed "req" marker, so this is that marker's length, not a
                     // count from the sender.
                     var handCount = splitedMessage[3].Length;
-                    var h0 = splitedMessage[4][0].Equals('1');
-                    var h1 = splitedMessage[4][1].Equals('1');
-                    var h2 = splitedMessage[4][2].Equals('1');
-                    var h3 = splitedMessage[4][3].Equals('1');
+                    var hasAudio = splitedMessage[4][0].Equals('1');
+                    var hasVideo = splitedMessage[4][1].Equals('1');
+                    var hasShare = splitedMessage[4][2].Equals('1');
+                    var hasRecord = splitedMessage[4][3].Equals('1');
 
                     var stat = HandStatus.Silent;
                     // The fifth character is a single digit that is cast directly to HandStatus.
@@ -121,7 +121,7 @@ namespace Minolor.Common.Messaging.MessageHandlers
                         stat = (HandStatus)int.Parse(statSource);
                     }
 
-                    EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new HandCountResponseMessage(source, h0, h1, h2, h3, stat));
+                    EventAggregatorManager.Current.GetEvent<CompositeMessage<MessageBase>>().Publish(new HandCountResponseMessage(source, hasAudio, hasVideo, hasShare, hasRecord, stat));
                     break;
                 // Field 4 is "1" for a test vote, whose field 5 is a comma-separated answer list;
                 // any other value keeps field 5 whole as one descriptive answer.

@@ -20,8 +20,7 @@ namespace Minolor.Common.Messaging.MessageHandlers
 
         public bool HandledMessage(IMessage message)
         {
-            bool handled = false;
-            handled = this.Handle(message);
+            bool handled = this.Handle(message);
             if (handled)
                 return true;
 
