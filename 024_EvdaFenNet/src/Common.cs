@@ -19,7 +19,7 @@ namespace EvdaFen.Net
             {
                 return null;
             }
-            var str = new List<string>();
+            var pieces = new List<string>();
             var start = 0;
             for (int i = 0; i <= bytes.Length; i++)
             {
@@ -27,12 +27,12 @@ namespace EvdaFen.Net
                 {
                     if (i > start)
                     {
-                        str.Add(Encoding.UTF8.GetString(bytes, start, i - start));
+                        pieces.Add(Encoding.UTF8.GetString(bytes, start, i - start));
                     }
                     start = i + 1;
                 }
             }
-            return str.ToArray();
+            return pieces.ToArray();
         }
 
         /// <summary>
@@ -48,8 +48,8 @@ namespace EvdaFen.Net
             var bytes = new Byte[str.Length * len];
             for (int i = 0; i < str.Length; i++)
             {
-                var tmp = Encoding.UTF8.GetBytes(str[i] ?? string.Empty);
-                Array.Copy(tmp, 0, bytes, i * len, Math.Min(tmp.Length, len - 1));
+                var encoded = Encoding.UTF8.GetBytes(str[i] ?? string.Empty);
+                Array.Copy(encoded, 0, bytes, i * len, Math.Min(encoded.Length, len - 1));
             }
             return bytes;
         }
@@ -76,8 +76,8 @@ namespace EvdaFen.Net
             var bytes = new Byte[len];
             if (str != null)
             {
-                var tmp = Encoding.UTF8.GetBytes(str);
-                Array.Copy(tmp, bytes, Math.Min(tmp.Length, len - 1));
+                var encoded = Encoding.UTF8.GetBytes(str);
+                Array.Copy(encoded, bytes, Math.Min(encoded.Length, len - 1));
             }
             return bytes;
         }

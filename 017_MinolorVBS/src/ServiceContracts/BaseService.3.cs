@@ -21,8 +21,8 @@ namespace Minolor.VBS.ServiceContracts
                 DateTime startTime = System.DateTime.Now;
                 Minolor.Common.Loggers.Log.SetInfolog(29, "VBS_CHANGE_STATUS", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, null);
                 int result;
-                bool lastStatus;
-                GetVbsProxy(Counter).changeStatus((int)status, true, mobileNumber, out result, out lastStatus);
+                bool resultSpecified;
+                GetVbsProxy(Counter).changeStatus((int)status, true, mobileNumber, out result, out resultSpecified);
 
                 // Only return code 20 (access denied) is retried. The loop runs at most five more
                 // times after the first call, so the remote service sees up to six calls, each
@@ -32,7 +32,7 @@ namespace Minolor.VBS.ServiceContracts
                 while (result.Equals(20) & Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).changeStatus((int)status, true, mobileNumber, out result, out lastStatus);
+                    GetVbsProxy(Counter).changeStatus((int)status, true, mobileNumber, out result, out resultSpecified);
                     Minolor.Common.Loggers.Log.SetInfolog(29, startTime, "Result: " + result, Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode : " + result + "Counter" + Counter);
                 }
 
@@ -65,16 +65,16 @@ namespace Minolor.VBS.ServiceContracts
                 DateTime startTime = System.DateTime.Now;
                 Minolor.Common.Loggers.Log.SetInfolog(30, "VBS_UPDATE_MAC_ADDRESS", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, null);
                 int result;
-                bool lastStatus;
+                bool resultSpecified;
                 // The fixed 1 and true values are passed to the service unchanged on every
                 // attempt. Each true appears next to a value, like the *Specified flags of ASMX
                 // proxies, so the service treats that value as present.
-                GetVbsProxy(Counter).updateMacAddress(phoneNumber, macAddress, 1, true, 1, true, out result, out lastStatus);
+                GetVbsProxy(Counter).updateMacAddress(phoneNumber, macAddress, 1, true, 1, true, out result, out resultSpecified);
 
                 while (result.Equals(20) & Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).updateMacAddress(phoneNumber, macAddress, 1, true, 1, true, out result, out lastStatus);
+                    GetVbsProxy(Counter).updateMacAddress(phoneNumber, macAddress, 1, true, 1, true, out result, out resultSpecified);
                     Minolor.Common.Loggers.Log.SetInfolog(30, startTime, "Result: " + result, Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode : " + result + "counter" + Counter);
                 }
                 if (result.Equals(20))
@@ -206,14 +206,14 @@ namespace Minolor.VBS.ServiceContracts
                 DateTime startTime = System.DateTime.Now;
                 Minolor.Common.Loggers.Log.SetInfolog(34, "VBS_UPDATE_MEMBER_NEW", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, null);
                 int result;
-                bool lastStatus;
+                bool resultSpecified;
                 // The memberId and seat values each come with a true flag marking them as
                 // supplied.
-                GetVbsProxy(Counter).updateMemberNew(memberId, true, seat, true, out result, out  lastStatus);
+                GetVbsProxy(Counter).updateMemberNew(memberId, true, seat, true, out result, out  resultSpecified);
                 while (result.Equals(20) & Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).updateMemberNew(memberId, true, seat, true, out result, out  lastStatus);
+                    GetVbsProxy(Counter).updateMemberNew(memberId, true, seat, true, out result, out  resultSpecified);
                 }
                 if (result.Equals(20))
                    Minolor.Common.Loggers.Log.SetInfolog(34, "VBS_Access_Denied", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode Access Denied");
@@ -303,7 +303,7 @@ namespace Minolor.VBS.ServiceContracts
                 var retValue = (resGetUserRoles.retCode.HasValue && resGetUserRoles.retCode.Value.Equals(1)) || resGetUserRoles.retCode.Value.Equals(4);
                 // A missing retCode is turned into reason 5 before the cast, so GetUserRolesReason
                 // must define 5 for that case.
-                var reason = (GetUserRolesReason)(resGetUserRoles.retCode.HasValue ? resGetUserRoles.retCode.Value : 5);
+                var reason = (GetUserRolesReason)(resGetUserRoles.retCode.HasValue ? resGetUserRoles.retCode.Value : (int)GetUserRolesReason.ServerException);
                 // A missing role list gives an empty sequence, so the response never holds null
                 // roles.
                 var roles = resGetUserRoles.tlVRoleList == null
@@ -328,14 +328,14 @@ namespace Minolor.VBS.ServiceContracts
                 DateTime startTime = System.DateTime.Now;
                 Minolor.Common.Loggers.Log.SetInfolog(37, "VBS_LEAVE_CONFERENCE", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, null);
                 int result;
-                bool lastStatus;
+                bool resultSpecified;
                 // The participantId goes with scheduleId and the mobile number, and each numeric
                 // value is paired with a true flag marking it as supplied.
-                GetVbsProxy(Counter).leaveConference(mobile, scheduleId, true, participantId, true, out result, out  lastStatus);
+                GetVbsProxy(Counter).leaveConference(mobile, scheduleId, true, participantId, true, out result, out  resultSpecified);
                 while (result.Equals(20) & Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).leaveConference(mobile, scheduleId, true, participantId, true, out result, out  lastStatus);
+                    GetVbsProxy(Counter).leaveConference(mobile, scheduleId, true, participantId, true, out result, out  resultSpecified);
                     Minolor.Common.Loggers.Log.SetInfolog(37, startTime, "Result: " + result, Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "Result" + result + "Counter" + Counter);
                 }
                 if (result.Equals(20))

@@ -64,11 +64,11 @@ namespace Minolor.VBS.ServiceContracts
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode : " + retCode);
                 // Only code 1 counts as success. Every other code, including 20 and 40, goes back
                 // to the caller as the reason value.
-                var result = retCode.Equals(1);
+                var success = retCode.Equals(1);
                 // The raw return code is cast straight to the enum, so the enum values must match
                 // the service's codes one for one.
-                var response = (AddMemberNewReason)retCode;
-                return new AddMemberNewResponse(result, response);
+                var reason = (AddMemberNewReason)retCode;
+                return new AddMemberNewResponse(success, reason);
             }
             catch (Exception e)
             {
@@ -95,14 +95,14 @@ namespace Minolor.VBS.ServiceContracts
                 var start = DateTime.Now;
                 Log.SetInfolog(LogCode.ChangePasswordCodeDoingProccess, LogCode.VbsChangPassword, WhoisLog.VbsService, CategoryLog.VbsOut);
                 int retCode;
-                bool isChangePassword;
-                // retCode and isChangePassword are filled by the proxy through out parameters. The
+                bool retCodeSpecified;
+                // retCode and retCodeSpecified are filled by the proxy through out parameters. The
                 // loop below only looks at retCode.
-                GetVbsProxy(Counter).changPassword(emailAddress, password, customerId, true, out retCode, out isChangePassword);
+                GetVbsProxy(Counter).changPassword(emailAddress, password, customerId, true, out retCode, out retCodeSpecified);
                 while (retCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).changPassword(emailAddress, password, customerId, true, out retCode, out isChangePassword);
+                    GetVbsProxy(Counter).changPassword(emailAddress, password, customerId, true, out retCode, out retCodeSpecified);
                     Log.SetInfolog(LogCode.ChangePasswordCodeDoingProccess, start, "Result: " + retCode,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode : " + retCode + "Counter" + Counter);
                 }
@@ -288,35 +288,35 @@ namespace Minolor.VBS.ServiceContracts
                     callCenterId = callCenterId,
                     callCenterIdSpecified = true,
                 };
-                var retCode = GetVbsProxy(Counter).deQueueCallCenter(requestDeQueueOperator);
+                var dequeueResponse = GetVbsProxy(Counter).deQueueCallCenter(requestDeQueueOperator);
 
 #pragma warning disable 4014
-                while (retCode.retCode.Equals(20) && Counter < 5)
+                while (dequeueResponse.retCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    retCode = GetVbsProxy(Counter).deQueueCallCenter(requestDeQueueOperator);
+                    dequeueResponse = GetVbsProxy(Counter).deQueueCallCenter(requestDeQueueOperator);
                 }
-                if (retCode.retCode.Equals(20))
+                if (dequeueResponse.retCode.Equals(20))
                 {
                     Log.SetInfolog(LogCode.DequiueCallCenterDoingProccess,
                         LogCode.VbsErrCodeAccessDenied,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Access Denied");
                 }
-                else if (retCode.retCode.Equals(40))
+                else if (dequeueResponse.retCode.Equals(40))
                 {
                     Log.SetInfolog(LogCode.DequiueCallCenterDoingProccess,
                         LogCode.VbsErrCodeRequestError,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Exception");
                 }
                 // A reply counts as successful only when it has a code and that code is 1.
-                var success = retCode.retCode.HasValue && retCode.retCode.Value.Equals(1);
+                var success = dequeueResponse.retCode.HasValue && dequeueResponse.retCode.Value.Equals(1);
                 // When the reply has no code, the reason falls back to the enum value for 11.
-                var reason = (DequeueCallCenterReason)(retCode.retCode.HasValue ? retCode.retCode.Value : 11);
+                var reason = (DequeueCallCenterReason)(dequeueResponse.retCode.HasValue ? dequeueResponse.retCode.Value : (int)DequeueCallCenterReason.Exception);
                 if (success)
                 {
                     // The mobile number is returned only on success. Every failed path gives an
                     // empty string.
-                    result = new DequeueCallCenterResponse(success, reason, retCode.mobileNumber.ToString() ?? string.Empty);
+                    result = new DequeueCallCenterResponse(success, reason, dequeueResponse.mobileNumber.ToString() ?? string.Empty);
                 }
                 else
                 {
@@ -616,27 +616,27 @@ namespace Minolor.VBS.ServiceContracts
                 Log.SetInfolog(LogCode.LoginCodeDoingProccess, LogCode.VbsLogin, WhoisLog.VbsService, CategoryLog.VbsOut, mobile);
                 // The mobile number goes into the start log so that the login attempt can be
                 // traced.
-                var retValObj = GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true);
+                var loginResponse = GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true);
 
-                while (retValObj.retCode.Equals(20) && Counter < 5)
+                while (loginResponse.retCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    retValObj = GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true);
+                    loginResponse = GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true);
                 }
-                if (retValObj.retCode.Equals(20))
+                if (loginResponse.retCode.Equals(20))
                 {
                     Log.SetInfolog(LogCode.LoginCodeDoingProccess,
                         LogCode.VbsErrCodeAccessDenied,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Access Denied");
                 }
-                else if (retValObj.retCode.Equals(40))
+                else if (loginResponse.retCode.Equals(40))
                 {
                     Log.SetInfolog(LogCode.LoginCodeDoingProccess,
                         LogCode.VbsErrCodeRequestError,
                         WhoisLog.VbsService, CategoryLog.VbsOut, "retCode Exception");
                 }
-                var retCode = retValObj.retCode;
-                var returnId = retValObj.returnId;
+                var retCode = loginResponse.retCode;
+                var returnId = loginResponse.returnId;
                 // A login only succeeds with code 1 and a returnId. Either failure throws, and the
                 // catches below turn it into -1.
                 if (!retCode.HasValue || retCode.Value != 1)

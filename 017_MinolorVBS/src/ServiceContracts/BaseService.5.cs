@@ -29,7 +29,7 @@ namespace Minolor.VBS.ServiceContracts
                 // proxy index 0 and gets its own five retries.
                 Counter = 0;
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(51, "VBS_GET_CALLERS_QUEUE", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
 
                 ResponseCallCenterQueueModel[] callCenterResult = GetVbsProxy(Counter).getCallCenterQueue(callCenterId,true, count,true, mobileNumber) ?? new ResponseCallCenterQueueModel[0];
@@ -65,7 +65,7 @@ namespace Minolor.VBS.ServiceContracts
                     result = Mapper.Map<IEnumerable<ResponseCallCenterQueueModel>, ObservableCollection<CallerInfo>>(callCenterResult);
                 }
 
-                Log.SetInfolog(51, t1, "Result: " + result.Count, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Count);
+                Log.SetInfolog(51, startDateTime, "Result: " + result.Count, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Count);
                 return new CallersQueueResponse(true, CallersQueueReason.Success, result);
             }
             catch (Exception ex)
@@ -91,7 +91,7 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(52, "VBS_ASSIGN_MEETING_USER", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 // The two true arguments are the Specified flags the generated proxy needs to send
                 // scheduleId and sessionId.
@@ -109,7 +109,7 @@ namespace Minolor.VBS.ServiceContracts
                 {
                     Log.SetInfolog(52, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
-                AssignUser getResponse = null;
+                AssignUser assignedUser = null;
                 // retCode is nullable. A missing code is treated as failure, and the reason falls
                 // back to InternalServerError.
                 var isSuccess = response.retCode.HasValue && response.retCode.Value.Equals(1);
@@ -119,9 +119,9 @@ namespace Minolor.VBS.ServiceContracts
 
                 if (isSuccess)
                 {
-                    getResponse = Mapper.Map<AssignUserModel, AssignUser>(response);
+                    assignedUser = Mapper.Map<AssignUserModel, AssignUser>(response);
                     // A null moderator flag is reported as not a moderator.
-                    result = new MeetingAssignUserResponse(isSuccess, reason, getResponse, response.moderator.HasValue ? response.moderator.Value : false);
+                    result = new MeetingAssignUserResponse(isSuccess, reason, assignedUser, response.moderator.HasValue ? response.moderator.Value : false);
                 }
                 else
                 {
@@ -130,7 +130,7 @@ namespace Minolor.VBS.ServiceContracts
                     result = new MeetingAssignUserResponse(false, MeetingAssignUserReason.InternalServerError, null, false);
                 }
 
-                Log.SetInfolog(52, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
+                Log.SetInfolog(52, startDateTime, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
@@ -157,7 +157,7 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(53, "VBS_JOIN_TO_MEMBER_ROOM", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 AssignOwnUserModel response = GetVbsProxy(Counter).joinToConference(roomOwner, participantNumber, groupId, true);
                 while (response.retCode.Equals(20) && Counter < 5)
@@ -174,7 +174,7 @@ namespace Minolor.VBS.ServiceContracts
                     Log.SetInfolog(53, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                 }
 
-                AssignUser getResponse = null;
+                AssignUser assignedUser = null;
                 var isSuccess = response.retCode.HasValue && response.retCode.Value.Equals(1);
                 var reason = response.retCode.HasValue
                                  ? (JoinToMemberRoomReason)(response.retCode.Value)
@@ -182,8 +182,8 @@ namespace Minolor.VBS.ServiceContracts
 
                 if (isSuccess)
                 {
-                    getResponse = Mapper.Map<AssignOwnUserModel, AssignUser>(response);
-                    result = new JoinToRoomResponse(isSuccess, reason, getResponse);
+                    assignedUser = Mapper.Map<AssignOwnUserModel, AssignUser>(response);
+                    result = new JoinToRoomResponse(isSuccess, reason, assignedUser);
                 }
                 else
                 {
@@ -191,7 +191,7 @@ namespace Minolor.VBS.ServiceContracts
                     // InternalServerError for every failure.
                     result = new JoinToRoomResponse(false, JoinToMemberRoomReason.InternalServerError, null);
                 }
-                Log.SetInfolog(53, t1, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
+                Log.SetInfolog(53, startDateTime, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
             }
             catch (Exception ex)
             {
@@ -214,7 +214,7 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(54, "VBS_GET_SCHEDULES", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 SchedulModel response = GetVbsProxy(Counter).getSchedule(mobileNumber, startDate, toDate);
                 while (response.retCode.Equals(20) && Counter < 5)
@@ -250,10 +250,10 @@ namespace Minolor.VBS.ServiceContracts
                 // a mapped result.
                 if (response.scheduleList == null || !response.scheduleList.Any())
                 {
-                    Log.SetInfolog(54, t1, "Result: -1", WhoisLog.Support, CategoryLog.VBS_Web_Service, "retCode : " + -1);
+                    Log.SetInfolog(54, startDateTime, "Result: -1", WhoisLog.Support, CategoryLog.VBS_Web_Service, "retCode : " + -1);
                     return Enumerable.Empty<MeetingSchdule>();
                 }
-                Log.SetInfolog(54, t1, "Result: " + response.scheduleList.Count(), WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + response.scheduleList.Count());
+                Log.SetInfolog(54, startDateTime, "Result: " + response.scheduleList.Count(), WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + response.scheduleList.Count());
                 return Mapper.Map<IEnumerable<TlVSchedule>, IEnumerable<MeetingSchdule>>(response.scheduleList);
             }
             catch (Exception ex)
@@ -285,7 +285,7 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(55, "VBS_DIRECT_CALL", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                  AssignUserConferenceModel response = GetVbsProxy(Counter).assignUserConference(caller, callee
                                                                                                , sessionId,true
@@ -307,7 +307,7 @@ namespace Minolor.VBS.ServiceContracts
                      Log.SetInfolog(55, "VBS_Request_Error", WhoisLog.Support, CategoryLog.VBS_Web_Service,"retCode Exception");
                  }
 
-                AssignUser getResponse = null;
+                AssignUser assignedUser = null;
                 var isSuccess = response.retCode.HasValue && response.retCode.Value.Equals(1);
                 var reason = response.retCode.HasValue
                                  ? (AssignUserDirectCallReason)(response.retCode.Value)
@@ -317,14 +317,14 @@ namespace Minolor.VBS.ServiceContracts
                 // response.
                 if(isSuccess)
                 {
-                    getResponse = Mapper.Map<AssignUserConferenceModel,AssignUser>(response);
+                    assignedUser = Mapper.Map<AssignUserConferenceModel,AssignUser>(response);
                     Log.SetInfolog(66, "VBS_assign_User_Conference", WhoisLog.Support, CategoryLog.Information, string.Format("assign User caller --> {0} = User : {1}", caller, response.realUserName));
                 }
                 
-                // getResponse stays null on failure. The reason is the raw server code cast to the
+                // assignedUser stays null on failure. The reason is the raw server code cast to the
                 // enum, so undefined codes pass through as numbers.
-                result = new AssignUserDirectCallResponse(isSuccess, reason, getResponse);
-                Log.SetInfolog(55, t1, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
+                result = new AssignUserDirectCallResponse(isSuccess, reason, assignedUser);
+                Log.SetInfolog(55, startDateTime, "Result: " + result.Reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + result.Reason);
             }
             catch (Exception ex)
             {
@@ -363,18 +363,18 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(57, "VBS_INVITE", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
                 string[] arrayMobileNumber = mobileNumberList.ToArray();
                 int retCode;
-                bool waitForReport;
+                bool retCodeSpecified;
                 // The result comes back through out parameters rather than a response object. Each
                 // retry overwrites retCode.
-                GetVbsProxy(Counter).invite(arrayMobileNumber, mobileNumberOwnRoom,groupId, true, out retCode, out waitForReport);
+                GetVbsProxy(Counter).invite(arrayMobileNumber, mobileNumberOwnRoom,groupId, true, out retCode, out retCodeSpecified);
                 while (retCode.Equals(20) && Counter < 5)
                 {
                     Counter += 1;
-                    GetVbsProxy(Counter).invite(arrayMobileNumber, mobileNumberOwnRoom, groupId, true, out retCode, out waitForReport);
+                    GetVbsProxy(Counter).invite(arrayMobileNumber, mobileNumberOwnRoom, groupId, true, out retCode, out retCodeSpecified);
                 }
                 if (retCode.Equals(20))
                 {
@@ -388,7 +388,7 @@ namespace Minolor.VBS.ServiceContracts
                 // Codes the enum does not define still reach the caller as numbers.
                 var reason = (InviteReason)retCode;
                 result = new InviteResponse(reason == InviteReason.Success, reason);
-                Log.SetInfolog(57, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
+                Log.SetInfolog(57, startDateTime, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
@@ -411,9 +411,9 @@ namespace Minolor.VBS.ServiceContracts
                 Counter = 0;
 
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(58, "VBS_ASSIGN_USER_OPERATOR", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
-                AssignUser getResponse = null;
+                AssignUser assignedUser = null;
                 // A new request object is built for each attempt. Its Specified flags must be
                 // true, or the proxy leaves sessionId and callCenterId out.
                 ResponseAssignUserOperator response = GetVbsProxy(Counter).assignUserOperator(new RequestAssignUserOperator
@@ -470,14 +470,14 @@ namespace Minolor.VBS.ServiceContracts
                 var reason = response.retCode.HasValue ? (AssignUserOperatorReason)(response.retCode.Value) : 0;
                 if (isSuccess)
                 {
-                    getResponse = Mapper.Map<ResponseAssignUserOperator, AssignUser>(response);
-                    result = new AssignUserOperatorResponse(isSuccess, getResponse, reason);
+                    assignedUser = Mapper.Map<ResponseAssignUserOperator, AssignUser>(response);
+                    result = new AssignUserOperatorResponse(isSuccess, assignedUser, reason);
                 }
                 else
                 {
                     result = new AssignUserOperatorResponse(false, null, reason);
                 }
-                Log.SetInfolog(58, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
+                Log.SetInfolog(58, startDateTime, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
             }
             catch (Exception ex)
             {
@@ -500,7 +500,7 @@ namespace Minolor.VBS.ServiceContracts
             {
                 Counter = 0;
 
-                var t1 = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(59, "VBS_DEQUQUE_CALL_CENTER", WhoisLog.Support, CategoryLog.VBS_Web_Service, null);
 
                 // apptId is always sent as 1 on every attempt.
@@ -560,7 +560,7 @@ namespace Minolor.VBS.ServiceContracts
                                  : DequeueCallCenterReason.InternalServerError;
                 // The result is logged before the response is built, so this entry shows the raw
                 // reason even for failures.
-                Log.SetInfolog(59, t1, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
+                Log.SetInfolog(59, startDateTime, "Result: " + reason, WhoisLog.Support, CategoryLog.VBS_Web_Service, "Result : " + reason);
                
                 if (isSuccess)
                 {

@@ -34,22 +34,22 @@ namespace Minolor.VBS.ServiceContracts
                 // Counter is an instance field, not a local, so it is reset before each operation.
                 // Calls sharing this instance at once would share the count.
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(31, "VBS_LOGOUT_ASYNC", WhoisLog.Services, CategoryLog.DataAccess, null);
                 int result = 0;
-                bool r;
+                bool resultSpecified;
                 // The proxy call is synchronous with out parameters, so it runs on a pool thread
-                // and writes result and r through the captured locals.
+                // and writes result and resultSpecified through the captured locals.
                 await Task.Factory.StartNew(() =>
-                               GetVbsProxy(Counter).Logout(mobile, sessionId, true, out result, out r));
+                               GetVbsProxy(Counter).Logout(mobile, sessionId, true, out result, out resultSpecified));
                 // Code 20 means access denied. The call is repeated up to five more times, six
                 // calls in all, and each retry passes the new attempt number to GetVbsProxy.
                 while (result.Equals(20) && Counter < 5)
                 {
                     Counter++;
                     await Task.Factory.StartNew(() =>
-                               GetVbsProxy(Counter).Logout(mobile, sessionId, true, out result, out r));
-                    Log.SetInfolog(31, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                               GetVbsProxy(Counter).Logout(mobile, sessionId, true, out result, out resultSpecified));
+                    Log.SetInfolog(31, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "Counter" + Counter);
                 }
                 // Codes 20 and 40 are only logged here. They fall through to the final return and
@@ -76,7 +76,7 @@ namespace Minolor.VBS.ServiceContracts
                 {
                     throw new ApplicationException("logout parameters are null, result is 3");
                 }
-                Log.SetInfolog(31, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(31, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + result);
                 return result.Equals(1);
 
@@ -102,19 +102,19 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(61, "VBS_CHECK_SESSION", WhoisLog.Services, CategoryLog.DataAccess, null);
 
                 int result;
-                bool r;
+                bool resultSpecified;
                 // Each true argument marks the value just before it as present for the serialized
                 // request. Leaving one false would omit that field.
-                GetVbsProxy(Counter).checkSession(mobile, installationCode, applicationId, true, apptId, true, sessionId, true, out result, out r);
+                GetVbsProxy(Counter).checkSession(mobile, installationCode, applicationId, true, apptId, true, sessionId, true, out result, out resultSpecified);
                 while (result.Equals(20) && Counter < 0)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).checkSession(mobile, installationCode, applicationId, true, apptId, true, sessionId, true, out result, out r);
-                    Log.SetInfolog(61, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                    GetVbsProxy(Counter).checkSession(mobile, installationCode, applicationId, true, apptId, true, sessionId, true, out result, out resultSpecified);
+                    Log.SetInfolog(61, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "counter" + Counter);
                 }
                 if (result.Equals(20))
@@ -128,7 +128,7 @@ namespace Minolor.VBS.ServiceContracts
                     Log.SetInfolog(61, "VBS_Request_Error", WhoisLog.Services, CategoryLog.DataAccess,
                                    "retCode Exception");
                 }
-                Log.SetInfolog(61, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(61, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + result);
                 return result;
 
@@ -153,7 +153,7 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 // Logs the caller's mobile, installation code and ids along with the call.
                 Log.SetInfolog(33, LogEvent.Info_VBS_LOGIN_ASYNC, WhoisLog.Services, CategoryLog.DataAccess,
                                "mobile is : " + mobile + "installationcode is : " + installationCode + "applicationid is : " + applicationId + "apptId is : " + apptId);
@@ -167,7 +167,7 @@ namespace Minolor.VBS.ServiceContracts
                     await Task.Factory.StartNew(() =>
                                GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId,
                                                       true, apptId, true));
-                    Log.SetInfolog(33, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                    Log.SetInfolog(33, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "Counter" + Counter);
                 }
                 if (result.Equals(20))
@@ -190,7 +190,7 @@ namespace Minolor.VBS.ServiceContracts
                 {
                     throw new ApplicationException("vbs service, login : parameters are null, result is 3");
                 }
-                Log.SetInfolog(33, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(33, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + result);
                 return result;
             }
@@ -214,7 +214,7 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(65, "VBS_SAVE_USER", WhoisLog.Services, CategoryLog.DataAccess, null);
                 // The bare true follows sex and marks that value type as present. The string
                 // arguments need no such flag.
@@ -227,7 +227,7 @@ namespace Minolor.VBS.ServiceContracts
                     Counter++;
                     result = GetVbsProxy(Counter).saveUSer(mobile, emailAddress, firstName, lastName, birthDate,
                                                   sex, true, password);
-                    Log.SetInfolog(65, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                    Log.SetInfolog(65, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "Counter" + Counter);
                 }
                 if (result.Equals(20))
@@ -241,7 +241,7 @@ namespace Minolor.VBS.ServiceContracts
                     Log.SetInfolog(65, "VBS_Request_Error", WhoisLog.Services, CategoryLog.DataAccess,
                                    "retCode Exception");
                 }
-                Log.SetInfolog(65, serviceCall, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(65, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + result);
                 return result;
             }
@@ -270,7 +270,7 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(64, "VBS_SAVE_MINOLOR_USER", WhoisLog.Services, CategoryLog.DataAccess, null);
                 
                 // groupId and roomStatus each take a following true flag so that they are sent.
@@ -299,7 +299,7 @@ namespace Minolor.VBS.ServiceContracts
                 // in SaveMinolorUserReason.
                 var reason = (SaveMinolorUserReason)result;
 
-                Log.SetInfolog(64, serviceCall, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(64, startDateTime, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + reason);
                 return new SaveMinolorUserResponse(success, reason);
             }
@@ -324,11 +324,11 @@ namespace Minolor.VBS.ServiceContracts
         public DequeueCallCenterResponse DequeueCallCenter
             (long roomId, long callCenterId, string mobileNumber, string mobileNumberCaller)
         {
-            DequeueCallCenterResponse r = null;
+            DequeueCallCenterResponse response = null;
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(59, "VBS_DEQUQUE_CALL_CENTER", WhoisLog.Services, CategoryLog.DataAccess, null);
 
                 // apptId is always sent as 1 here, whatever the caller's application is.
@@ -372,18 +372,18 @@ namespace Minolor.VBS.ServiceContracts
                 // Only code 1 counts as success. A missing code is mapped to reason 11 so that the
                 // response always has a reason value.
                 bool success = result.retCode != null && result.retCode.Value.Equals(1);
-                var reason = (DequeueCallCenterReason)(result.retCode != null ? result.retCode.Value : 11);
-                Log.SetInfolog(59, serviceCall, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
+                var reason = (DequeueCallCenterReason)(result.retCode != null ? result.retCode.Value : (int)DequeueCallCenterReason.Exception);
+                Log.SetInfolog(59, startDateTime, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + reason);
                 if (success)
                 {
                     // mobileNumber is read only on success, so failed responses never touch it.
-                    r = new DequeueCallCenterResponse(success, reason,
+                    response = new DequeueCallCenterResponse(success, reason,
                                                  result.mobileNumber.ToString());
                 }
                 else
                 {
-                    r = new DequeueCallCenterResponse(success, reason, string.Empty);
+                    response = new DequeueCallCenterResponse(success, reason, string.Empty);
                 }
             }
             catch (Exception ex)
@@ -393,9 +393,9 @@ namespace Minolor.VBS.ServiceContracts
                                                                                                   ex.StackTrace);
                 // Exceptions become a failed response with ExceptionOccurred, so callers always
                 // get a non-null result.
-                r = new DequeueCallCenterResponse(false, DequeueCallCenterReason.ExceptionOccurred, string.Empty);
+                response = new DequeueCallCenterResponse(false, DequeueCallCenterReason.ExceptionOccurred, string.Empty);
             }
-            return r;
+            return response;
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace Minolor.VBS.ServiceContracts
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(62, "VBS_GET_OPERATOR_CALL_CENTERS", WhoisLog.Services, CategoryLog.DataAccess, null);
 
                 ResponseGetCallCenterOperator result = GetVbsProxy(Counter).getCallCenterOperator(mobileNumber, (long)role, true);
@@ -430,7 +430,7 @@ namespace Minolor.VBS.ServiceContracts
                 // A missing code is treated as an empty result, not as an error.
                 if (result.retCode == null)
                 {
-                    Log.SetInfolog(62, serviceCall, "Result: -1", WhoisLog.Services,
+                    Log.SetInfolog(62, startDateTime, "Result: -1", WhoisLog.Services,
                                   CategoryLog.DataAccess, "Result : " + -1);
                     return Enumerable.Empty<CallCenter>();
                 }
@@ -451,7 +451,7 @@ namespace Minolor.VBS.ServiceContracts
                     return Enumerable.Empty<CallCenter>();
                 }
 
-                Log.SetInfolog(62, serviceCall,"Result: " + result.tlVUserCallCenterList.Count(), WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(62, startDateTime,"Result: " + result.tlVUserCallCenterList.Count(), WhoisLog.Services, CategoryLog.DataAccess,
                          "Result : " + result.tlVUserCallCenterList.Count());
                 // AutoMapper needs a map from TlVUserCallCenter to CallCenter to be configured
                 // before this runs.
@@ -474,11 +474,11 @@ namespace Minolor.VBS.ServiceContracts
         public CreateCallCenterQueueResponse CreateCallCenterQueue(string mobileNumber, long sessionId,
             long callCenterId)
         {
-            CreateCallCenterQueueResponse r = null;
+            CreateCallCenterQueueResponse response = null;
             try
             {
                 Counter = 0;
-                var serviceCall = DateTime.Now;
+                var startDateTime = DateTime.Now;
                 Log.SetInfolog(63, "VBS_CREATE_CALL_CENTER_QUEUE", WhoisLog.Services, CategoryLog.DataAccess, null);
 
                 // The 1 after callCenterId is a fixed value sent with its own true flag, like the
@@ -505,18 +505,18 @@ namespace Minolor.VBS.ServiceContracts
                 bool success = result.retCode != null && result.retCode.Value.Equals(1);
                 // A missing code is mapped to reason 5.
                 var reason = (CreateCallCenterQueueReason)
-                             (result.retCode != null ? result.retCode.Value : 5);
+                             (result.retCode != null ? result.retCode.Value : (int)CreateCallCenterQueueReason.Exception);
                 if (success)
                 {
                     // Value throws if success came without a queue id. The catch then turns that
                     // into ExceptionOccurred with id 0.
-                    r = new CreateCallCenterQueueResponse(success, reason, result.callCenterQueueId.Value);
+                    response = new CreateCallCenterQueueResponse(success, reason, result.callCenterQueueId.Value);
                 }
                 else
                 {
-                    r = new CreateCallCenterQueueResponse(false, reason, 0);
+                    response = new CreateCallCenterQueueResponse(false, reason, 0);
                 }
-                Log.SetInfolog(63, serviceCall, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
+                Log.SetInfolog(63, startDateTime, "Result: " + reason, WhoisLog.Services, CategoryLog.DataAccess,
                                "Result : " + reason);
             }
             catch (Exception ex)
@@ -524,9 +524,9 @@ namespace Minolor.VBS.ServiceContracts
                 Log.SetException(98033, "VBS_SERVICE_CREATE_CALL_CENTER_QUEUE_EXCEPTION_CODE", WhoisLog.Services, CategoryLog.Management,
                                  ex.Message, ex.StackTrace);
                 // Exceptions become a failed response, so the method never returns null.
-                r = new CreateCallCenterQueueResponse(false, CreateCallCenterQueueReason.ExceptionOccurred, 0);
+                response = new CreateCallCenterQueueResponse(false, CreateCallCenterQueueReason.ExceptionOccurred, 0);
             }
-            return r;
+            return response;
         }
 
         #endregion

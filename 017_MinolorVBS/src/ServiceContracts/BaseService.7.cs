@@ -38,27 +38,27 @@ namespace Minolor.VBS.ServiceContracts
                 var startTime = DateTime.Now;
                 Log.SetInfolog(60, "VBS_LOGIN_ASYNC", WhoisLog.VBSService, CategoryLog.Function, null);
 
-                VBS.RetGeneralModel retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
+                VBS.RetGeneralModel loginResponse = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
                 // Retries only while the reply is Denied, at most five times after the first
                 // request, moving to the proxy chosen by Counter each time (0, then 1 through 5).
-                while (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
+                while (loginResponse.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
                 {
                     Counter = Counter + 1;
-                    retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
+                    loginResponse = await Task.Factory.StartNew(() => GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId, true, apptId, true));
                 }
 
-                if (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied))
+                if (loginResponse.retCode.Equals((int)VBS_RetCode.Access_Denied))
                 {
                     Log.SetInfolog(60, "VBS_Access_Denied", WhoisLog.VBSService, CategoryLog.Function, "retCode Access Denied");
 
                 }
-                else if (retCode.retCode.Equals((int)VBS_RetCode.Request_Error))
+                else if (loginResponse.retCode.Equals((int)VBS_RetCode.Request_Error))
                 {
                     Log.SetInfolog(60, "VBS_Request_Error", WhoisLog.VBSService, CategoryLog.Function, "retCode Exception");
                 }
 
-                var result = retCode.retCode;
-                var vbsSessionId = retCode.returnId;
+                var result = loginResponse.retCode;
+                var vbsSessionId = loginResponse.returnId;
                 // Success requires retCode exactly 1; a missing or other code throws here and ends
                 // as -1 below.
                 if (result == null || result.Value != 1)
@@ -98,41 +98,41 @@ namespace Minolor.VBS.ServiceContracts
                  
                 Log.SetInfolog(56, "VBS_DEQUEUE_CALL_CENTER_ASYNC", WhoisLog.VBSService, CategoryLog.Function, null);
                 var startTime = DateTime.Now;
-                VBS.ResponseDeQueue retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter)
+                VBS.ResponseDeQueue dequeueResponse = await Task.Factory.StartNew(() => GetVbsProxy(Counter)
            .responseDequeueCallCenter(sessionId, roomId, callCenterId));
                 // The loop runs at most five more requests after the first, each on the proxy
                 // chosen by the current Counter (0, then 1 through 5); it stops early as soon as a
                 // reply is not Denied.
-                while (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
+                while (dequeueResponse.retCode.Equals((int)VBS_RetCode.Access_Denied) && Counter < 5)
                 {
                     Counter = Counter + 1;
-                    retCode = await Task.Factory.StartNew(() => GetVbsProxy(Counter)
+                    dequeueResponse = await Task.Factory.StartNew(() => GetVbsProxy(Counter)
            .responseDequeueCallCenter(sessionId, roomId, callCenterId));
                 }
-                if (retCode.retCode.Equals((int)VBS_RetCode.Access_Denied))
+                if (dequeueResponse.retCode.Equals((int)VBS_RetCode.Access_Denied))
                 {
                     Log.SetInfolog(56, "VBS_Access_Denied", WhoisLog.VBSService, CategoryLog.Function, "retCode Access Denied");
 
                 }
-                else if (retCode.retCode.Equals((int)VBS_RetCode.Request_Error))
+                else if (dequeueResponse.retCode.Equals((int)VBS_RetCode.Request_Error))
                 {
                     Log.SetInfolog(56, "VBS_Request_Error", WhoisLog.VBSService, CategoryLog.Function, "retCode Exception");
                 }
                 // A reply with no code is logged as -1; both this and a code other than 1 return
                 // null, the same as an exception does.
-                if (!(retCode.retCode.HasValue))
+                if (!(dequeueResponse.retCode.HasValue))
                 {
                     Log.SetInfolog(56, startTime, "Result: -1", WhoisLog.VBSService, CategoryLog.Function, "Result : " + -1);
                     return null;
                 }
-                if (!retCode.retCode.Value.Equals(1))
+                if (!dequeueResponse.retCode.Value.Equals(1))
                 {
-                    Log.SetInfolog(56, startTime, "Result: " + retCode.retCode.Value, WhoisLog.VBSService, CategoryLog.Function, "Result : " + retCode.retCode.Value);
+                    Log.SetInfolog(56, startTime, "Result: " + dequeueResponse.retCode.Value, WhoisLog.VBSService, CategoryLog.Function, "Result : " + dequeueResponse.retCode.Value);
                     return null;
                 }
-                Log.SetInfolog(30, startTime, "Result: 1", WhoisLog.VBSService, CategoryLog.Function, "Result : " + retCode.retCode.Value);
+                Log.SetInfolog(30, startTime, "Result: 1", WhoisLog.VBSService, CategoryLog.Function, "Result : " + dequeueResponse.retCode.Value);
                 // Only a reply with code 1 is mapped into the contract type.
-                return Mapper.Map<VBS.ResponseDeQueue, DequeueCallCenterResponse>(retCode);
+                return Mapper.Map<VBS.ResponseDeQueue, DequeueCallCenterResponse>(dequeueResponse);
             }
 
 

@@ -279,15 +279,15 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     null);
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).userExist(mobile, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).userExist(mobile, out resultCode, out resultCodeSpecified);
 
                 // Only resultCode controls the retries. The boolean out value is filled in but
                 // never read.
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).userExist(mobile, out resultCode, out result);
+                    GetVbsProxy(Counter).userExist(mobile, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(6, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -343,13 +343,13 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     null);
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).profileExist(mobile, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).profileExist(mobile, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).profileExist(mobile, out resultCode, out result);
+                    GetVbsProxy(Counter).profileExist(mobile, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(7, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -403,14 +403,14 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     null);
                 int resultCode;
-                bool result;
+                bool resultCodeSpecified;
                 // The second argument is always passed as true.
-                GetVbsProxy(Counter).updateUserMap(userMapId, true, out resultCode, out result);
+                GetVbsProxy(Counter).updateUserMap(userMapId, true, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).updateUserMap(userMapId, true, out resultCode, out result);
+                    GetVbsProxy(Counter).updateUserMap(userMapId, true, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(8, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -465,13 +465,13 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     null);
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).checkEmail(emailAddress, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).checkEmail(emailAddress, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).checkEmail(emailAddress, out resultCode, out result);
+                    GetVbsProxy(Counter).checkEmail(emailAddress, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(9, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -589,13 +589,13 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     "SessionID: " + sessionId + " Mobile: " + mobile);
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).Logout(mobile, sessionId, true, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).Logout(mobile, sessionId, true, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).Logout(mobile, sessionId, true, out resultCode, out result);
+                    GetVbsProxy(Counter).Logout(mobile, sessionId, true, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(11, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -740,13 +740,13 @@ namespace Minolor.VBS.ServiceContracts
                     LoggerUtil.SERVICE,
                     null);
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).sendRabbitMQ(mobileNumberCallee, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).sendRabbitMQ(mobileNumberCallee, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).sendRabbitMQ(mobileNumberCallee, out resultCode, out result);
+                    GetVbsProxy(Counter).sendRabbitMQ(mobileNumberCallee, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(13, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,
@@ -818,13 +818,13 @@ namespace Minolor.VBS.ServiceContracts
                     null);
 
                 int resultCode;
-                bool result;
-                GetVbsProxy(Counter).updatePrivateRoom(privateRoomId, true, out resultCode, out result);
+                bool resultCodeSpecified;
+                GetVbsProxy(Counter).updatePrivateRoom(privateRoomId, true, out resultCode, out resultCodeSpecified);
 
                 while (resultCode.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    GetVbsProxy(Counter).updatePrivateRoom(privateRoomId, true, out resultCode, out result);
+                    GetVbsProxy(Counter).updatePrivateRoom(privateRoomId, true, out resultCode, out resultCodeSpecified);
                     Log.SetInfolog(14, startDateTime,
                         "Result: " + resultCode,
                         LoggerUtil.WHOIS,

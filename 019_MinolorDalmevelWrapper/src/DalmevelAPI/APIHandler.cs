@@ -314,8 +314,8 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                     break;
                 case EvdaFenOutEvent.EVDAFEN_OUT_EVENT_INCOMING_CALL:
                 {
-                    var ougoingCall = (EvdaFenOutEventIncomingCall) Marshal.PtrToStructure(param, typeof (EvdaFenOutEventIncomingCall));
-                    string invitingUser = ougoingCall.GetInvitingUser();
+                    var incomingCall = (EvdaFenOutEventIncomingCall) Marshal.PtrToStructure(param, typeof (EvdaFenOutEventIncomingCall));
+                    string invitingUser = incomingCall.GetInvitingUser();
                     EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
                         .Publish(new IncomingCallEvent(invitingUser, GetConfiguration().EnableAutoAnswer));
                 }
@@ -358,23 +358,23 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                 case EvdaFenOutEvent.EVDAFEN_OUT_EVENT_CONTENT_SHARE_ADDED:
                 {
                     var shareAdded = (EvdaFenOutEventAddShare) Marshal.PtrToStructure(param, typeof (EvdaFenOutEventAddShare));
-                    string str = shareAdded.URI;
-                    LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Share added : {0}", str)));
-                    Common.Loggers.Log.SetInfolog(11111, string.Format("Share added : {0}", str), WhoisLog.VinfraAPIHandler, CategoryLog.DalmevelLog,
-                        string.Format("Share added : {0}", str));
+                    string shareUri = shareAdded.URI;
+                    LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Share added : {0}", shareUri)));
+                    Common.Loggers.Log.SetInfolog(11111, string.Format("Share added : {0}", shareUri), WhoisLog.VinfraAPIHandler, CategoryLog.DalmevelLog,
+                        string.Format("Share added : {0}", shareUri));
                     EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
-                        .Publish(new AddShareEvent(str));
+                        .Publish(new AddShareEvent(shareUri));
                 }
                     break;
                 case EvdaFenOutEvent.EVDAFEN_OUT_EVENT_CONTENT_SHARE_REMOVED:
                 {
                     var removeShare = (EvdaFenOutEventRemoveShare) Marshal.PtrToStructure(param, typeof (EvdaFenOutEventRemoveShare));
-                    string str = removeShare.URI;
-                    LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Share removed : {0}", str)));
-                    Common.Loggers.Log.SetInfolog(11111, string.Format("Share removed : {0}", str),
-                        WhoisLog.VinfraAPIHandler, CategoryLog.DalmevelLog, string.Format("Share removed : {0}", str));
+                    string shareUri = removeShare.URI;
+                    LogManager.Instance.LogInfo(new LogData("VINFRA", string.Format("Share removed : {0}", shareUri)));
+                    Common.Loggers.Log.SetInfolog(11111, string.Format("Share removed : {0}", shareUri),
+                        WhoisLog.VinfraAPIHandler, CategoryLog.DalmevelLog, string.Format("Share removed : {0}", shareUri));
                     EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
-                        .Publish(new RemoveShareEvent(str));
+                        .Publish(new RemoveShareEvent(shareUri));
                 }
                     break;
                 case EvdaFenOutEvent.EVDAFEN_OUT_EVENT_ALL_CONTENT_SHARES_CLOSED:
@@ -430,15 +430,15 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                 {
                     var outEventLogIn = (EvdaFenOutEventLogIn) Marshal.PtrToStructure(param,
                         typeof (EvdaFenOutEventLogIn));
-                    string str = string.Empty;
+                    string reason = string.Empty;
                     // Any error above zero gets one fixed localized message. Zero or below passes
                     // an empty string along with the raw error code.
                     if (outEventLogIn.error > 0)
                     {
-                        str = "ورود با مشکل مواجه شد";
+                        reason = "ورود با مشکل مواجه شد";
                     }
                     EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
-                        .Publish(new LoginEvent(outEventLogIn.userName, outEventLogIn.portalUri, str,
+                        .Publish(new LoginEvent(outEventLogIn.userName, outEventLogIn.portalUri, reason,
                             outEventLogIn.error));
                 }
                     break;
@@ -447,20 +447,20 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                     var signedOut = (EvdaFenOutEventSignedOut) Marshal.PtrToStructure(param, typeof (EvdaFenOutEventSignedOut));
                     Common.Loggers.Log.SetInfolog((int) actionType, signedOut.cause.ToString(), WhoisLog.VinfraAPIHandler, CategoryLog.DalmevelEvent,
                         (int) signedOut.error + "-" + (int) signedOut.cause);
-                    string str = string.Empty;
+                    string reason = string.Empty;
                     // Only error codes 401 and 408 get a localized message. Every other code
                     // publishes an empty string together with the raw code.
                     switch (signedOut.error)
                     {
                         case 401:
-                            str = " نام یا رمز ورود اشتباه است.";
+                            reason = " نام یا رمز ورود اشتباه است.";
                             break;
                         case 408:
-                            str = "اتصال به پورتال امکان پذیر نیست.";
+                            reason = "اتصال به پورتال امکان پذیر نیست.";
                             break;
                     }
                     EventAggregatorManager.Current.GetEvent<CompositeVideoInfraEvent>()
-                        .Publish(new SignedOutEvent(signedOut.error, str));
+                        .Publish(new SignedOutEvent(signedOut.error, reason));
                 }
                     break;
                 case EvdaFenOutEvent.EVDAFEN_OUT_EVENT_CALL_STATE:
@@ -630,12 +630,12 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
         public void MuteMicrophone()
         {
-            var params2 = new EvdaFenInEventMute
+            var param = new EvdaFenInEventMute
             {
                 willMute = DalmevelBool.DALMEVEL_TRUE
             };
 
-            SendEvent(EvdaFenInEvent.EVDAFEN_IN_EVENT_MUTE_INPUT_DEVICE, params2);
+            SendEvent(EvdaFenInEvent.EVDAFEN_IN_EVENT_MUTE_INPUT_DEVICE, param);
         }
 
         public void UnMuteMicrophone()
@@ -725,12 +725,12 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             IEvdaFenRequest request = requestCallState;
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_CALL_STATE, ref request);
             requestCallState = (EvdaFenRequestCallState) request;
-            Type typeFromHandle = typeof (CallState);
-            string str = "{0}";
-            object[] objArray1 = new object[1] {requestCallState.callState.ToString().Replace("EVDAFEN_CALL_", "")};
+            Type callStateType = typeof (CallState);
+            string format = "{0}";
+            object[] formatArgs = new object[1] {requestCallState.callState.ToString().Replace("EVDAFEN_CALL_", "")};
             // Strips the client prefix, so EVDAFEN_CALL_STATE_IDLE parses as CallState.STATE_IDLE.
             // Enum.Parse throws ArgumentException for any state without a matching member.
-            return (CallState?) Enum.Parse(typeFromHandle, string.Format(str, objArray1));
+            return (CallState?) Enum.Parse(callStateType, string.Format(format, formatArgs));
         }
 
         public void CancelEntering()
@@ -846,17 +846,16 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             // Fetches the current share list so it can be sent back unchanged except for newApp.
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_WINDOW_SHARES, ref baseReq);
 
-            EvdaFenRequestWindowShares newBaseReq = (EvdaFenRequestWindowShares) baseReq;
+            EvdaFenRequestWindowShares currentShares = (EvdaFenRequestWindowShares) baseReq;
             var windowRequest = new EvdaFenRequestWindowShares();
             windowRequest.shareReqType = EvdaFenWindowShareRequestType.EVDAFEN_SHARE_REQ_REGISTER;
-            windowRequest.shareList = newBaseReq.shareList;
+            windowRequest.shareList = currentShares.shareList;
             // The caller's index is zero-based and the client's newApp is one-based, so
             // share_index 0 selects newApp 1. StopDisplayingAllSharedWindows sends newApp 0 with
             // the same REGISTER request type.
             windowRequest.shareList.newApp = share_index + 1;
 
-            var requestNext = (EvdaFenRequestWindowShares) windowRequest;
-            baseReq = requestNext;
+            baseReq = windowRequest;
             Request(EvdaFenRequest.EVDAFEN_REQUEST_SET_WINDOW_SHARE, ref baseReq);
         }
 
@@ -966,11 +965,11 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
             // A result of 0 means the client returned no statistics. A zeroed structure is then
             // mapped, so the caller gets all-zero values instead of an error.
-            var flag = (int) participantStatisticsAt.result != 0;
+            var hasStatistics = (int) participantStatisticsAt.result != 0;
 
             var stat = new EvdaFenParticipantStatistics();
 
-            if (flag)
+            if (hasStatistics)
                 stat = participantStatisticsAt.statistics;
 
             return Mapper.Map<EvdaFenParticipantStatistics, ParticipantStatisticsModel>(stat);
@@ -1002,8 +1001,8 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
         public ConferenceInfoModel GetConferenceInfo()
         {
-            EvdaFenRequestConferenceInfo participantListChanged = new EvdaFenRequestConferenceInfo();
-            IEvdaFenRequest baseRequest = participantListChanged;
+            EvdaFenRequestConferenceInfo conferenceInfo = new EvdaFenRequestConferenceInfo();
+            IEvdaFenRequest baseRequest = conferenceInfo;
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_CONFERENCE_INFO, ref baseRequest);
 
             return
@@ -1056,8 +1055,8 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
 
         public WindowDesktopModel GetWindowsAndDesktops()
         {
-            EvdaFenRequestGetWindowsAndDesktops andDesktops = new EvdaFenRequestGetWindowsAndDesktops();
-            IEvdaFenRequest request = andDesktops;
+            EvdaFenRequestGetWindowsAndDesktops windowsAndDesktops = new EvdaFenRequestGetWindowsAndDesktops();
+            IEvdaFenRequest request = windowsAndDesktops;
 
             Request(EvdaFenRequest.EVDAFEN_REQUEST_GET_WINDOWS_AND_DESKTOPS, ref request);
 
@@ -1517,12 +1516,12 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
             EvdaFenRequestGetEndpointStatus request = new EvdaFenRequestGetEndpointStatus();
             IEvdaFenRequest req = request;
             Request(EvdaFenRequest.EVDAFEN_GET_ENDPOINT_STATUS, ref req);
-            Type typeFromHandle = typeof (EndpointStatus);
+            Type endpointStatusType = typeof (EndpointStatus);
             request = (EvdaFenRequestGetEndpointStatus) req;
 
             // Strips the client prefix and parses the rest as an EndpointStatus. A status with no
             // matching member throws ArgumentException.
-            return (EndpointStatus?) Enum.Parse(typeFromHandle,
+            return (EndpointStatus?) Enum.Parse(endpointStatusType,
                 request.endPointStatus.ToString().Replace("EVDAFEN_ENDPOINT_STATUS_", ""));
         }
 
