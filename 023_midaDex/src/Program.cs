@@ -22,7 +22,7 @@ namespace midaDex
 
     private static int CountOfFileUpdateVersion = 0;
 
-    private static int counSecur = 0;
+    private static int closeApplicationsRetryCount = 0;
 
     private static int tryCounterOfIo = 0;
 
@@ -83,13 +83,13 @@ namespace midaDex
         listOfProcess.Add("talderio");
         listOfProcess.Add("Minolor Cloud");
         listOfProcess.Add("TaldeRio.vshost");
-        foreach (string proceesName in listOfProcess)
+        foreach (string processName in listOfProcess)
         {
           // Killing and re-listing repeat until no process with this name remains, so an instance
           // that starts in between is killed as well.
           while (true)
           {
-            foreach (Process process in Process.GetProcessesByName(proceesName))
+            foreach (Process process in Process.GetProcessesByName(processName))
             {
               Console.WriteLine("kill " + process);
               Thread.Sleep(100);
@@ -97,7 +97,7 @@ namespace midaDex
               AddLog(MethodInfo.GetCurrentMethod().Name, "kill " + process);
             }
 
-            if (Process.GetProcessesByName(proceesName).Length == 0)
+            if (Process.GetProcessesByName(processName).Length == 0)
             {
               break;
             }
@@ -109,8 +109,8 @@ namespace midaDex
         AddLog(MethodInfo.GetCurrentMethod().Name, ex.Message, ex.StackTrace);
         // The counter is static, so the process makes at most eight attempts in total, not eight
         // for each call.
-        counSecur++;
-        if (counSecur < 8)
+        closeApplicationsRetryCount++;
+        if (closeApplicationsRetryCount < 8)
         {
           CloseApplications();
         }
@@ -157,14 +157,14 @@ namespace midaDex
       {
         DeleteDirectory(PathOldApp, true);
       }
-      catch (IOException I)
+      catch (IOException ioException)
       {
-        Console.WriteLine("Delegting Warning : {0}", I.Message);
+        Console.WriteLine("Delegting Warning : {0}", ioException.Message);
         // The updater waits for a key press before it retries, so it cannot run unattended past
         // this point.
         Console.ReadLine();
         CloseApplications();
-        AddLog(MethodInfo.GetCurrentMethod().Name, I.Message, I.StackTrace);
+        AddLog(MethodInfo.GetCurrentMethod().Name, ioException.Message, ioException.StackTrace);
         // IOException and SecurityException each keep their own static counter, allowing up to
         // three attempts for each kind.
         WorkOtherAppCounterExec++;
@@ -173,11 +173,11 @@ namespace midaDex
           DeleteOldApp(PathOldApp);
         }
       }
-      catch (SecurityException S)
+      catch (SecurityException securityException)
       {
-        Console.WriteLine("Delegting Warning : {0}", S.Message);
+        Console.WriteLine("Delegting Warning : {0}", securityException.Message);
         Console.ReadLine();
-        AddLog(MethodInfo.GetCurrentMethod().Name, S.Message, S.StackTrace);
+        AddLog(MethodInfo.GetCurrentMethod().Name, securityException.Message, securityException.StackTrace);
         CloseApplications();
         SecurityCounterExec++;
         if (Directory.Exists(PathOldApp) && SecurityCounterExec < 3)
@@ -185,11 +185,11 @@ namespace midaDex
           DeleteOldApp(PathOldApp);
         }
       }
-      catch (Exception E)
+      catch (Exception exception)
       {
-        Console.WriteLine("Delegting Warning : {0}", E.Message);
+        Console.WriteLine("Delegting Warning : {0}", exception.Message);
         Console.ReadLine();
-        AddLog(MethodInfo.GetCurrentMethod().Name, E.Message, E.StackTrace);
+        AddLog(MethodInfo.GetCurrentMethod().Name, exception.Message, exception.StackTrace);
       }
     }
 
@@ -474,7 +474,7 @@ namespace midaDex
       Process.GetCurrentProcess().Kill();
     }
 
-    private static void AddLog(string MethodName, string str, string stackTrace = null)
+    private static void AddLog(string MethodName, string message, string stackTrace = null)
     {
       try
       {
@@ -496,11 +496,11 @@ namespace midaDex
           // 1402/7/15. No time of day is recorded.
           DateTime dt = DateTime.Now.Date;
           PersianCalendar pc = new PersianCalendar();
-          string s = String.Format("{0}/{1}/{2}", pc.GetYear(dt), pc.GetMonth(dt), pc.GetDayOfMonth(dt));
-          string logLine = String.Format("Method Name = {0}\t,\tTime = {1}\t,\tMessage = {2}", MethodName, s, str, stackTrace);
-          using (StreamWriter w = File.AppendText(logFile))
+          string persianDate = String.Format("{0}/{1}/{2}", pc.GetYear(dt), pc.GetMonth(dt), pc.GetDayOfMonth(dt));
+          string logLine = String.Format("Method Name = {0}\t,\tTime = {1}\t,\tMessage = {2}", MethodName, persianDate, message, stackTrace);
+          using (StreamWriter writer = File.AppendText(logFile))
           {
-            w.WriteLine(logLine);
+            writer.WriteLine(logLine);
           }
         }
       }

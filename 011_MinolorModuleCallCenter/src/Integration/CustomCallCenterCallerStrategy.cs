@@ -262,10 +262,10 @@ namespace Minolor.Module.CallCenter.Integration
                 // only in case, and the catch then logs and plays nothing.
                 if (Parameters.Any(condition => condition.Key.ToLower().Equals(DIALTONE_FILE_PATH_KEY)))
                 {
-                    var ditailToneFile = Parameters.SingleOrDefault(condition => condition.Key.ToLower().Equals(DIALTONE_FILE_PATH_KEY));
-                    if (ditailToneFile != null && !string.IsNullOrEmpty(ditailToneFile.Value) && !ditailToneFile.Value.Equals("default"))
+                    var dialToneCondition = Parameters.SingleOrDefault(condition => condition.Key.ToLower().Equals(DIALTONE_FILE_PATH_KEY));
+                    if (dialToneCondition != null && !string.IsNullOrEmpty(dialToneCondition.Value) && !dialToneCondition.Value.Equals("default"))
                     {
-                        ringTonePath = ditailToneFile.Value;
+                        ringTonePath = dialToneCondition.Value;
                     }
 
                     // An empty path, "default", or a configured path that does not exist all fall
@@ -535,16 +535,16 @@ namespace Minolor.Module.CallCenter.Integration
             // reply can be matched to the query.
             if (obj is GetStateApplicationMessage)
             {
-                var state = (obj as GetStateApplicationMessage);
+                var stateMessage = (obj as GetStateApplicationMessage);
                 if (!Host.IsServerAvailable)
                 {
-                    SendEndedStateResponse(state.RequestId);
+                    SendEndedStateResponse(stateMessage.RequestId);
                     LogManager.Instance.LogInfo(new LogData("callcenter", "پیغام عدم دسترسی سرور وی بی اس در جواب درخواست وضعیت برای Selvotia با end ارسال شد"));
                     Log.SetInfolog(11111, "Vbs Server is Not Avalible and send End Message", WhoisLog.Integration, CategoryLog.GetState, "Vbs Server is Not Avalible and send End Message");
                 }
                 else if (!Host.IsRabbitMQAvailable)
                 {
-                    SendEndedStateResponse(state.RequestId);
+                    SendEndedStateResponse(stateMessage.RequestId);
                     LogManager.Instance.LogInfo(new LogData("callcenter", "پیغام عدم دسترسی سرور ربیط ام کیو در جواب درخواست وضعیت برای Selvotia با end ارسال شد"));
                     Log.SetInfolog(11111, "Rabbit Server is Not Avalible and send End Message", WhoisLog.Integration, CategoryLog.GetState, "Rabbit Server is Not Avalible and send End Message");
                 }
@@ -552,13 +552,13 @@ namespace Minolor.Module.CallCenter.Integration
                 {
                     // No operator id is included here, unlike the answered state sent from
                     // OnConferenceActive.
-                    SendAnsweredStateResponse(state.RequestId, "");
+                    SendAnsweredStateResponse(stateMessage.RequestId, "");
                     LogManager.Instance.LogInfo(new LogData("callcenter", "جواب درخواست وضعیت برای Selvotia ارسال شد. در حال کنفرانس"));
                     Log.SetInfolog(11111, "Send In Conference status Message", WhoisLog.Integration, CategoryLog.GetState, "Send In Conference status Message");
                 }
                 else if (StrategyViewModel.IsInCallMode)
                 {
-                    SendCallingStateReponse(state.RequestId);
+                    SendCallingStateReponse(stateMessage.RequestId);
                     LogManager.Instance.LogInfo(new LogData("callcenter", "جواب درخواست وضعیت برای Selvotia ارسال شد. در حال تماس با مرکز تماس"));
                     Log.SetInfolog(11111, "Send Calling status Message", WhoisLog.Integration, CategoryLog.GetState, "Send Calling status Message");
 
@@ -567,13 +567,13 @@ namespace Minolor.Module.CallCenter.Integration
                 {
                     // Cancel mode and the unknown-state fallback both report Queued. Only the log
                     // text tells them apart.
-                    SendQueuedStateResponse(state.RequestId);
+                    SendQueuedStateResponse(stateMessage.RequestId);
                     LogManager.Instance.LogInfo(new LogData("callcenter", "جواب درخواست وضعیت برای Selvotia ارسال شد. آماده برای دریافت تماس از سوی اپراتور"));
                     Log.SetInfolog(11111, "Ready To Recive Call from Oparator and send status", WhoisLog.Integration, CategoryLog.GetState, "Ready To Recive Call from Oparator and send status");
                 }
                 else
                 {
-                    SendQueuedStateResponse(state.RequestId);
+                    SendQueuedStateResponse(stateMessage.RequestId);
                     LogManager.Instance.LogInfo(new LogData("callcenter", "جواب درخواست وضعیت برای Selvotia ارسال شد. وضعیت تشخیص داده نشده است." + Host.AppStatus.ToString()));
                     Log.SetInfolog(11111, string.Format("Status is Not Detect, send Status for App Luncher : {0}", Host.AppStatus.ToString()), WhoisLog.Integration, CategoryLog.GetState, string.Format("Status is Not Detect, send Status for App Luncher : {0}", Host.AppStatus.ToString()));
 

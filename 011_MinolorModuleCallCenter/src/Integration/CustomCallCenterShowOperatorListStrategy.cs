@@ -30,7 +30,7 @@ namespace Minolor.Module.CallCenter.Integration
                 long.Parse(ClientContext.Current.Session["mobile"].ToString()));
             // Length counts the hyphen; anything outside 8..18 characters is rejected before the
             // service call.
-            if (mobile.ToString().Length < 8 || mobile.ToString().Length > 18)
+            if (mobile.Length < 8 || mobile.Length > 18)
             {
                 // The log line carries the executing method, the room id and the rejected number.
                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format(@"اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "CustomCallCenterShowOperatorListStrategy , DequeueCallCenterResponse ", roomId.ToString(), mobile)));

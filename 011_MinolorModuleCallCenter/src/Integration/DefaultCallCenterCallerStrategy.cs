@@ -54,7 +54,7 @@ namespace Minolor.Module.CallCenter.Integration
         /// returns early if a timer already exists, so the running poll must be stopped before the
         /// other can start.
         /// </summary>
-        private DispatcherTimer _queueCountForCallerBeforCallTimer;
+        private DispatcherTimer _queueCountTimer;
 
         public DefaultCallCenterCallerStrategy(ICallCenterViewModel viewModel,
             IBaseService vbsService,
@@ -444,24 +444,24 @@ namespace Minolor.Module.CallCenter.Integration
         {
             // The timer is bound to the application dispatcher, so Tick handlers run on the UI
             // thread and can set view model properties directly.
-            _queueCountForCallerBeforCallTimer = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Application.Current.Dispatcher);
+            _queueCountTimer = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Application.Current.Dispatcher);
             // Polls every 20 seconds.
-            _queueCountForCallerBeforCallTimer.Interval = TimeSpan.Parse("00:00:20");
+            _queueCountTimer.Interval = TimeSpan.Parse("00:00:20");
         }
 
         void StopGetQueueCountForCallerAfterCall()
         {
-            if (_queueCountForCallerBeforCallTimer == null)
+            if (_queueCountTimer == null)
                 return;
-            _queueCountForCallerBeforCallTimer.Stop();
-            _queueCountForCallerBeforCallTimer = null;
+            _queueCountTimer.Stop();
+            _queueCountTimer = null;
         }
         void StopGetQueueCountForCallerBeforeCall()
         {
-            if (_queueCountForCallerBeforCallTimer == null)
+            if (_queueCountTimer == null)
                 return;
-            _queueCountForCallerBeforCallTimer.Stop();
-            _queueCountForCallerBeforCallTimer = null;
+            _queueCountTimer.Stop();
+            _queueCountTimer = null;
         }
 
 
@@ -471,12 +471,12 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         void StartGetQueueCountForCallerAfterCall()
         {
-            if (_queueCountForCallerBeforCallTimer != null)
+            if (_queueCountTimer != null)
                 return;
 
 
             CreateCallerQueueCountTimer();
-            _queueCountForCallerBeforCallTimer.Tick += async (s, e) =>
+            _queueCountTimer.Tick += async (s, e) =>
             {
                 if (currentCallCenterQueueId != -1)
                 {
@@ -491,7 +491,7 @@ namespace Minolor.Module.CallCenter.Integration
                     }
                 }
             };
-            _queueCountForCallerBeforCallTimer.Start();
+            _queueCountTimer.Start();
         }
         /// <summary>
         /// This can be called when nothing is playing. The player is disposed and dropped so the
@@ -517,13 +517,13 @@ namespace Minolor.Module.CallCenter.Integration
             Log.SetInfolog(11111, "start Music", WhoisLog.MinolorClient, CategoryLog.Media, "start Music");
 
             // The tone file is optional. If it is missing, dialing goes ahead in silence.
-            var newCaller = AppDomain.CurrentDomain.BaseDirectory + @"Media\newcaller.wav";
+            var newCallerSoundPath = AppDomain.CurrentDomain.BaseDirectory + @"Media\newcaller.wav";
 
-            if (File.Exists(newCaller))
+            if (File.Exists(newCallerSoundPath))
             {
                 try
                 {
-                    player = new SoundPlayer(newCaller);
+                    player = new SoundPlayer(newCallerSoundPath);
                     if (loop)
                     {
                         player.PlayLooping();
@@ -547,14 +547,14 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         void StartGetQueueCountForCallerBeforeCall()
         {
-            if (_queueCountForCallerBeforCallTimer != null)
+            if (_queueCountTimer != null)
                 return;
             if (_isStrategyStopped)
                 return;
 
 
             CreateCallerQueueCountTimer();
-            _queueCountForCallerBeforCallTimer.Tick += async (s, e) =>
+            _queueCountTimer.Tick += async (s, e) =>
             {
                 if (StrategyViewModel.CurrentCallCenter != null)
                 {
@@ -569,7 +569,7 @@ namespace Minolor.Module.CallCenter.Integration
                     }
                 }
             };
-            _queueCountForCallerBeforCallTimer.Start();
+            _queueCountTimer.Start();
         }
     }
 }

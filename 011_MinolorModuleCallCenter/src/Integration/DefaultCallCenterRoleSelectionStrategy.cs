@@ -80,7 +80,7 @@ namespace Minolor.Module.CallCenter.Integration
             if (refresh) Host.ShowBusyIndicator();
             StrategyViewModel.SelectedCallCenterRole = null;
             string mobileNumber = Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString();
-            if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+            if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "DefaultCallCenterRoleSelectionStrategy , LoadUserRoles ", refresh.ToString(), mobileNumber)));
                 throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");

@@ -137,10 +137,10 @@ namespace Minolor.Module.CallCenter.Integration
 
 			// Both session values must parse as long. Leading zeros are dropped, so "021" and
 			// "0912" give "21-912".
-			string placeCode = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()),
+			string mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()),
 				long.Parse(ClientContext.Current.Session["mobile"].ToString()));
 
-			var callCenters = await GetCallCentersAsync(placeCode, UserCallCenterRole.Callee);
+			var callCenters = await GetCallCentersAsync(mobileNumber, UserCallCenterRole.Callee);
 
 			// A null or empty result keeps the existing list, so a failed or empty refresh does
 			// not clear what the user sees.

@@ -162,7 +162,7 @@ namespace Minolor.Module.CallCenter.Integration
             OnStop();
         }
 
-        DispatcherTimer tmr;
+        DispatcherTimer _duringQueueTimer;
 
         /// <summary>
         /// Calling this again while the timer exists does nothing. Ticks run on the application
@@ -171,12 +171,12 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         private void StartGetDuringQueueOperator()
         {
-            if (tmr != null)
+            if (_duringQueueTimer != null)
                 return;
 
-            tmr = new DispatcherTimer(DispatcherPriority.Normal, Application.Current.Dispatcher);
-            tmr.Interval = TimeSpan.Parse("00:00:05");
-            tmr.Tick += async (sender, e) =>
+            _duringQueueTimer = new DispatcherTimer(DispatcherPriority.Normal, Application.Current.Dispatcher);
+            _duringQueueTimer.Interval = TimeSpan.Parse("00:00:05");
+            _duringQueueTimer.Tick += async (sender, e) =>
             {
                 try
                 {
@@ -187,44 +187,44 @@ namespace Minolor.Module.CallCenter.Integration
                     if (StrategyViewModel.CurrentCallCenter != null && _isBusyQueueDuration == false && StrategyView.CallCenterContentView is ICallCenterRoomView)
                     {
                             _isBusyQueueDuration = true;
-                            int count = await Task.Factory.StartNew(() => VbsService.GetOnlineOperatorCount(StrategyViewModel.CurrentCallCenter.Id.Value));
-                            int tempCount = await Task.Factory.StartNew(() => VbsService.GetDuringQueueOperator(StrategyViewModel.CurrentCallCenter.Id.Value));
+                            int onlineOperatorCount = await Task.Factory.StartNew(() => VbsService.GetOnlineOperatorCount(StrategyViewModel.CurrentCallCenter.Id.Value));
+                            int queueCount = await Task.Factory.StartNew(() => VbsService.GetDuringQueueOperator(StrategyViewModel.CurrentCallCenter.Id.Value));
 
                             // Music rules, checked in this order. When the queue is empty and the
                             // operator is alone, the accepted flag is cleared so the next caller
                             // can start the loop again. When callers wait, no call has been taken
                             // and nothing is playing, the sound loops. When the queue grew since
                             // the last poll, it plays once.
-                            if (tempCount == 0 && _participants != null && _participants.Count() == 1)
+                            if (queueCount == 0 && _participants != null && _participants.Count() == 1)
                             {
                                 _firstPlayingMusicAccepted = false;
                             }
                             else
                             {
-                                if (tempCount > 0 && !_firstPlayingMusicAccepted && !_musicStarted)
+                                if (queueCount > 0 && !_firstPlayingMusicAccepted && !_musicStarted)
                                 {
                                     _musicStarted = true;
                                     StartPlayer(true); //loop
                                 }
-                                else if (tempCount > StrategyViewModel.QueueLength && !_musicStarted)
+                                else if (queueCount > StrategyViewModel.QueueLength && !_musicStarted)
                                 {
                                     StartPlayer(false);
                                 }
                             }
 
-                            if (tempCount == 0 && _musicStarted)
+                            if (queueCount == 0 && _musicStarted)
                             {
                                 StopPlayer();
                                 _musicStarted = false;
                                 _firstPlayingMusicAccepted = false;
                             }
 
-                            Minolor.Common.Loggers.Log.SetInfolog(1502, string.Format("Music info =tempCount = {0} ,firstPlayingMusicAccepted = {1} , musicStarted = {2} ,ViewModel.Queue = {3} ", tempCount, _firstPlayingMusicAccepted, _musicStarted, StrategyViewModel.QueueLength), WhoisLog.server, CategoryLog.Controller, string.Format("Music info =tempCount = {0} ,firstPlayingMusicAccepted = {1} , musicStarted = {2} ,ViewModel.Queue = {3} ", tempCount, _firstPlayingMusicAccepted, _musicStarted, StrategyViewModel.QueueLength));
+                            Minolor.Common.Loggers.Log.SetInfolog(1502, string.Format("Music info =tempCount = {0} ,firstPlayingMusicAccepted = {1} , musicStarted = {2} ,ViewModel.Queue = {3} ", queueCount, _firstPlayingMusicAccepted, _musicStarted, StrategyViewModel.QueueLength), WhoisLog.server, CategoryLog.Controller, string.Format("Music info =tempCount = {0} ,firstPlayingMusicAccepted = {1} , musicStarted = {2} ,ViewModel.Queue = {3} ", queueCount, _firstPlayingMusicAccepted, _musicStarted, StrategyViewModel.QueueLength));
 
-                            StrategyViewModel.QueueLength = tempCount;
-                            LogManager.Instance.LogInfo(new LogData("vbs", string.Format("تعداد افراد منتظر در صف {0}", tempCount)));
+                            StrategyViewModel.QueueLength = queueCount;
+                            LogManager.Instance.LogInfo(new LogData("vbs", string.Format("تعداد افراد منتظر در صف {0}", queueCount)));
 
-                            StrategyViewModel.OnlineOperatorCount = count;
+                            StrategyViewModel.OnlineOperatorCount = onlineOperatorCount;
                             LogManager.Instance.LogInfo(new LogData("vbs", string.Format("تعداد اپراتوزهای آنلاین {0}", StrategyViewModel.OnlineOperatorCount)));
 
                             // The number is built as "AreaCode-mobile" through long.Parse, so
@@ -233,7 +233,7 @@ namespace Minolor.Module.CallCenter.Integration
                             // only logged and the request still goes out. A missing or non-numeric
                             // session value throws, and the outer catch clears the busy flag.
                             var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                            if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                            if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "DefaultCallCenterShowOperatorListStrategy , StartGetDuringQueueOperator ", "Empty", mobileNumber)));
 
                             var callCenterId = StrategyViewModel.CurrentCallCenter == null ? null : StrategyViewModel.CurrentCallCenter.Id;
@@ -280,11 +280,11 @@ namespace Minolor.Module.CallCenter.Integration
                                         // removed.
                                         for (int i = StrategyViewModel.WaitingCallersList.Count - 1; i >= 0; i--)
                                         {
-                                            var remove = StrategyViewModel.WaitingCallersList[i];
-                                            if (!remove.MobileNumber.Equals(StrategyViewModel.CurrentParticipant.MobileNumber))
-                                                StrategyViewModel.WaitingCallersList.Remove(remove);
+                                            var waitingCaller = StrategyViewModel.WaitingCallersList[i];
+                                            if (!waitingCaller.MobileNumber.Equals(StrategyViewModel.CurrentParticipant.MobileNumber))
+                                                StrategyViewModel.WaitingCallersList.Remove(waitingCaller);
                                             else
-                                                remove.IsCurrent = true;
+                                                waitingCaller.IsCurrent = true;
                                         }
                                     }
                                 }
@@ -339,10 +339,10 @@ namespace Minolor.Module.CallCenter.Integration
                                         // mobile number is marked.
                                         for (int i = 0; i < StrategyViewModel.WaitingCallersList.Count; i++)
                                     {
-                                        var update = StrategyViewModel.WaitingCallersList[i];
-                                        if (update.MobileNumber.Equals(StrategyViewModel.CurrentParticipant.MobileNumber))
+                                        var waitingCaller = StrategyViewModel.WaitingCallersList[i];
+                                        if (waitingCaller.MobileNumber.Equals(StrategyViewModel.CurrentParticipant.MobileNumber))
                                         {
-                                            update.IsCurrent = true;
+                                            waitingCaller.IsCurrent = true;
                                             break;
                                         }
                                     }
@@ -361,17 +361,17 @@ namespace Minolor.Module.CallCenter.Integration
                 }
             };
 
-            tmr.Start();
+            _duringQueueTimer.Start();
         }
 
         /// <summary>
         /// Callers are matched by mobile number with exact string equality.
         /// </summary>
-        private bool CheckUser(ObservableCollection<CallerInfo> _waitingCaller, CallerInfo _caller)
+        private bool CheckUser(ObservableCollection<CallerInfo> waitingCallers, CallerInfo caller)
         {
-            foreach (var item in _waitingCaller)
+            foreach (var item in waitingCallers)
             {
-                if (item.MobileNumber == _caller.MobileNumber)
+                if (item.MobileNumber == caller.MobileNumber)
                     return true;
             }
             return false;
@@ -384,20 +384,20 @@ namespace Minolor.Module.CallCenter.Integration
         /// </summary>
         private ObservableCollection<CallerInfo> RefreshWaitingCaller(ObservableCollection<CallerInfo> waitingCallerOld, ObservableCollection<CallerInfo> waitingCallerNew)
         {
-            var temp = new ObservableCollection<CallerInfo>();
+            var keptCallers = new ObservableCollection<CallerInfo>();
 
             for (int i = 0; i < waitingCallerOld.Count; i++)
             {
                 if (CheckUser(waitingCallerNew, waitingCallerOld[i]))
                 {
-                    temp.Add(waitingCallerOld[i]);
+                    keptCallers.Add(waitingCallerOld[i]);
                 }
                 else if (waitingCallerOld[i].RoomId == currentRoomId)
                 {
-                    temp.Add(waitingCallerOld[i]);
+                    keptCallers.Add(waitingCallerOld[i]);
                 }
             }
-            return temp;
+            return keptCallers;
         }
 
         private bool CanRefreshAction(string tag)
@@ -451,12 +451,12 @@ namespace Minolor.Module.CallCenter.Integration
         /// Returns the index of the first selected caller, or 0 when none is selected, so the head
         /// of the list is the default.
         /// </summary>
-        private int IsSelectCallerPrority(ObservableCollection<CallerInfo> CallerList)
+        private int IsSelectCallerPrority(ObservableCollection<CallerInfo> callerList)
         {
-            foreach (var item in CallerList)
+            foreach (var item in callerList)
             {
                 if (item.IsSelect)
-                    return CallerList.IndexOf(item);
+                    return callerList.IndexOf(item);
             }
             return 0;
         }
@@ -493,55 +493,53 @@ namespace Minolor.Module.CallCenter.Integration
                     Host.ShowDialogMessageBox("تماسی برای پاسخ وجود ندارد");
                     return;
                 }
-                var displayName = string.Empty;
+                var errorMessage = string.Empty;
                 if (StrategyViewModel.QueueLength > 0)
                 {
-                    var vm = StrategyViewModel;
-
                     var response = await Task.Factory.StartNew(() => DeQueueCallCenter(currentRoomId, SelectOperatorNumber(StrategyViewModel.UserRoles), StrategyViewModel.WaitingCallersList[IsSelectCallerPrority(StrategyViewModel.WaitingCallersList)].MobileNumber));
 
-                    vm.CurrentParticipant = response;
+                    StrategyViewModel.CurrentParticipant = response;
                     // Each failure reason gets its own code from 1056 to 1064 in front of the same
                     // text, so the dialog shows which reason occurred. Success leaves the message
                     // empty.
                     switch (StrategyViewModel.CurrentParticipant.Reason)
                     {
                         case DequeueCallCenterReason.QueueIsEmpty:
-                            displayName = string.Format("{0} - {1}", 1056, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1056, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = QueueIsEmpty", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = QueueIsEmpty");
                             break;
                         case DequeueCallCenterReason.NullInputParameters:
-                            displayName = string.Format("{0} - {1}", 1057, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1057, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = NullInputParameters", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = NullInputParameters");
                             break;
                         case DequeueCallCenterReason.UserNotFound:
-                            displayName = string.Format("{0} - {1}", 1058, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1058, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = UserNotFound", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = UserNotFound");
                             break;
                         case DequeueCallCenterReason.NotFoundFreeDalmevelUser:
-                            displayName = string.Format("{0} - {1}", 1059, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1059, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = NotFoundFreeDalmevelUser", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = NotFoundFreeDalmevelUser");
                             break;
                         case DequeueCallCenterReason.UserNotOnline:
-                            displayName = string.Format("{0} - {1}", 1060, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1060, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = UserNotOnline", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = UserNotOnline");
                             break;
                         case DequeueCallCenterReason.LocationTagNotFound:
-                            displayName = string.Format("{0} - {1}", 1061, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1061, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = LocationTagNotFound", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = LocationTagNotFound");
                             break;
                         case DequeueCallCenterReason.ContractIsFinished:
-                            displayName = string.Format("{0} - {1}", 1062, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1062, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = ContractIsFinished", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = ContractIsFinished");
                             break;
                         case DequeueCallCenterReason.Exception:
-                            displayName = string.Format("{0} - {1}", 1063, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1063, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = Exception", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = Exception");
                             break;
                         case DequeueCallCenterReason.Success:
                             break;
                         default:
-                            displayName = string.Format("{0} - {1}", 1064, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
+                            errorMessage = string.Format("{0} - {1}", 1064, "هم اکنون امکان برقراری ارتباط با تماس گیرنده از سوی سرور وجود ندارد. لطفا مجددا تلاش کنید");
                             Minolor.Common.Loggers.Log.SetInfolog(11111, "Dequeue Prority Result = default", WhoisLog.client, CategoryLog.Controller, "Dequeue Prority Result = default");
                             break;
                     }
@@ -567,7 +565,7 @@ namespace Minolor.Module.CallCenter.Integration
                 {
                     Host.HideBusyIndicator();
                     StrategyViewModel.CurrentParticipant = null;
-                    Host.ShowDialogMessageBox(displayName);
+                    Host.ShowDialogMessageBox(errorMessage);
                     return;
                 }
                 else
@@ -582,7 +580,7 @@ namespace Minolor.Module.CallCenter.Integration
                     StrategyViewModel.CanGoNext = false;
                     StrategyViewModel.CanGoDisConnected = true;
 
-                    displayName = null;
+                    errorMessage = null;
                 }
             }
             catch (Exception exception)
@@ -631,17 +629,16 @@ namespace Minolor.Module.CallCenter.Integration
                 if (refresh)
                     Host.ShowBusyIndicator();
 
-                var viewModel = StrategyViewModel;
-                viewModel.Notification = await Task.Factory.StartNew(() => VbsService.GetUrlAndNotification(StrategyViewModel.CurrentCallCenter.Id.Value));
+                StrategyViewModel.Notification = await Task.Factory.StartNew(() => VbsService.GetUrlAndNotification(StrategyViewModel.CurrentCallCenter.Id.Value));
                 var operators = await Task.Factory.StartNew(() => VbsService.GetOperators(StrategyViewModel.CurrentCallCenter.Id.Value));
 
-                var staticList = new ObservableCollection<UserCallCenter>(operators);
-                if (staticList != null && staticList.Any())
+                var operatorList = new ObservableCollection<UserCallCenter>(operators);
+                if (operatorList != null && operatorList.Any())
                 {
                     var displayName = ClientContext.Current.Session["displayName"];
                     if (displayName != null && !string.IsNullOrEmpty(displayName.ToString()))
                     {
-                        StrategyViewModel.Operators = new ObservableCollection<UserCallCenter>(staticList.Where(op => !op.DisplayName.Equals(displayName.ToString().ToLower())).ToList());
+                        StrategyViewModel.Operators = new ObservableCollection<UserCallCenter>(operatorList.Where(op => !op.DisplayName.Equals(displayName.ToString().ToLower())).ToList());
                     }
                     else
                     {
@@ -744,15 +741,15 @@ namespace Minolor.Module.CallCenter.Integration
         }
 
         /// <summary>
-        /// Setting tmr to null lets StartGetDuringQueueOperator build a new timer later. The list
+        /// Setting _duringQueueTimer to null lets StartGetDuringQueueOperator build a new timer later. The list
         /// reset is posted to the dispatcher and does not happen synchronously.
         /// </summary>
         private void StopGetDuringQueueOperator()
         {            
-            if (tmr != null)
+            if (_duringQueueTimer != null)
             {
-                tmr.Stop();
-                tmr = null;
+                _duringQueueTimer.Stop();
+                _duringQueueTimer = null;
             }
 
             Dispatcher.InvokeAsync(() => StrategyViewModel.WaitingCallersList = new ObservableCollection<CallerInfo>());
@@ -916,13 +913,13 @@ namespace Minolor.Module.CallCenter.Integration
         /// The method returns right after RemoveAt, so the collection is never enumerated after it
         /// has been changed.
         /// </summary>
-        private bool ThrowOutParticipantFromList(ObservableCollection<CallerInfo> CallerList)
+        private bool ThrowOutParticipantFromList(ObservableCollection<CallerInfo> callerList)
         {
-            foreach (var item in CallerList)
+            foreach (var item in callerList)
             {
                 if (item.IsCurrent)
                 {
-                    CallerList.RemoveAt(CallerList.IndexOf(item));
+                    callerList.RemoveAt(callerList.IndexOf(item));
                     return true;
                 }
             }
@@ -1023,10 +1020,10 @@ namespace Minolor.Module.CallCenter.Integration
         {
             if (StrategyViewModel.WaitingCallersList != null)
             {
-                var remove = StrategyViewModel.WaitingCallersList.FirstOrDefault(w => w.IsCurrent);
-                if (remove != null)
+                var currentCaller = StrategyViewModel.WaitingCallersList.FirstOrDefault(w => w.IsCurrent);
+                if (currentCaller != null)
                 {
-                    StrategyViewModel.WaitingCallersList.Remove(remove);
+                    StrategyViewModel.WaitingCallersList.Remove(currentCaller);
                 }
             }
 
@@ -1106,18 +1103,18 @@ namespace Minolor.Module.CallCenter.Integration
                 {
                     if (_participants.Count() == 2)
                     {
-                        bool noItem = false;
+                        bool callerFound = false;
                         foreach (var item in _participants)
                         {
-                            var w = StrategyViewModel.WaitingCallersList.FirstOrDefault(p => p.DisplayName.ToLower().Equals(item.Name.ToLower()));
-                            if (w != null && w.MobileNumber.Equals(caller.MobileNumber))
+                            var waitingCaller = StrategyViewModel.WaitingCallersList.FirstOrDefault(p => p.DisplayName.ToLower().Equals(item.Name.ToLower()));
+                            if (waitingCaller != null && waitingCaller.MobileNumber.Equals(caller.MobileNumber))
                             {
-                                noItem = true;
+                                callerFound = true;
                                 break;
                             }
                         }
 
-                        if (!noItem)
+                        if (!callerFound)
                         {
                             var info = ResourceManager.Instance.FindStringResource("InvalidCallerInfoCaption");
                             Host.ShowDialogMessageBox(info);
@@ -1169,18 +1166,18 @@ namespace Minolor.Module.CallCenter.Integration
                 {
                     if (_participants.Count() == 2)
                     {
-                        bool noItem = false;
+                        bool callerFound = false;
                         foreach (var item in _participants)
                         {
-                            var w = StrategyViewModel.WaitingCallersList.FirstOrDefault(p => p.DisplayName.ToLower().Equals(item.Name.ToLower()));
-                            if (w != null && w.MobileNumber.Equals(caller.MobileNumber))
+                            var waitingCaller = StrategyViewModel.WaitingCallersList.FirstOrDefault(p => p.DisplayName.ToLower().Equals(item.Name.ToLower()));
+                            if (waitingCaller != null && waitingCaller.MobileNumber.Equals(caller.MobileNumber))
                             {
-                                noItem = true;
+                                callerFound = true;
                                 break;
                             }
                         }
 
-                        if (!noItem)
+                        if (!callerFound)
                         {
                             var info = ResourceManager.Instance.FindStringResource("InvalidCallerInfoCaption");
                             Host.ShowDialogMessageBox(info);

@@ -27,7 +27,7 @@ namespace Minolor.Module.OranizatinalMeeting.Common
                 }
                 // The match ignores case and surrounding whitespace, and the first matching member
                 // wins when several share a name.
-                var groupMember = _organizationalMeetingViewModel.GroupMembers.FirstOrDefault(participant => participant.DisplayName.ToLower().Trim().Equals(p.Name.ToLower().Trim()));
+                var groupMember = _organizationalMeetingViewModel.GroupMembers.FirstOrDefault(member => member.DisplayName.ToLower().Trim().Equals(p.Name.ToLower().Trim()));
 
                 if (groupMember == null)
                 {

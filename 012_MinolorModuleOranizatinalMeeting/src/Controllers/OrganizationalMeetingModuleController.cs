@@ -177,13 +177,13 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             Host.ShowBusyIndicator();
             Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("groupID : {0}", group == null ? 0 : group.GroupId), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("groupID : {0}", group == null ? 0 : group.GroupId));
             var tempInvitedMember = await Task.Factory.StartNew(() => _vbsService.GetGroupMembers(group.GroupId));
-            ObservableCollection<GroupMember> _tempMembers = new ObservableCollection<GroupMember>(tempInvitedMember);
+            ObservableCollection<GroupMember> refreshedMembers = new ObservableCollection<GroupMember>(tempInvitedMember);
             // Statuses are copied onto the existing objects, matched by MobileNumber, so selection
             // and bindings survive the refresh. Local members missing from the server keep their
             // old status. This costs local × server comparisons.
             for (int i = 0; i < ViewModelCore.GroupMembers.Count; i++)
             {
-                foreach (GroupMember item in _tempMembers)
+                foreach (GroupMember item in refreshedMembers)
                 {
                     if (item.MobileNumber == ViewModelCore.GroupMembers[i].MobileNumber)
                     {
@@ -364,12 +364,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                 // become "AB-XYZ…". Member MobileNumber values are compared against this exact
                 // shape. A missing or non-numeric session value throws here.
                 string mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                var tempGroup = await Task.Factory.StartNew(() => _vbsService.GetOrganizationalGroups(mobileNumber));
-                OrganizationGroupResponse items = tempGroup;
+                OrganizationGroupResponse groupsResponse = await Task.Factory.StartNew(() => _vbsService.GetOrganizationalGroups(mobileNumber));
                 // SelectedGroup is replaced by the server's fresh copy of the same group id.
                 // SingleOrDefault returns null if the group is no longer listed for this user, and
                 // throws if the id appears twice.
-                ViewModelCore.SelectedGroup = items.Groups.SingleOrDefault(g => g.GroupId == ViewModelCore.SelectedGroup.GroupId);
+                ViewModelCore.SelectedGroup = groupsResponse.Groups.SingleOrDefault(g => g.GroupId == ViewModelCore.SelectedGroup.GroupId);
                 ViewModelCore.RaisedPropertyChanged("GroupList");
                 Host.HideBusyIndicator();
             }
@@ -390,12 +389,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             // true sends 10.
             int roomseat = !groupMember.HasNoRoom ? (groupMember.Is5Seat.HasValue && groupMember.Is5Seat.Value ? 5 : (groupMember.Is10Seat.HasValue && groupMember.Is10Seat.Value ? 10 : 0)) : 0;
             var updateMemberResponse = await Task.Factory.StartNew(() => _vbsService.UpdateMemberNew(groupMember.Id, roomseat));
-            var result = updateMemberResponse;
             // The resource key is "UMN" plus the reason name. The listed reasons get a numeric
             // prefix, so the text reads "code - message". Unlisted reasons, including success,
             // show the bare resource text.
-            string message = ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", result.Reason));
-            switch (result.Reason)
+            string message = ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", updateMemberResponse.Reason));
+            switch (updateMemberResponse.Reason)
             {
                 case UpdateMemberNewReason.MemberNotExist:
                     message = string.Format("{0} - {1}", 1024, message);
@@ -410,16 +408,16 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                     message = string.Format("{0} - {1}", 1023, message);
                     break;
                 case UpdateMemberNewReason.GroupAllocationFailed:
-                    message = string.Format("{0} - {1}", 1023, ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", result.Reason)));
+                    message = string.Format("{0} - {1}", 1023, ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", updateMemberResponse.Reason)));
                     break;
                 case UpdateMemberNewReason.Error:
-                    message = string.Format("{0} - {1}", 1027, ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", result.Reason)));
+                    message = string.Format("{0} - {1}", 1027, ResourceManager.Instance.FindStringResource(string.Format("UMN{0}Caption", updateMemberResponse.Reason)));
                     break;
             }
             // The dialog appears for both success and failure. The member list is reloaded only on
             // success.
             Host.ShowDialogMessageBox(message, null);
-            if (result.Success)
+            if (updateMemberResponse.Success)
             {
                 ReloadGroupMembers();
             }
@@ -429,12 +427,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         {
             Host.ShowBusyIndicator();
             var removeMemberResponse = await Task.Factory.StartNew(() => _vbsService.RemoveMember(memberToRemove.MobileNumber, memberToRemove.GroupId));
-            var result = removeMemberResponse;
             // The busy indicator is hidden before the reload, which shows and hides its own.
             Host.HideBusyIndicator();
-            if (result.Success)
+            if (removeMemberResponse.Success)
             {
-                Log.SetInfolog(11111, string.Format("Remove User SuccessFully : retCodeVBS = {0}", result.Reason.ToString()), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("Remove User SuccessFully : retCodeVBS = {0}", result.Reason.ToString()));
+                Log.SetInfolog(11111, string.Format("Remove User SuccessFully : retCodeVBS = {0}", removeMemberResponse.Reason.ToString()), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("Remove User SuccessFully : retCodeVBS = {0}", removeMemberResponse.Reason.ToString()));
                 // The local entry is matched by DisplayName without regard to case, not by mobile.
                 // FirstOrDefault takes the first match if two members share a display name. The
                 // reload below fetches the list again anyway.
@@ -444,12 +441,12 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                     ViewModelCore.GroupMembers.Remove(item);
                 }
                 ReloadGroupMembers();
-                string message = ResourceManager.Instance.FindStringResource(string.Format("RM{0}Caption", result.Reason.ToString()));
+                string message = ResourceManager.Instance.FindStringResource(string.Format("RM{0}Caption", removeMemberResponse.Reason.ToString()));
                 Host.ShowDialogMessageBox(message, null);
             }
             else
             {
-                Log.SetInfolog(11111, string.Format("Remove User UnSuccessFully : retCodeVBS = {0}", result.Reason.ToString()), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("Remove User UnSuccessFully : retCodeVBS = {0}", result.Reason.ToString()));
+                Log.SetInfolog(11111, string.Format("Remove User UnSuccessFully : retCodeVBS = {0}", removeMemberResponse.Reason.ToString()), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("Remove User UnSuccessFully : retCodeVBS = {0}", removeMemberResponse.Reason.ToString()));
                 string message = ResourceManager.Instance.FindStringResource("RMUnSuccessCaption");
                 Host.ShowDialogMessageBox(message, null);
             }
@@ -501,27 +498,25 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             // The user record must exist before it can be added to the group. The trailing 0 is
             // passed through to SaveMinolorUser as is.
             var saveMinolorUserResponse = await Task.Factory.StartNew(() => _vbsService.SaveMinolorUser(memberToSave.FirstName, memberToSave.LastName, memberToSave.MobileNumber, memberToSave.EmailAddress, memberToSave.GroupId, 0));
-            var saveMinolorUserResult = saveMinolorUserResponse;
             // A save failure stops here with the "SU"+reason message, and AddMemberNew is never
             // called.
-            if (!saveMinolorUserResult.Success)
+            if (!saveMinolorUserResponse.Success)
             {
                 Host.HideBusyIndicator();
-                string message = ResourceManager.Instance.FindStringResource(string.Format("SU{0}Caption", saveMinolorUserResult.Reason.ToString()));
+                string message = ResourceManager.Instance.FindStringResource(string.Format("SU{0}Caption", saveMinolorUserResponse.Reason.ToString()));
                 Host.ShowDialogMessageBox(message, null);
                 return;
             }
             // If HasNoRoom is false, anything other than Is5Seat == true requests 10, without
             // looking at Is10Seat. HasNoRoom true requests 0.
             int roomStatus = !memberToSave.HasNoRoom ? (memberToSave.Is5Seat != null && memberToSave.Is5Seat.Value ? 5 : 10) : 0;
-            var addmemberNew = await Task.Factory.StartNew(() => _vbsService.AddMemberNew(memberToSave.MobileNumber, memberToSave.GroupId, roomStatus));
-            var addmemberNewResult = addmemberNew;
+            var addMemberResponse = await Task.Factory.StartNew(() => _vbsService.AddMemberNew(memberToSave.MobileNumber, memberToSave.GroupId, roomStatus));
             Host.HideBusyIndicator();
             // The outcome of adding to the group is reported with the "AM"+reason resource whether
             // or not it succeeded.
-            var message2 = ResourceManager.Instance.FindStringResource(string.Format("AM{0}Caption", addmemberNewResult.Reason.ToString()));
+            var message2 = ResourceManager.Instance.FindStringResource(string.Format("AM{0}Caption", addMemberResponse.Reason.ToString()));
             Host.ShowDialogMessageBox(message2, null);
-            if (addmemberNewResult.Success)
+            if (addMemberResponse.Success)
             {
                 ReloadGroupMembers();
             }
@@ -577,8 +572,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
                 string mobile = string.Format("{0}-{1}", long.Parse(ViewModelCore.AreaCode), long.Parse(mobileToSearch));
                 Host.ShowBusyIndicator();
                 ViewModelCore.IsInSearch = true;
-                var tempUser = await Task.Factory.StartNew(() => _vbsService.SearchMinolorUser(mobile));
-                MinolorUser user = tempUser;
+                MinolorUser user = await Task.Factory.StartNew(() => _vbsService.SearchMinolorUser(mobile));
                 GroupMember member = new GroupMember();
                 member.MobileNumber = mobile;
                 member.GroupId = ViewModelCore.SelectedGroup.GroupId;
@@ -660,8 +654,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             try
             {
                 Host.ShowBusyIndicator();
-                IEnumerable<GroupMember> tempMembers = null;
-                tempMembers = await Task.Factory.StartNew(() => _vbsService.GetGroupMembers(groupId));
+                IEnumerable<GroupMember> tempMembers = await Task.Factory.StartNew(() => _vbsService.GetGroupMembers(groupId));
                 // GroupMembers is bound to the UI, so the merge runs on the dispatcher. The busy
                 // indicator below is hidden without waiting for it.
                 Dispatcher.InvokeAsync(() =>
@@ -699,7 +692,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         private void EnterToRoomAction(GroupMember member)
         {
             string mymobile = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-            if (mymobile.ToString().Length < 8 && mymobile.ToString().Length > 18)
+            if (mymobile.Length < 8 && mymobile.Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("organizationalmeeting", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "OrganizationalMeetingModuleController , EnterToRoomAction ", "-member-", mymobile)));
                 throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -824,7 +817,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         {
             ViewModelCore.InviteMember.Clear();
             string mymobile = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-            if (mymobile.ToString().Length < 8 && mymobile.ToString().Length > 18)
+            if (mymobile.Length < 8 && mymobile.Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("organizationalmeeting", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "OrganizationalMeetingModuleController , SetParticipantWithOutMe ", "Empty", mymobile)));
                 throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -875,12 +868,11 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             {
                 string mobile = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
                 var inviteResponse = await Task.Factory.StartNew(() => _vbsService.Invite(selectedGroupMembers, mobile, ViewModelCore.SelectedGroup.GroupId));
-                var retResult = inviteResponse;
                 // The resource key is "Invite" plus the reason name. The listed failure reasons
                 // get a numeric prefix and a dialog. Other reasons show nothing and simply return
                 // to the participant view.
-                string msg = ResourceManager.Instance.FindStringResource(string.Format("Invite{0}", retResult.Reason));
-                switch (retResult.Reason)
+                string msg = ResourceManager.Instance.FindStringResource(string.Format("Invite{0}", inviteResponse.Reason));
+                switch (inviteResponse.Reason)
                 {
                     case InviteReason.NotSentAnyRequest:
                         msg = string.Format("{0} - {1}", 1049, msg);
@@ -943,15 +935,13 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
             // the list loads.
             ViewModelCore.SelectedGroup = null;
             string mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-            OrganizationGroupResponse tempGroup = null;
-            var orgGroupList = await Task.Factory.StartNew(() => _vbsService.GetOrganizationalGroups(mobileNumber));
-            tempGroup = orgGroupList;
+            OrganizationGroupResponse groupsResponse = await Task.Factory.StartNew(() => _vbsService.GetOrganizationalGroups(mobileNumber));
             // A failed response empties the list and shows the not-found view instead of the group
             // list.
-            if (tempGroup.IsSuccess)
+            if (groupsResponse.IsSuccess)
             {
                 ViewModelCore.GroupList.Clear();
-                ViewModelCore.GroupList.AddRange(tempGroup.Groups);
+                ViewModelCore.GroupList.AddRange(groupsResponse.Groups);
                 GotoGroupListView();
             }
             else

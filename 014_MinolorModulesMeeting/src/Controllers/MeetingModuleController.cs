@@ -333,7 +333,7 @@ namespace Minolor.Modules.Meeting.Controllers
                 var mobileNumber = Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString();
 
 
-                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                 {
                     Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("meeting", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString())));
                     Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString()), WhoisLog.Sender, CategoryLog.Meeting, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , LoadSchedules ", "Empty", mobileNumber.ToString()));
@@ -345,27 +345,26 @@ namespace Minolor.Modules.Meeting.Controllers
                 var date = Minolor.Common.Date.PersianDate.Parse(currentdate);
                 currentdate = string.Concat(date.Year.ToString("0000"), "/", date.Month.ToString("00"), "/", date.Day.ToString("00"));
 
-                var returnval = await (Task.Factory.StartNew(() => ((IMeetginService)this.VbsService).GetSchedules(mobileNumber.ToString(), currentdate, currentdate)));
+                var schedules = await (Task.Factory.StartNew(() => ((IMeetginService)this.VbsService).GetSchedules(mobileNumber, currentdate, currentdate)));
 
                 string currentTime = await (Task.Factory.StartNew(() => VbsService.GetCurrentTime()));
-                string currentTimeString = currentTime;
                 TimeSpan currentTimeSpan = DateTime.Now.TimeOfDay;
                 try
                 {
-                    currentTimeSpan = TimeSpan.Parse(currentTimeString);
+                    currentTimeSpan = TimeSpan.Parse(currentTime);
                 }
                 catch
                 {
                     currentTimeSpan = DateTime.Now.TimeOfDay;
                 }
-                var duetime = GetDifferentTime(currentTimeString);
+                var duetime = GetDifferentTime(currentTime);
 
-                var awsjustcurrentTimeSpan = currentTimeSpan.Add(duetime);
+                var adjustedCurrentTimeSpan = currentTimeSpan.Add(duetime);
 
-                foreach (var item in returnval)
+                foreach (var item in schedules)
                 {
-                    DateTime tempDate = Minolor.Common.Date.PersianDate.Parse(item.SchdDate).ToDateTime();
-                    if (tempDate.Date < DateTime.Now.Date || tempDate.Date > DateTime.Now.Date)
+                    DateTime scheduleDate = Minolor.Common.Date.PersianDate.Parse(item.SchdDate).ToDateTime();
+                    if (scheduleDate.Date < DateTime.Now.Date || scheduleDate.Date > DateTime.Now.Date)
                     {
                         item.Expired = true;
                         continue;
@@ -373,19 +372,19 @@ namespace Minolor.Modules.Meeting.Controllers
 
                     TimeSpan startSchedule = TimeSpan.Parse(item.StartTime);
                     TimeSpan endSchedule = TimeSpan.Parse(item.EndTime);
-                    if (awsjustcurrentTimeSpan < startSchedule)
+                    if (adjustedCurrentTimeSpan < startSchedule)
                     {
                         item.Expired = true;
                         continue;
                     }
-                    if (awsjustcurrentTimeSpan >= endSchedule)
+                    if (adjustedCurrentTimeSpan >= endSchedule)
                     {
                         item.Expired = true;
                         continue;
                     }
                 }
 
-                ViewModelCore.Schedules = new ObservableCollection<MeetingSchdule>(returnval);
+                ViewModelCore.Schedules = new ObservableCollection<MeetingSchdule>(schedules);
                 Dispatcher.InvokeAsync(() =>
                     {
                         ViewCore.MeetingMainContentView = ScheduleListview;
@@ -459,50 +458,50 @@ namespace Minolor.Modules.Meeting.Controllers
                                 ViewModelCore.Participants.AddRange(newParticipants);
                             }
 
-                            var my = "";
+                            var myMobileNumber = "";
                             var mobileNumber = string.Format("{0}-{1}", long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()));
 
                             if (null != mobileNumber)
-                                my = mobileNumber;
+                                myMobileNumber = mobileNumber;
 
                             bool notifyIsMyListChanged = ViewModelCore.SelectedSchedule != null && ViewModelCore.SelectedSchedule.RoleType.Equals(1)
-                                && ViewModelCore.SelectedSchedule.MobileNumber.Equals(my);
+                                && ViewModelCore.SelectedSchedule.MobileNumber.Equals(myMobileNumber);
                             if (notifyIsMyListChanged)
                                 SendHandCountRequestMesage();
                             foreach (var participant in participants)
                             {
-                                var tempParticipant = ViewModelCore.Participants.SingleOrDefault(p => p.MobileNumber.Equals(participant.MobileNumber));
-                                if (tempParticipant != null)
+                                var existingParticipant = ViewModelCore.Participants.SingleOrDefault(p => p.MobileNumber.Equals(participant.MobileNumber));
+                                if (existingParticipant != null)
                                 {
-                                    var previousUserStatus = tempParticipant.UserStatus;
-                                    tempParticipant.Id = participant.Id;
-                                    tempParticipant.UserStatus = participant.UserStatus;
-                                    tempParticipant.DisplayName = participant.DisplayName;
-                                    tempParticipant.ParticipantId = participant.ParticipantId;
+                                    var previousUserStatus = existingParticipant.UserStatus;
+                                    existingParticipant.Id = participant.Id;
+                                    existingParticipant.UserStatus = participant.UserStatus;
+                                    existingParticipant.DisplayName = participant.DisplayName;
+                                    existingParticipant.ParticipantId = participant.ParticipantId;
 
                                     if (notifyIsMyListChanged)
                                     {
-                                        if (previousUserStatus == MemberStatus.OffLine && tempParticipant.UserStatus == MemberStatus.OnLine)
+                                        if (previousUserStatus == MemberStatus.OffLine && existingParticipant.UserStatus == MemberStatus.OnLine)
                                         {
-                                            if (!tempParticipant.IsAdmin)
+                                            if (!existingParticipant.IsAdmin)
                                             {
-                                                tempParticipant.HasVideo = true;
-                                                tempParticipant.HasAudio = false;
-                                                tempParticipant.HasShare = false;
-                                                tempParticipant.HasRecord = false;
-                                                tempParticipant.Selected = false;
+                                                existingParticipant.HasVideo = true;
+                                                existingParticipant.HasAudio = false;
+                                                existingParticipant.HasShare = false;
+                                                existingParticipant.HasRecord = false;
+                                                existingParticipant.Selected = false;
                                             }
                                         }
-                                        else if (tempParticipant.UserStatus == MemberStatus.OffLine)
+                                        else if (existingParticipant.UserStatus == MemberStatus.OffLine)
                                         {
-                                            tempParticipant.HasVideo = false;
-                                            tempParticipant.HasAudio = false;
-                                            tempParticipant.HasShare = false;
-                                            tempParticipant.HasRecord = false;
-                                            tempParticipant.Selected = false;
-                                            tempParticipant.TalkRequested = false;
-                                            tempParticipant.TalkRequestedDate = null;
-                                            tempParticipant.TalkRequestAccepted = false;
+                                            existingParticipant.HasVideo = false;
+                                            existingParticipant.HasAudio = false;
+                                            existingParticipant.HasShare = false;
+                                            existingParticipant.HasRecord = false;
+                                            existingParticipant.Selected = false;
+                                            existingParticipant.TalkRequested = false;
+                                            existingParticipant.TalkRequestedDate = null;
+                                            existingParticipant.TalkRequestAccepted = false;
                                         }
                                     }
                                 }
@@ -663,11 +662,11 @@ namespace Minolor.Modules.Meeting.Controllers
         private bool Participantfilter(object item)
         {
             var participant = item as UserMeetingSchdule;
-            string temp = ResourceManager.Instance.FindStringResource("SearchParticipantEmptyNameCaption");
+            string emptyNameCaption = ResourceManager.Instance.FindStringResource("SearchParticipantEmptyNameCaption");
 
             if (string.IsNullOrEmpty(ViewModelCore.SearchParticipantName))
                 return true;
-            if (ViewModelCore.SearchParticipantName.ToLower().Equals(temp.ToLower()))
+            if (ViewModelCore.SearchParticipantName.ToLower().Equals(emptyNameCaption.ToLower()))
                 return true;
             return participant.DisplayName.ToLower().Contains(ViewModelCore.SearchParticipantName.ToLower());
         }
@@ -714,11 +713,11 @@ namespace Minolor.Modules.Meeting.Controllers
             {
                 // Call Participants Attendance History Action
                 ViewModelCore.IsBusyAttendance = true;
-                var returnval = await (Task.Factory.StartNew(() => ((IMeetginService)VbsService).GetScheduleAttendance(ViewModelCore.SelectedSchedule.Id)));
+                var attendanceRecords = await (Task.Factory.StartNew(() => ((IMeetginService)VbsService).GetScheduleAttendance(ViewModelCore.SelectedSchedule.Id)));
 
                 List<ParticipantHistoryModel> participants = new List<ParticipantHistoryModel>();
 
-                foreach (var users in returnval.GroupBy(p => p.DisplayName))
+                foreach (var users in attendanceRecords.GroupBy(p => p.DisplayName))
                 {
                     var historyParticipant = new ParticipantHistoryModel();
                     historyParticipant.Name = users.Key;
@@ -739,7 +738,7 @@ namespace Minolor.Modules.Meeting.Controllers
 
         private void SendTalkRequestAction(object obj)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             bool isMyTalkRequested = ViewModelCore.IsTalkRequested;
 
@@ -747,13 +746,13 @@ namespace Minolor.Modules.Meeting.Controllers
             if (isMyTalkRequested && !ViewModelCore.IsInTalking)
             {
                 ViewModelCore.IsTalkRequested = false;
-                _rabbitMqChannel.SendCancelTalkRequest(admin.MobileNumber.ToString());
+                rabbitMqChannel.SendCancelTalkRequest(admin.MobileNumber.ToString());
                 return;
             }
 
             ViewModelCore.IsInTalking = false;
             ViewModelCore.IsTalkRequested = true;
-            _rabbitMqChannel.SendTalkRequest(admin.MobileNumber.ToString());
+            rabbitMqChannel.SendTalkRequest(admin.MobileNumber.ToString());
         }
 
         private void RefreshParticipantCollectionSource()
@@ -876,7 +875,7 @@ namespace Minolor.Modules.Meeting.Controllers
 
         private void SendVotingRequestAction(VotingModel vote)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             ViewModelCore.VoteRequested = !ViewModelCore.VoteRequested;
             ViewModelCore.RequestErrorMessage = string.Empty;
             List<UserMeetingSchdule> participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
@@ -903,12 +902,12 @@ namespace Minolor.Modules.Meeting.Controllers
                     return;
                 }
 
-                participants.ForEach(tempParticipant => _rabbitMqChannel.SendTestVoteRequest(tempParticipant.MobileNumber.ToString(), msg, vote.Questions.Where(q => !string.IsNullOrEmpty(q.Question.Trim())).Select(q => q.Question).ToArray()));
+                participants.ForEach(participant => rabbitMqChannel.SendTestVoteRequest(participant.MobileNumber.ToString(), msg, vote.Questions.Where(q => !string.IsNullOrEmpty(q.Question.Trim())).Select(q => q.Question).ToArray()));
 
             }
             else
             {
-                participants.ForEach((tempParticipant) => _rabbitMqChannel.SendDescriptiveVoteRequest(tempParticipant.MobileNumber.ToString(), msg));
+                participants.ForEach((participant) => rabbitMqChannel.SendDescriptiveVoteRequest(participant.MobileNumber.ToString(), msg));
 
             }
         }
@@ -939,7 +938,7 @@ namespace Minolor.Modules.Meeting.Controllers
         {
             if (currentParticipant == null)
                 return;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (currentParticipant.TalkRequestAccepted)
             {
                 currentParticipant.HasAudio = false;
@@ -947,14 +946,14 @@ namespace Minolor.Modules.Meeting.Controllers
                 currentParticipant.TalkRequested = false;
                 currentParticipant.TalkRequestedDate = null;
                 currentParticipant.TalkRequestAccepted = false;
-                _rabbitMqChannel.SendCancelTalkResponse(currentParticipant.MobileNumber.ToString());
+                rabbitMqChannel.SendCancelTalkResponse(currentParticipant.MobileNumber.ToString());
             }
             else
             {
                 currentParticipant.HasAudio = true;
                 currentParticipant.HasShare = true;
                 currentParticipant.TalkRequestAccepted = true;
-                _rabbitMqChannel.SendTalkResponse(currentParticipant.MobileNumber.ToString());
+                rabbitMqChannel.SendTalkResponse(currentParticipant.MobileNumber.ToString());
             }
             SendWatingListForTalk();
         }
@@ -965,8 +964,8 @@ namespace Minolor.Modules.Meeting.Controllers
         /// <param name="participant"></param>
         private void ThrowOutParticipantAction(UserMeetingSchdule participant)
         {
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
-            _rabbitMqChannel.SendThrowOutParticipant(participant.MobileNumber.ToString());
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            rabbitMqChannel.SendThrowOutParticipant(participant.MobileNumber.ToString());
             participant.Selected = false;
             participant.HasVideo = false;
             participant.HasAudio = false;
@@ -991,8 +990,8 @@ namespace Minolor.Modules.Meeting.Controllers
                 extraMessage += answer + ",";
             }
             extraMessage = extraMessage.Remove(extraMessage.Length - 1);
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
-            await (Task.Factory.StartNew(() => _rabbitMqChannel.SendTestVoteReplyResponse(vote.Publisher, extraMessage)));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            await (Task.Factory.StartNew(() => rabbitMqChannel.SendTestVoteReplyResponse(vote.Publisher, extraMessage)));
             ResetVotingModel();
             GotoParticipantsView();
             Host.HideBusyIndicator();
@@ -1198,23 +1197,23 @@ namespace Minolor.Modules.Meeting.Controllers
         {
             var participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
             var waitingList = participants.Where(p => p.TalkRequested && !p.TalkRequestAccepted).ToList();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (waitingList.Any())
             {
                 int participantsCount = waitingList.Count;
-                participants.ForEach((p) => _rabbitMqChannel.SendWaitingListForTalkResponse(p.MobileNumber.ToString(), participantsCount));
+                participants.ForEach((p) => rabbitMqChannel.SendWaitingListForTalkResponse(p.MobileNumber.ToString(), participantsCount));
             }
             else
             {
-                participants.ForEach((p) => _rabbitMqChannel.SendWaitingListForTalkResponse(p.MobileNumber.ToString(), 0));
+                participants.ForEach((p) => rabbitMqChannel.SendWaitingListForTalkResponse(p.MobileNumber.ToString(), 0));
             }
         }
 
         private void SendCancelVotingMessage()
         {
             var participants = ViewModelCore.Participants.Where(p => p.UserStatus == MemberStatus.OnLine).ToList();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
-            participants.ForEach((item) => _rabbitMqChannel.SendCancelVoteResponse(item.MobileNumber.ToString()));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            participants.ForEach((item) => rabbitMqChannel.SendCancelVoteResponse(item.MobileNumber.ToString()));
         }
 
         private void SendHandCountRequestMesage()
@@ -1230,11 +1229,11 @@ namespace Minolor.Modules.Meeting.Controllers
             if (participants == null || !participants.Any())
                 return;
             int talkCount = participants.Count(p => p.TalkRequested);
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             foreach (var participant in participants)
             {
-                _rabbitMqChannel.SendHandCountRequest(participant.MobileNumber.ToString(), talkCount);
+                rabbitMqChannel.SendHandCountRequest(participant.MobileNumber.ToString(), talkCount);
             }
         }
 
@@ -1256,8 +1255,8 @@ namespace Minolor.Modules.Meeting.Controllers
             string hand = ViewModelCore.IsTalkRequested && ViewModelCore.IsInTalking ? "2" : ViewModelCore.IsTalkRequested ? "1" : "0";
             string extraMessage = string.Format("{0}{1}{2}{3}{4}", audio, video, share, record, hand);
 
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
-            _rabbitMqChannel.SendHandCountResponse(sender, extraMessage);
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            rabbitMqChannel.SendHandCountResponse(sender, extraMessage);
         }
         #endregion
 
@@ -1270,7 +1269,7 @@ namespace Minolor.Modules.Meeting.Controllers
 
                 var talkRequestMessage = obj as TalkRequestMessage;
                 var mobileNumber = talkRequestMessage.Sender;
-                if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+                if (mobileNumber.Length < 8 && mobileNumber.Length > 18)
                 {
                     Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("meeting", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , ControllMeetingMessageHandler ", "Empty", mobileNumber.ToString())));
                     Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , ControllMeetingMessageHandler ", "Empty", mobileNumber.ToString()), WhoisLog.Sender, CategoryLog.Meeting, string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MeetingModuleController , ControllMeetingMessageHandler ", "Empty", mobileNumber.ToString()));
@@ -1515,18 +1514,18 @@ namespace Minolor.Modules.Meeting.Controllers
                     string answer = voteReplyMessage.Answers[0];
                     ViewModelCore.Vote.TotalAnswer++;
                     string sender = string.Empty;
-                    var tempParticipant = ViewModelCore.Participants.SingleOrDefault(p => p.MobileNumber.ToString().Equals(voteReplyMessage.Sender));
-                    sender = tempParticipant != null ? tempParticipant.DisplayName : voteReplyMessage.Sender;
+                    var senderParticipant = ViewModelCore.Participants.SingleOrDefault(p => p.MobileNumber.ToString().Equals(voteReplyMessage.Sender));
+                    sender = senderParticipant != null ? senderParticipant.DisplayName : voteReplyMessage.Sender;
 
-                    var tempAnswer = new VoteAnswer
+                    var voteAnswer = new VoteAnswer
                     {
                         Participant = sender,
                         Answer = answer
                     };
                     if (ViewModelCore.Vote.Answers == null)
-                        ViewModelCore.Vote.Answers = new ObservableCollection<VoteAnswer> { tempAnswer };
+                        ViewModelCore.Vote.Answers = new ObservableCollection<VoteAnswer> { voteAnswer };
                     else if (!ViewModelCore.Vote.Answers.Any(a => a.Participant.Equals(sender)))
-                        ViewModelCore.Vote.Answers.Add(tempAnswer);
+                        ViewModelCore.Vote.Answers.Add(voteAnswer);
 
                 });
             }
@@ -1553,7 +1552,7 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantAudioAction(UserMeetingSchdule participant)
         {
             participant.HasAudio = !participant.HasAudio;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
 
             if (participant.HasAudio)
             {
@@ -1561,7 +1560,7 @@ namespace Minolor.Modules.Meeting.Controllers
                 {
                     participant.TalkRequestAccepted = true;
                 }
-                _rabbitMqChannel.SendUnMuteMicrophone(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendUnMuteMicrophone(participant.MobileNumber.ToString());
             }
             else
             {
@@ -1571,7 +1570,7 @@ namespace Minolor.Modules.Meeting.Controllers
                     participant.TalkRequestAccepted = false;
                     participant.TalkRequestedDate = null;
                 }
-                _rabbitMqChannel.SendMuteMicrophone(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendMuteMicrophone(participant.MobileNumber.ToString());
             }
         }
 
@@ -1579,14 +1578,14 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantShareAction(UserMeetingSchdule participant)
         {
             participant.HasShare = !participant.HasShare;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (participant.HasShare)
             {
-                _rabbitMqChannel.SendAllowShareResponse(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendAllowShareResponse(participant.MobileNumber.ToString());
             }
             else
             {
-                _rabbitMqChannel.SendDisAllowShareResponse(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendDisAllowShareResponse(participant.MobileNumber.ToString());
             }
         }
 
@@ -1594,14 +1593,14 @@ namespace Minolor.Modules.Meeting.Controllers
         private void ChangeParticipantCameraAction(UserMeetingSchdule participant)
         {
             participant.HasVideo = !participant.HasVideo;
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
             if (participant.HasVideo)
             {
-                _rabbitMqChannel.SendUnMuteCamera(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendUnMuteCamera(participant.MobileNumber.ToString());
             }
             else
             {
-                _rabbitMqChannel.SendMuteCamera(participant.MobileNumber.ToString());
+                rabbitMqChannel.SendMuteCamera(participant.MobileNumber.ToString());
             }
         }
 
@@ -1622,8 +1621,8 @@ namespace Minolor.Modules.Meeting.Controllers
                 return;
             }
             Host.ShowBusyIndicator();
-            var _rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
-            await (Task.Factory.StartNew(() => _rabbitMqChannel.SendDescriptiveVoteReplyResponse(vote.Publisher, vote.DescriptiveAnswer)));
+            var rabbitMqChannel = ((RabbitMQChannel)ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ));
+            await (Task.Factory.StartNew(() => rabbitMqChannel.SendDescriptiveVoteReplyResponse(vote.Publisher, vote.DescriptiveAnswer)));
             GotoParticipantsView();
             ResetVotingModel();
             Host.HideBusyIndicator();

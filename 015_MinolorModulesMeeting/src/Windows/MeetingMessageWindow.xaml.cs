@@ -45,15 +45,15 @@ namespace Minolor.Modules.Meeting.Windows
         {
             // Bound to the application dispatcher so Tick runs on the UI thread, where Close is
             // allowed. TimeSpan.Parse of "00:00:02" gives two seconds.
-            DispatcherTimer dt = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Application.Current.Dispatcher){ Interval = TimeSpan.Parse("00:00:02") };
-            dt.Tick += (t, args) =>
+            DispatcherTimer closeTimer = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Application.Current.Dispatcher){ Interval = TimeSpan.Parse("00:00:02") };
+            closeTimer.Tick += (t, args) =>
             {
                 // Stopped before closing so the timer does not tick again on a window that has
                 // already closed.
-                dt.Stop();
+                closeTimer.Stop();
                 this.Close();
             };
-            dt.Start();
+            closeTimer.Start();
         }
     }
 }
