@@ -200,15 +200,15 @@ namespace TaldeRio
                 MainController.ViewModelCore.Pluggins = new ObservableCollection<Models.PlugginModel>();
                 CurrentPluggins.ToList().ForEach((pluggin) =>
                 {
-                    Models.PlugginModel pm = new Models.PlugginModel();
-                    pm.Id = pluggin.Id;
-                    pm.ModuleType = pluggin.StarterControllerType;
-                    pm.ModuleName = ResourceManager.Instance.FindStringResource(pluggin.CaptionResourceKey);
+                    Models.PlugginModel plugginModel = new Models.PlugginModel();
+                    plugginModel.Id = pluggin.Id;
+                    plugginModel.ModuleType = pluggin.StarterControllerType;
+                    plugginModel.ModuleName = ResourceManager.Instance.FindStringResource(pluggin.CaptionResourceKey);
                     // If the image resource is missing or is not a BitmapImage, the "as" cast
                     // leaves ImageSource null instead of throwing.
-                    pm.ImageSource = ResourceManager.Instance.FindResource(pluggin.ImageResourceKey) as BitmapImage;
+                    plugginModel.ImageSource = ResourceManager.Instance.FindResource(pluggin.ImageResourceKey) as BitmapImage;
                     
-                    MainController.ViewModelCore.Pluggins.Add(pm);
+                    MainController.ViewModelCore.Pluggins.Add(plugginModel);
 
                 });
                 #endregion
@@ -237,8 +237,7 @@ namespace TaldeRio
         /// </summary>
         public async Task<bool> InitializeApplication()
         {
-            bool result = await DeployAsync();
-            return result;
+            return await DeployAsync();
         }
 
 
@@ -403,9 +402,9 @@ namespace TaldeRio
                 // Both parts are parsed as long, which drops leading zeros. For example, AreaCode
                 // "021" and mobile "09121234567" give "21-9121234567", 13 characters. A missing
                 // key or non-numeric text throws and ends in the catch below.
-                string mobileNumber = ((long.Parse(ClientContext.Current.Session["AreaCode"].ToString())) + "-" + (long.Parse(ClientContext.Current.Session["mobile"].ToString()))).ToString();
+                string mobileNumber = ((long.Parse(ClientContext.Current.Session["AreaCode"].ToString())) + "-" + (long.Parse(ClientContext.Current.Session["mobile"].ToString())));
                 // Accepted lengths are 8 to 18 characters, dash included.
-                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                 {
                     LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "WindowHost , ChangeUserStatus ", status, mobileNumber)));
                     // This throw only sends control to the catch, which logs and returns false.
@@ -415,13 +414,13 @@ namespace TaldeRio
                 MemberStatus memberStatus = (MemberStatus)status;
                 // The service call runs on a pool thread so the UI thread is not blocked while
                 // waiting.
-                bool isFound = await System.Threading.Tasks.Task.Factory.StartNew(() =>
+                bool statusChanged = await System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     return vbsService.ChangeStatus(memberStatus, mobileNumber);
                 });
                 // CurrentStatus changes only when the server confirms the change. On false or on
                 // any error, it keeps its earlier value.
-                if (isFound)
+                if (statusChanged)
                 {
                     CurrentStatus = memberStatus;
                     return true;
@@ -530,7 +529,7 @@ namespace TaldeRio
 
         public void SetConferenceStateTime()
         {
-            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session["conferencetime"]);
+            MainController.ViewModelCore.Title = string.Format("{0} {1}", ResourceManager.Instance.FindStringResource("ConferenceStateMessage"), ClientContext.Current.Session[TaldeRio.Controllers.TaldeRioConstants.ConferenceTimeSessionKey]);
         }
 
         public void HideQuitConferenceWindow()
@@ -608,8 +607,8 @@ namespace TaldeRio
             // The controller is resolved fresh from the container rather than using the
             // MainController field. This works before StartApplication has run, provided the
             // container can supply it.
-            var mc = IocContainer.Instance.Resolve<IMainController>();
-            mc.HandleError(new List<HostErrorData> { new HostErrorData { Message = errorMessage } });
+            var mainController = IocContainer.Instance.Resolve<IMainController>();
+            mainController.HandleError(new List<HostErrorData> { new HostErrorData { Message = errorMessage } });
         }
 
         private void MessageBoxOkButtonAction(object obj)
@@ -633,32 +632,31 @@ namespace TaldeRio
         {
             try
             {
-                IMessageBoxView mbv = view;
-                if (mbv == null)
+                if (view == null)
                 {
                     return;
                 }
                 // Result is set before the callback runs, so the view already holds the chosen
                 // button when the callback reads it.
-                mbv.Result = result;
+                view.Result = result;
 
                 // A null Tag means no callback was given, and a Tag of some other type is treated
                 // the same way. In both cases the box is just closed.
-                if (mbv.Tag == null)
+                if (view.Tag == null)
                 {
-                    mbv.Close();
+                    view.Close();
                     return;
                 }
-                Action<Minolor.UI.WPF.Common.MessageBoxResult> callback = mbv.Tag as Action<Minolor.UI.WPF.Common.MessageBoxResult>;
+                Action<Minolor.UI.WPF.Common.MessageBoxResult> callback = view.Tag as Action<Minolor.UI.WPF.Common.MessageBoxResult>;
                 if (callback == null)
                 {
-                    mbv.Close();
+                    view.Close();
                     return;
                 }
                 // The callback runs before Close. If the callback throws, the box stays open and
                 // the catch puts the main view back.
                 callback(result);
-                mbv.Close();
+                view.Close();
             }
             catch (Exception ex)
             {

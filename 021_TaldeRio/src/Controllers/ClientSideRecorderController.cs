@@ -9,10 +9,10 @@ namespace TaldeRio.Controllers
     /// </summary>
     class ClientSideRecorderController : Recorder
     {
-        public ClientSideRecorderController(string applicationDirectory, string dataDirectory, IConferenceViewModel ViewModel)
+        public ClientSideRecorderController(string applicationDirectory, string dataDirectory, IConferenceViewModel viewModel)
             : base(applicationDirectory, dataDirectory)
         {
-            this.ViewModel = ViewModel;
+            this.ViewModel = viewModel;
         }
 
         private IConferenceViewModel ViewModel;

@@ -49,8 +49,8 @@ namespace TaldeRio.Controllers
                     // value throws here. That exception goes to the catch below, after Status was
                     // already set to OutgoingCall.
                     var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                    if (mobileNumber.ToString().Length < 8 ||
-                        mobileNumber.ToString().Length >
+                    if (mobileNumber.Length < 8 ||
+                        mobileNumber.Length >
                         18)
                     {
                         LogManager.Instance.LogInfo(new LogData("conference",
@@ -94,8 +94,8 @@ namespace TaldeRio.Controllers
                     {
                         directCallResponse = await Task.Factory.StartNew(() => _vbsService.DirectCallToMember(new AssignUserDirectCallRequest
                         {
-                            CallerMobileNo = mobileNumber.ToString(),
-                            CallerUserSessionId = long.Parse(sessionId.ToString()),
+                            CallerMobileNo = mobileNumber,
+                            CallerUserSessionId = sessionId,
                             CalleeMemberMobile = memberNumber,
                             CalleeConferenceId = groupId
                         }));
@@ -151,7 +151,7 @@ namespace TaldeRio.Controllers
                         // The resource key is "D", then the reason name, then
                         // ERROR_CAPTION_SIMBOLE. For CalledUserBusy that is "DCalledUserBusy"
                         // followed by the symbol.
-                        var message = ResourceManager.Instance.FindStringResource(String.Format("{0}{1}{2}", "D", directCallResponse.Reason.ToString(),
+                        var message = ResourceManager.Instance.FindStringResource(String.Format("{0}{1}{2}", DIRECT_CALL_TO_MEMBER_SIMBOLE, directCallResponse.Reason.ToString(),
                                                                                        ERROR_CAPTION_SIMBOLE));
 
 
@@ -209,9 +209,9 @@ namespace TaldeRio.Controllers
                         "Start User authentication launched video");
                     // Authentication runs on a pool thread. The login timer and the dial window
                     // are started only when it returns true.
-                    var res1 = await Task.Factory.StartNew(() => LoginToVendor());
+                    var loggedIn = await Task.Factory.StartNew(() => LoginToVendor());
 
-                    if (res1)
+                    if (loggedIn)
                     {
                         Log.SetInfolog(11111, "User authentication was successful video", WhoisLog.icsCurrentMethod, CategoryLog.Timing, "User authentication was successful video");
                         Log.SetInfolog(11111, "start Vendor Timer 25 second", WhoisLog.icsCurrentMethod, CategoryLog.Timing, "start Vendor Timer");
@@ -267,8 +267,8 @@ namespace TaldeRio.Controllers
                 // mobile from the session with leading zeros dropped. A parse failure goes to
                 // the catch below.
                 var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-                if (mobileNumber.ToString().Length < 8 ||
-                    mobileNumber.ToString().Length >
+                if (mobileNumber.Length < 8 ||
+                    mobileNumber.Length >
                     18)
                 {
                     LogManager.Instance.LogInfo(new LogData("conference",
@@ -291,8 +291,8 @@ namespace TaldeRio.Controllers
                 var callToOperatorResponseTask =
                     Task.Factory.StartNew(
                         () =>
-                            _vbsService.CreateCallCenterQueue(mobileNumber.ToString(),
-                                long.Parse(sessionId.ToString()), callCenterId));
+                            _vbsService.CreateCallCenterQueue(mobileNumber,
+                                sessionId, callCenterId));
                 callToOperatorResponse = await callToOperatorResponseTask;
                 }
                 catch (Exception exception)

@@ -61,14 +61,14 @@ namespace TaldeRio.Controllers
             {
                 var joinedParticipants = newParticipants.Except(_participants);
                 var droppedParticipants = _participants.Except(newParticipants);
-                var context = (MainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>();
+                var mainController = (MainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>();
                 foreach (var item in joinedParticipants)
                 {
-                    context.ViewCore.ShowInfoTooltip(string.Format(ResourceManager.Instance.FindStringResource("Joined"), item.Name));
+                    mainController.ViewCore.ShowInfoTooltip(string.Format(ResourceManager.Instance.FindStringResource("Joined"), item.Name));
                 }
                 foreach (var item in droppedParticipants)
                 {
-                    context.ViewCore.ShowInfoTooltip(string.Format(ResourceManager.Instance.FindStringResource("Left"), item.Name));
+                    mainController.ViewCore.ShowInfoTooltip(string.Format(ResourceManager.Instance.FindStringResource("Left"), item.Name));
                 }
             }
             _participants = newParticipants;
@@ -85,7 +85,7 @@ namespace TaldeRio.Controllers
                 ChatViewModel.Participants.Add(allParticipant);
                 ChatViewModel.SelectedParticipant = ChatViewModel.Participants.SingleOrDefault();
                 ChatViewModel.Participants.AddRange(chatTempParticipants);
-                var selectedParticipant = ChatViewModel.Participants.SingleOrDefault(p => p.URI.ToLower().ToLower().Equals(lastParticipantSeleced.ToLower()));
+                var selectedParticipant = ChatViewModel.Participants.SingleOrDefault(p => p.URI.ToLower().Equals(lastParticipantSeleced.ToLower()));
                 if (selectedParticipant != null)
                 {
                     ChatViewModel.SelectedParticipant = selectedParticipant;
@@ -354,12 +354,12 @@ namespace TaldeRio.Controllers
         {
             LogInfo("تایمر اهراز هویت کاربر ویدیو آغاز شد");
             _loginTimer = new DispatcherTimer(DispatcherPriority.Normal, Application.Current.Dispatcher);
-            var seconds = ConfigurationManager.GetTimers().LoginToVendor;
-            if (seconds.Equals(TimeSpan.Zero))
+            var interval = ConfigurationManager.GetTimers().LoginToVendor;
+            if (interval.Equals(TimeSpan.Zero))
             {
-                seconds = TimeSpan.Parse("00:01:00");
+                interval = TimeSpan.Parse("00:01:00");
             }
-            _loginTimer.Interval = seconds;
+            _loginTimer.Interval = interval;
             _loginTimer.Tick += (s, e) =>
             {
                 try

@@ -49,7 +49,6 @@ namespace TaldeRio.Controllers
                 Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_Invite,
                     "ConferenceController_VbsMessageHandler_Invite", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start InvitetoRoom");
 
-                var idleInviteMessage = obj as InvitetoRoomMessage;
                 // A second invitation while not idle is not queued or prompted; only the vendor
                 // session is reset, then the handler returns and leaves Status unchanged.
                 if (Status != ConferenceStatus.IsIdleState)
@@ -85,11 +84,11 @@ namespace TaldeRio.Controllers
                     {
                         // The ringtone path is resolved against the application base directory,
                         // not the working directory, so it works however the client is launched.
-                        string MediaURL = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media\\newcaller.wav");
-                        IEnumerable<string> enumerable = Minolor.Common.IO.Recorder.GetInstance().GetSpeakers();
+                        string soundFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media\\newcaller.wav");
+                        IEnumerable<string> speakers = Minolor.Common.IO.Recorder.GetInstance().GetSpeakers();
                         // Plays on the first speaker reported; if none is reported, FirstOrDefault
                         // passes null to the recorder.
-                        Minolor.Common.IO.Recorder.GetInstance().StartPlaySoundLoop(MediaURL, enumerable.FirstOrDefault());
+                        Minolor.Common.IO.Recorder.GetInstance().StartPlaySoundLoop(soundFile, speakers.FirstOrDefault());
                         Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "Start Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "Start Music File");
                     }
                     // The prompt window, with the accept and reject commands and the inviter, is
@@ -105,7 +104,6 @@ namespace TaldeRio.Controllers
                 Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_DirectCall,
                     "ConferenceController_VbsMessageHandler", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "start DirectCallResponse");
 
-                var tempDirectCallMessage = obj as DirectCallResponseMessage;
                 // As with invitations, a direct call arriving while busy only resets the vendor
                 // and is otherwise dropped.
                 if (Status != ConferenceStatus.IsIdleState)
@@ -317,7 +315,7 @@ namespace TaldeRio.Controllers
                 lastSendMessageParticipant = string.Empty;
                 // The "all participants" caption is looked up from resources on every message so
                 // it follows the current UI language.
-                string AllParticipantMsgFormat = ResourceManager.Instance.FindStringResource("AllChatParticipantCaption");
+                string allParticipantsCaption = ResourceManager.Instance.FindStringResource("AllChatParticipantCaption");
                 if (ChatViewModel.IsOpenChatView)
                 {
                     ChatViewModel.UnReadMessageCount = 0;
@@ -326,29 +324,29 @@ namespace TaldeRio.Controllers
                 {
                     ChatViewModel.UnReadMessageCount++;
                 }
-                var pulicMessage = obj as PublicChatMessage;
+                var publicMessage = obj as PublicChatMessage;
                 // Same grouping as private chat: case is ignored, and a header is written on a new
                 // sender or an empty history.
                 if (lastParticipantPublicMessage == null)
                 {
-                    lastParticipantPublicMessage = pulicMessage.SenderName.ToLower();
+                    lastParticipantPublicMessage = publicMessage.SenderName.ToLower();
                 }
-                if (!lastParticipantPublicMessage.ToLower().Equals(pulicMessage.SenderName.ToLower()) || string.IsNullOrEmpty(ChatViewModel.MessageHistory))
+                if (!lastParticipantPublicMessage.ToLower().Equals(publicMessage.SenderName.ToLower()) || string.IsNullOrEmpty(ChatViewModel.MessageHistory))
                 {
-                    lastParticipantPublicMessage = pulicMessage.SenderName.ToLower();
-                    ChatViewModel.MessageHistory += string.Format("{0} -> {1} : \n{2}\n", pulicMessage.SenderName, AllParticipantMsgFormat, pulicMessage.Message);
+                    lastParticipantPublicMessage = publicMessage.SenderName.ToLower();
+                    ChatViewModel.MessageHistory += string.Format("{0} -> {1} : \n{2}\n", publicMessage.SenderName, allParticipantsCaption, publicMessage.Message);
 
                     Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PublicMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
-                        $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + pulicMessage.Message);
+                        $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + publicMessage.Message);
                 }
                 else
                 {
-                    ChatViewModel.MessageHistory += string.Format("{0}\n", pulicMessage.Message);
+                    ChatViewModel.MessageHistory += string.Format("{0}\n", publicMessage.Message);
                     Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_VbsMessageHandler_PublicMessage, startLogTime,
                         "ConferenceController_VbsMessageHandler_PublicMessage", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW,
-                        $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + pulicMessage.Message);
-                    LogInfo(string.Format("{0}--{1}", "پیغام گروهی از ویدیو دریافت شد", pulicMessage.Message));
+                        $"{"End PublicChat"} -> {"Public Message was received from the video"} ->" + publicMessage.Message);
+                    LogInfo(string.Format("{0}--{1}", "پیغام گروهی از ویدیو دریافت شد", publicMessage.Message));
                 }
             }
         }
@@ -388,7 +386,7 @@ namespace TaldeRio.Controllers
             Host.CloseInviteToRoomWindow();
 
             // IsBusy is set through the dispatcher because the main view model is bound to the UI.
-            Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { ((IMainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>()).ViewModelCore.IsBusy = true; });
+            Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>().ViewModelCore.IsBusy = true; });
             Minolor.Common.IO.Recorder.GetInstance().StopPlaySoundLoop();
             Log.SetInfolog(Minolor.InfoLog.InfoLogCode.Not_Improtant_Information, "End Music File", WhoisLog.CLIENT_SERVICE, CategoryLog.GENERAL, "End Music File");
 
@@ -403,7 +401,7 @@ namespace TaldeRio.Controllers
             }
             else
             {
-                Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { ((IMainController)Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>()).ViewModelCore.IsBusy = false; });
+                Minolor.UI.WPF.Common.Dispatcher.InvokeAsync(() => { Minolor.Common.ServiceLocators.IocContainer.Instance.Resolve<IMainController>().ViewModelCore.IsBusy = false; });
                 ChangeUserStatus(MemberStatus.Available);
                 Log.SetInfolog(Minolor.InfoLog.InfoLogCode.ConferenceController_AcceptInviteToRoomAction, startLogTime,
                      "ConferenceController_AcceptInviteToRoomAction", WhoisLog.CLIENT_SERVICE, CategoryLog.SWITCHVIEW, "End AcceptInviteToRoom");

@@ -50,18 +50,17 @@ namespace TaldeRio.Controllers
 
             var shareWindowModel =
                 await Task.Factory.StartNew(() => VendorManager.Instance.GetWindowShare());
-            var shareWindowModelDynamic = shareWindowModel;
             var urllists = new ObservableCollection<string>();
 
             // A null model, a null URI list or an empty URI list all produce a list holding only
             // the "none" caption.
-            if (shareWindowModelDynamic == null || shareWindowModelDynamic.URIs == null || !shareWindowModelDynamic.URIs.Any())
+            if (shareWindowModel == null || shareWindowModel.URIs == null || !shareWindowModel.URIs.Any())
             {
                 urllists.Add(ResourceManager.Instance.FindStringResource("NoneSelectedItemCaption"));
             }
             else
             {
-                urllists.AddRange(shareWindowModelDynamic.URIs);
+                urllists.AddRange(shareWindowModel.URIs);
                 // add a null item for select
                 int lastIndex = urllists.Count;
                 // Inserting at Count appends, so the "none" caption always comes last. For
@@ -88,33 +87,31 @@ namespace TaldeRio.Controllers
             {
                 WindowDesktopModel windowDesktopModels = await Task.Factory.StartNew(() => VendorManager.Instance.GetWindowsAndDesktops());
 
-                var windowDesktopModelsDynamic = windowDesktopModels;
-
                 ViewModelCore.WindowDesktopModels = new ObservableCollection<WindowDesktopAppModel>();
-                if (windowDesktopModelsDynamic != null)
+                if (windowDesktopModels != null)
                 {
-                    IntPtr[] appWindowIds = windowDesktopModelsDynamic.AppWindowIds != null
-                                    ? windowDesktopModelsDynamic.AppWindowIds.ToArray()
+                    IntPtr[] appWindowIds = windowDesktopModels.AppWindowIds != null
+                                    ? windowDesktopModels.AppWindowIds.ToArray()
                                     : Enumerable.Empty<IntPtr>().ToArray();
 
-                    object[] sysDesktopIds = windowDesktopModelsDynamic.SysDesktopIds != null
-                        ? windowDesktopModelsDynamic.SysDesktopIds.ToArray<object>()
+                    object[] sysDesktopIds = windowDesktopModels.SysDesktopIds != null
+                        ? windowDesktopModels.SysDesktopIds.ToArray<object>()
                         : Enumerable.Empty<object>().ToArray();
 
-                    string[] appWindowNames = windowDesktopModelsDynamic.AppWindowNames != null
-                        ? windowDesktopModelsDynamic.AppWindowNames.ToArray()
+                    string[] appWindowNames = windowDesktopModels.AppWindowNames != null
+                        ? windowDesktopModels.AppWindowNames.ToArray()
                         : Enumerable.Empty<string>().ToArray();
 
-                    string[] sysDesktopNames = windowDesktopModelsDynamic.SysDesktopNames != null
-                        ? windowDesktopModelsDynamic.SysDesktopNames.ToArray()
+                    string[] sysDesktopNames = windowDesktopModels.SysDesktopNames != null
+                        ? windowDesktopModels.SysDesktopNames.ToArray()
                         : Enumerable.Empty<string>().ToArray();
 
-                    WindowRectangleModel[] appWindowRects = windowDesktopModelsDynamic.AppWindowRects != null
-                        ? windowDesktopModelsDynamic.AppWindowRects.ToArray()
+                    WindowRectangleModel[] appWindowRects = windowDesktopModels.AppWindowRects != null
+                        ? windowDesktopModels.AppWindowRects.ToArray()
                         : Enumerable.Empty<WindowRectangleModel>().ToArray();
 
-                    WindowRectangleModel[] sysDesktopRects = windowDesktopModelsDynamic.SysDesktopRects != null
-                        ? windowDesktopModelsDynamic.SysDesktopRects.ToArray()
+                    WindowRectangleModel[] sysDesktopRects = windowDesktopModels.SysDesktopRects != null
+                        ? windowDesktopModels.SysDesktopRects.ToArray()
                         : Enumerable.Empty<WindowRectangleModel>().ToArray();
 
                     int totalCount = 0;
@@ -122,14 +119,14 @@ namespace TaldeRio.Controllers
                     // App windows are added before desktops, so the list order is app windows,
                     // then desktops, then the "none" entry.
                     for (int appWindowIndex = 0;
-                         appWindowIndex < windowDesktopModelsDynamic.ApplicationWindowsCount;
+                         appWindowIndex < windowDesktopModels.ApplicationWindowsCount;
                          appWindowIndex++)
                     {
                         var windowDesktopAppModel = new WindowDesktopAppModel();
                         windowDesktopAppModel.IsDesktop = false;
-                        windowDesktopAppModel.Pointer = windowDesktopModelsDynamic.AppWindowIds.ElementAt(appWindowIndex);
+                        windowDesktopAppModel.Pointer = windowDesktopModels.AppWindowIds.ElementAt(appWindowIndex);
                         windowDesktopAppModel.AppName =
-                            windowDesktopModelsDynamic.AppWindowAppNames.ElementAt(appWindowIndex);
+                            windowDesktopModels.AppWindowAppNames.ElementAt(appWindowIndex);
                         // An icon is read only when Pointer holds an IntPtr. A zero icon handle
                         // leaves Icon unset, but the entry is still added.
                         if (windowDesktopAppModel.Pointer != null && windowDesktopAppModel.Pointer is IntPtr)
@@ -163,7 +160,7 @@ namespace TaldeRio.Controllers
                         totalCount++;
                     }
 
-                    for (int sysDesktopIndex = 0; sysDesktopIndex < windowDesktopModelsDynamic.SystemDesktopsCount; sysDesktopIndex++)
+                    for (int sysDesktopIndex = 0; sysDesktopIndex < windowDesktopModels.SystemDesktopsCount; sysDesktopIndex++)
                     {
                         // The desktop id, name and rect lists can hold fewer items than
                         // SystemDesktopsCount. ElementAt then throws ArgumentOutOfRangeException,
@@ -172,10 +169,10 @@ namespace TaldeRio.Controllers
                         {
                             var windowDesktopAppModel = new WindowDesktopAppModel();
                             windowDesktopAppModel.IsDesktop = true;
-                            windowDesktopAppModel.Pointer = windowDesktopModelsDynamic.SysDesktopIds.ElementAt<object>(sysDesktopIndex);
-                            windowDesktopAppModel.Name = windowDesktopModelsDynamic.SysDesktopNames.ElementAt(sysDesktopIndex);
+                            windowDesktopAppModel.Pointer = windowDesktopModels.SysDesktopIds.ElementAt<object>(sysDesktopIndex);
+                            windowDesktopAppModel.Name = windowDesktopModels.SysDesktopNames.ElementAt(sysDesktopIndex);
                             windowDesktopAppModel.AppName = windowDesktopAppModel.Name;
-                            windowDesktopAppModel.Rect = windowDesktopModelsDynamic.SysDesktopRects.ElementAt(sysDesktopIndex);
+                            windowDesktopAppModel.Rect = windowDesktopModels.SysDesktopRects.ElementAt(sysDesktopIndex);
                             ViewModelCore.WindowDesktopModels.Add(windowDesktopAppModel);
                             totalCount++;
                         }
@@ -204,27 +201,27 @@ namespace TaldeRio.Controllers
         /// Waits the configured login interval on a pool thread before acting, so the login event
         /// can arrive first. Status is set before the switch, and the switch reads the new value.
         /// </summary>
-        private async Task MyVideoLogic(ConferenceStatus _status, string roomID, string roomID2, string entityID)
+        private async Task MyVideoLogic(ConferenceStatus status, string mcuRoomId, string briefingRoomId, string entityID)
         {
             await Task.Factory.StartNew(async () =>
             {
                 // sleep for login event
                 Thread.Sleep(ConfigurationManager.GetRetryActions().DalmevelLoginRetryWaitInterval);
 
-                Status = _status;
+                Status = status;
                 switch (Status)
                 {
-                    // A briefing room joins roomID2, while an MCU conference joins roomID. Any
+                    // A briefing room joins briefingRoomId, while an MCU conference joins mcuRoomId. Any
                     // other status joins nothing.
                     case ConferenceStatus.BriefingRoom:
-                        JoinToRoom(roomID2);
+                        JoinToRoom(briefingRoomId);
                         break;
                     case ConferenceStatus.Calling:
                         await DirectCallOneTime(entityID);
                         break;
                     default:
                         if (Status == ConferenceStatus.InMCUConference)
-                            JoinToRoom(roomID);
+                            JoinToRoom(mcuRoomId);
                         break;
                 }
             }).Unwrap();
@@ -440,7 +437,6 @@ namespace TaldeRio.Controllers
             {
                 if (obj is VBSConnectedEvent)
                 {
-                    var connectedEvent = obj as VBSConnectedEvent;
                     // Once VBS connects, the incoming-call, dial and client-base windows all
                     // close.
                     Host.CloseIncommingCallProgressWindow();
@@ -514,7 +510,6 @@ namespace TaldeRio.Controllers
 
                 if (obj is UserMessageEvent)
                 {
-                    var userMessageEvent = obj as UserMessageEvent;
                     return;
                 }
             }

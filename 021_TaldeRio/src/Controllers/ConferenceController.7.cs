@@ -436,10 +436,7 @@ namespace TaldeRio.Controllers
                         {
                             this.RedialCount += 1;
                                 Minolor.Common.Loggers.Log.SetInfolog(InfoLogCode.ConferenceController_ReDirectCallToMember, "ConferenceController_ReDirectCallToMember", WhoisLog.Server, Minolor.Common.CategoryLog.Empty, "ConferenceController_ReDirectCallToMember " + this.RedialCount);
-                            var status = this.Status;
                             var entityID = this.directCallAssignedUser != null && this.directCallAssignedUser.AssignedUserModel != null ? this.directCallAssignedUser.AssignedUserModel.MemberId.ToString() : null;
-                            var roomID = this._joinToRoomAssinedUser != null && this._joinToRoomAssinedUser.AssignedUserModel != null ? this._joinToRoomAssinedUser.AssignedUserModel.RoomId.ToString() : null;
-                            var roomID2 = this._meetingRoomIdentifier;
                             await Task.Factory.StartNew(() => this.DirectCallOneTime(entityID));
                         }
                         else
@@ -516,25 +513,25 @@ namespace TaldeRio.Controllers
                 else
                     this.ChatViewModel.UnReadMessageCount = this.ChatViewModel.UnReadMessageCount + 1;
 
-                var pvevent = obj as PrivateMessageEvent;
+                var privateMessageEvent = obj as PrivateMessageEvent;
                 // On the first private message the tracker is null and is set to this sender. A
                 // header is then still written only if the history is empty.
                 if (this.lastSendMessageParticipant == null)
-                    this.lastSendMessageParticipant = pvevent.DisplayName.ToLower();
+                    this.lastSendMessageParticipant = privateMessageEvent.DisplayName.ToLower();
                 // A header with the sender name is written when the sender changes or the history
                 // is empty. Further messages in a row from the same sender are appended without a
                 // header. Names are compared after ToLower, so a change of case alone does not
                 // start a new header.
-                if (!this.lastSendMessageParticipant.ToLower().Equals(pvevent.DisplayName.ToLower()) || string.IsNullOrEmpty(this.ChatViewModel.MessageHistory))
+                if (!this.lastSendMessageParticipant.ToLower().Equals(privateMessageEvent.DisplayName.ToLower()) || string.IsNullOrEmpty(this.ChatViewModel.MessageHistory))
                 {
-                    this.lastSendMessageParticipant = pvevent.DisplayName.ToLower();
+                    this.lastSendMessageParticipant = privateMessageEvent.DisplayName.ToLower();
                     var displayName = ClientContext.Current.Session["displayName"];
-                    this.ChatViewModel.MessageHistory += string.Format("{0} : " + "\n" + "{1}-->{2}" + "\n", pvevent.DisplayName, displayName, pvevent.Message);
+                    this.ChatViewModel.MessageHistory += string.Format("{0} : " + "\n" + "{1}-->{2}" + "\n", privateMessageEvent.DisplayName, displayName, privateMessageEvent.Message);
                 }
                 else
                 {
-                    this.ChatViewModel.MessageHistory += string.Format("{0}" + "\n", pvevent.Message);
-                    LogInfo(string.Format("{0}--{1}", "پیغام خصوص از ویدیو دریافت شد", pvevent.Message));
+                    this.ChatViewModel.MessageHistory += string.Format("{0}" + "\n", privateMessageEvent.Message);
+                    LogInfo(string.Format("{0}--{1}", "پیغام خصوص از ویدیو دریافت شد", privateMessageEvent.Message));
                 }
             }
 
@@ -554,20 +551,20 @@ namespace TaldeRio.Controllers
                 else
                     this.ChatViewModel.UnReadMessageCount = this.ChatViewModel.UnReadMessageCount + 1;
 
-                var pmevent = obj as GroupMessageEvent;
+                var groupMessageEvent = obj as GroupMessageEvent;
                 // Same rule as for private messages: the tracker is null only before the first
                 // group message.
                 if (this.lastParticipantPublicMessage == null)
-                    this.lastParticipantPublicMessage = pmevent.DisplayName.ToLower();
-                if (!this.lastParticipantPublicMessage.ToLower().Equals(pmevent.DisplayName.ToLower()) || string.IsNullOrEmpty(this.ChatViewModel.MessageHistory))
+                    this.lastParticipantPublicMessage = groupMessageEvent.DisplayName.ToLower();
+                if (!this.lastParticipantPublicMessage.ToLower().Equals(groupMessageEvent.DisplayName.ToLower()) || string.IsNullOrEmpty(this.ChatViewModel.MessageHistory))
                 {
-                    this.lastParticipantPublicMessage = pmevent.DisplayName.ToLower();
-                    this.ChatViewModel.MessageHistory += string.Format("{0} -> {1} : " + "\n" + "{2}" + "\n", pmevent.DisplayName, caption, pmevent.Message);
+                    this.lastParticipantPublicMessage = groupMessageEvent.DisplayName.ToLower();
+                    this.ChatViewModel.MessageHistory += string.Format("{0} -> {1} : " + "\n" + "{2}" + "\n", groupMessageEvent.DisplayName, caption, groupMessageEvent.Message);
                 }
                 else
                 {
-                    this.ChatViewModel.MessageHistory += string.Format("{0}" + "\n", pmevent.Message);
-                    LogInfo(string.Format("{0}--{1}", "پیغام گروهی از ویدیو دریافت شد", pmevent.Message));
+                    this.ChatViewModel.MessageHistory += string.Format("{0}" + "\n", groupMessageEvent.Message);
+                    LogInfo(string.Format("{0}--{1}", "پیغام گروهی از ویدیو دریافت شد", groupMessageEvent.Message));
                 }
             }
 
@@ -621,9 +618,9 @@ namespace TaldeRio.Controllers
                 // Status is read before ResetUserStatus and restored afterwards for
                 // LoginToVendorForCall. The reset therefore keeps that one status and clears all
                 // others.
-                var td = this.Status;
+                var statusBeforeReset = this.Status;
                 this.ResetUserStatus();
-                if (td == ConferenceStatus.LoginToVendorForCall)
+                if (statusBeforeReset == ConferenceStatus.LoginToVendorForCall)
                 {
                     this.Status = ConferenceStatus.LoginToVendorForCall;
                 }

@@ -48,7 +48,7 @@ namespace TaldeRio.Controllers
                                                  long.Parse(
                                                      ClientContext.Current.Session["mobile"].ToString()).
                                                      ToString());
-                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                 {
                     LogManager.Instance.LogInfo(new LogData("conference", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , ChangeUserStatus ", memberStatus, mobileNumber)));
                     throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -93,7 +93,7 @@ namespace TaldeRio.Controllers
                                              long.Parse(
                                                  ClientContext.Current.Session["mobile"].ToString()).
                                                  ToString());
-            if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+            if (mobileNumber.Length < 8 && mobileNumber.Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("callcenter", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "ConferenceController , JoinToMemberRoom ", "memberMobile_GroupID", mobileNumber)));
                 throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -132,7 +132,7 @@ namespace TaldeRio.Controllers
                 ChangeUserStatus(MemberStatus.NotDec);
                 // The resource key is "M", then the reason name, then ERROR_CAPTION_SIMBOLE. For
                 // example, RoomUnavailable looks up "MRoomUnavailable" followed by that symbol.
-                var errorMessage = ResourceManager.Instance.FindStringResource(string.Format("{0}{1}{2}", "M",
+                var errorMessage = ResourceManager.Instance.FindStringResource(string.Format("{0}{1}{2}", JOIN_TO_MEMBER_ROOM_SIMBOLE,
                                                                                              response.Reason.ToString(),
                                                                                              ERROR_CAPTION_SIMBOLE));
                 string validationMessage;
@@ -228,7 +228,7 @@ namespace TaldeRio.Controllers
                     if (Host.IsServerAvailable)
                     {
                         var timeOutConfig = ConfigurationManager.GetNetworkSetting();
-                        var attempt = timeOutConfig.KeepAliveCount;
+                        var retryLimit = timeOutConfig.KeepAliveCount;
                         // The loop has no upper bound of its own. It ends only on a successful
                         // leave or when i reaches KeepAliveCount, so the service is called at most
                         // KeepAliveCount + 1 times. For example, a KeepAliveCount of 3 allows up
@@ -241,7 +241,7 @@ namespace TaldeRio.Controllers
                             {
                                 break;
                             }
-                            if (i >= attempt)
+                            if (i >= retryLimit)
                             {
                                 // Leaving early here keeps Status in its waiting state, does not
                                 // call completed and keeps the queue id, so the user can cancel

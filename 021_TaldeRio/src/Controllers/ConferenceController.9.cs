@@ -49,17 +49,16 @@ namespace TaldeRio.Controllers
             this.Status = ConferenceStatus.JoiningToMeetingRoom;
             // Mobile Number
             ChangeUserStatus(MemberStatus.Busy);
-            long session;
             // long.Parse drops leading zeros, so AreaCode "021" and mobile "5551234" give
             // "21-5551234". It throws FormatException on empty or non-numeric session values.
             // Because the method is async void, that exception reaches the synchronization context
             // and not the caller.
             string mobile = string.Format("{0}-{1}", long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()));
-            session = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
+            long sessionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
 
             // The blocking service call runs on a pool thread. The await resumes on the captured
             // WPF context, so the Status, Host and log calls below stay on the UI thread.
-            _meetingAssignUserResponse = await Task.Factory.StartNew(() => ((IMeetginService)_vbsService).AssignMeetingUser(scheduleId, mobile, session));
+            _meetingAssignUserResponse = await Task.Factory.StartNew(() => ((IMeetginService)_vbsService).AssignMeetingUser(scheduleId, mobile, sessionId));
             if (!_meetingAssignUserResponse.Success)
             {
                 LogInfo("تخصیص کاربر ناموفق بود");
@@ -136,7 +135,7 @@ namespace TaldeRio.Controllers
             // Status is set without first checking that it is Free.
             this.Status = ConferenceStatus.ReservingCoworker;
             var mobile = string.Format("{0}-{1}", long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()));
-            if (mobile.ToString().Length < 8 && mobile.ToString().Length > 18)
+            if (mobile.Length < 8 && mobile.Length > 18)
             {
                 LogManager.Instance.LogInfo(
                             new LogData("conference", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.",
@@ -145,13 +144,13 @@ namespace TaldeRio.Controllers
                             mobile)));
                 throw new System.Exception("شماره موبایل دارای طول مناسب نمی باشد");
             }
-            var sesstionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
+            var sessionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
 
             // The Busy change goes straight to the profile service, and its bool result decides
             // whether the join continues. A false result stops the join before any video user is
             // requested.
-            var res = await Task.Factory.StartNew(() => ((IUserProfileService)_vbsService).ChangeStatus(MemberStatus.Busy, mobile));
-            if (!res)
+            var statusChanged = await Task.Factory.StartNew(() => ((IUserProfileService)_vbsService).ChangeStatus(MemberStatus.Busy, mobile));
+            if (!statusChanged)
             {
                 LogInfo("تغییر وضعیت ناموفق بود. وضعیت به قابل استفاده تغییر کرد");
                 // Nothing was reserved yet, so only Status is reset. The member status stays as it
@@ -163,10 +162,10 @@ namespace TaldeRio.Controllers
             }
 
             LogInfo(String.Format("متد {0} از وی بی اس صدا زده شد", "JoinToOwnRoom"));
-            var directCallRes = await Task.Factory.StartNew(() => _vbsService.JoinToOwnRoom(mobile, sesstionId, groupId));
+            var joinOwnRoomResponse = await Task.Factory.StartNew(() => _vbsService.JoinToOwnRoom(mobile, sessionId, groupId));
 
             // AssignedUser is checked as well, because its UserMapId is read below.
-            if (directCallRes.Success == false || directCallRes.AssignedUser == null)
+            if (joinOwnRoomResponse.Success == false || joinOwnRoomResponse.AssignedUser == null)
             {
                 LogInfo("کاربر ویدیو تخصیص داده نشد");
                 FireLoginFailedCallback();
@@ -174,15 +173,15 @@ namespace TaldeRio.Controllers
                 ChangeUserStatus(MemberStatus.Available);
                 // Own-room messages use the key "O" + Reason + ERROR_CAPTION_SIMBOLE. The
                 // call-center path uses the prefix "C" for the same Reason names.
-                var key = string.Format("{0}{1}{2}", "O", directCallRes.Reason.ToString(), ERROR_CAPTION_SIMBOLE);
-                var message = ResourceManager.Instance.FindStringResource(key.ToString());
+                var key = string.Format("{0}{1}{2}", JOIN_OWN_ROOM_SIMBOLE, joinOwnRoomResponse.Reason.ToString(), ERROR_CAPTION_SIMBOLE);
+                var message = ResourceManager.Instance.FindStringResource(key);
                 Host.ShowDialogMessageBox(message);
                 return;
             }
 
             LogInfo("کاربر ویدیو تخصیص داده شد");
             // The whole response is kept, not just the id, for later use by this controller.
-            this._joinToOwnRoomResponse = directCallRes;
+            this._joinToOwnRoomResponse = joinOwnRoomResponse;
             this.CurrentMappedUserId = this._joinToOwnRoomResponse.AssignedUser.UserMapId;
             LogInfo("اهراز هویت کاربر ویدیو آغاز شد");
             var loginViaOwnRes = await Task.Factory.StartNew(() => LoginToVendor());
@@ -229,7 +228,7 @@ namespace TaldeRio.Controllers
             // are refused.
             this.Status = ConferenceStatus.ReservingCallCenter;
             var mobileNumber = string.Format("{0}-{1}", long.Parse(Minolor.Common.Context.ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(Minolor.Common.Context.ClientContext.Current.Session["mobile"].ToString()));
-            if (mobileNumber.ToString().Length < 8 && mobileNumber.ToString().Length > 18)
+            if (mobileNumber.Length < 8 && mobileNumber.Length > 18)
             {
                 LogManager.Instance.LogInfo(
                             new LogData("conference", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.",
@@ -240,8 +239,8 @@ namespace TaldeRio.Controllers
             }
             var sessionId = long.Parse(Minolor.Common.Context.ClientContext.Current.Session["sessionId"].ToString());
 
-            var res = await Task.Factory.StartNew(() => ((IUserProfileService)_vbsService).ChangeStatus(MemberStatus.Busy, mobileNumber));
-            if (!res)
+            var statusChanged = await Task.Factory.StartNew(() => ((IUserProfileService)_vbsService).ChangeStatus(MemberStatus.Busy, mobileNumber));
+            if (!statusChanged)
             {
                 LogInfo("تغییر وضعیت ناموفق بود. وضعیت به قابل استفاده تغییر کرد");
                 // Status returns to Free but the member status is not touched, because the Busy
@@ -264,7 +263,7 @@ namespace TaldeRio.Controllers
                 this.Status = ConferenceStatus.Free;
                 ChangeUserStatus(MemberStatus.Available);
                 // The message key is "C" + Reason + ERROR_CAPTION_SIMBOLE.
-                var message = ResourceManager.Instance.FindStringResource(string.Format("{0}{1}{2}", "C", assignCallUserRes.Reason.ToString(), ERROR_CAPTION_SIMBOLE));
+                var message = ResourceManager.Instance.FindStringResource(string.Format("{0}{1}{2}", JOIN_TO_CALLCENTER_ROOM_SIMBOLE, assignCallUserRes.Reason.ToString(), ERROR_CAPTION_SIMBOLE));
                 Host.HideBusyIndicator();
                 Host.ShowDialogMessageBox(message);
                 FireLoginFailedCallback();

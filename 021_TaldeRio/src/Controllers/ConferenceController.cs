@@ -366,9 +366,9 @@ namespace TaldeRio.Controllers
             // this action may run off the UI thread.
             Dispatcher.InvokeAsync(new Action(() =>
             {
-                MainController mc = (MainController)IocContainer.Instance.Resolve<IMainController>();
-                mc.ViewModelCore.IsBusy = false;
-                mc.SetRoomParticipants(null);
+                MainController mainController = (MainController)IocContainer.Instance.Resolve<IMainController>();
+                mainController.ViewModelCore.IsBusy = false;
+                mainController.SetRoomParticipants(null);
                 Host.CloseInviteToRoomWindow();
             }));
 
@@ -560,15 +560,15 @@ namespace TaldeRio.Controllers
         {
             get
             {
-                object IsInConference = ClientContext.Current.Session["isinconference"];
+                object isInConference = ClientContext.Current.Session["isinconference"];
 
-                Log.SetInfolog(123456, "IsInConference"+ IsInConference, WhoisLog.Client, CategoryLog.UI);
-                if(IsInConference == null || !(bool) IsInConference)
+                Log.SetInfolog(123456, "IsInConference"+ isInConference, WhoisLog.Client, CategoryLog.UI);
+                if(isInConference == null || !(bool) isInConference)
                 {
                     return false;
                 }
 
-                return (bool) IsInConference;
+                return (bool) isInConference;
             }
         }
 
@@ -603,10 +603,10 @@ namespace TaldeRio.Controllers
         {
             // The session flag may be missing or false; either way no info window is opened
             // outside a conference.
-            object IsInConference = ClientContext.Current.Session["isinconference"];
+            object isInConference = ClientContext.Current.Session["isinconference"];
 
-            Log.SetInfolog(123456, "IsInConference" + IsInConference, WhoisLog.Client, CategoryLog.UI);
-            if (IsInConference == null || !(bool)IsInConference)
+            Log.SetInfolog(123456, "IsInConference" + isInConference, WhoisLog.Client, CategoryLog.UI);
+            if (isInConference == null || !(bool)isInConference)
             {
                 return;
             }

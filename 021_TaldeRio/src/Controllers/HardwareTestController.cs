@@ -82,20 +82,20 @@ namespace TaldeRio.Controllers
 
         private void ShowMicrophoneTestViewAction()
         {
-            var airTestView = IocContainer.Instance.Resolve<IMicrophoneTestView>();
-            ShowTestView(airTestView);
+            var testView = IocContainer.Instance.Resolve<IMicrophoneTestView>();
+            ShowTestView(testView);
         }
 
         private void ShowSpeakerTestViewAction()
         {
-            var airTestView = IocContainer.Instance.Resolve<ISpeakerTestView>();
-            ShowTestView(airTestView);
+            var testView = IocContainer.Instance.Resolve<ISpeakerTestView>();
+            ShowTestView(testView);
         }
 
         private void ShowCameraTestViewAction()
         {
-            var airTestView = IocContainer.Instance.Resolve<ICameraTestView>();
-            ShowTestView(airTestView);
+            var testView = IocContainer.Instance.Resolve<ICameraTestView>();
+            ShowTestView(testView);
         }
 
         /// <summary>
@@ -116,9 +116,9 @@ namespace TaldeRio.Controllers
             StopHardwareAllTest();
 
             ViewModelCore.IsInBackState = false;
-            var airTestView = IocContainer.Instance.Resolve<IHardwareTestListView>();
-            airTestView.DataContext = ViewModelCore;
-            ViewCore.TestViewContent = airTestView;
+            var listView = IocContainer.Instance.Resolve<IHardwareTestListView>();
+            listView.DataContext = ViewModelCore;
+            ViewCore.TestViewContent = listView;
         }
 
         private void StopHardwareAllTest()
@@ -344,12 +344,12 @@ namespace TaldeRio.Controllers
         {
             // The frame is cloned because the capture source owns the original bitmap; the copy is
             // handed to the view model on the UI thread.
-            var cFrame = (Bitmap)e.Frame.Clone();
+            var frameCopy = (Bitmap)e.Frame.Clone();
 
             Dispatcher.InvokeAsync(() =>
             {
                 var previousFrame = ViewModelCore.Frame;
-                ViewModelCore.Frame = cFrame;
+                ViewModelCore.Frame = frameCopy;
                 if (previousFrame != null)
                 {
                     previousFrame.Dispose();

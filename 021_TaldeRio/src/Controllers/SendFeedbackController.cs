@@ -156,19 +156,19 @@ namespace TaldeRio.Controllers
             {
                 try
                 {
-                    List<string> lstSendFile = new List<string>();
+                    List<string> attachedFiles = new List<string>();
 
                     // گزارش خطای کلاینت 
                     string[] filePaths = Directory.GetFiles(Path.Combine(IsolatedStorage.BRABETRO_ISOLATED_ROOT_DIRECTORY, "taldeRioHEX"));
 
                     // گزارشات داخل پوشه دیتا
-                    object outputPath = ClientContext.Current.Session["datadirectorykey"];
+                    object dataDirectory = ClientContext.Current.Session["datadirectorykey"];
 
                     // گزارش خروجی حتما وجود نداشته باشد
-                    if (outputPath != null && Directory.Exists(outputPath.ToString()))
+                    if (dataDirectory != null && Directory.Exists(dataDirectory.ToString()))
                     {
                         // Only files with the log extension are taken from the data directory.
-                        lstSendFile.AddRange(Directory.EnumerateFiles(outputPath.ToString(), "*.log"));
+                        attachedFiles.AddRange(Directory.EnumerateFiles(dataDirectory.ToString(), "*.log"));
                     }
 
                     // ارسال فایل های موجود روی سیستم
@@ -176,11 +176,11 @@ namespace TaldeRio.Controllers
                     {
                         // Every file in the isolated-storage folder is attached, whatever its
                         // extension.
-                        lstSendFile.Add(path);
+                        attachedFiles.Add(path);
                     }
 
                     // ارسال گزارش به پشتیبانی
-                    if (!MailManager.EmailSend("clientsupport@support.example", lstSendFile))
+                    if (!MailManager.EmailSend("clientsupport@support.example", attachedFiles))
                     {
                         Log.SetInfolog(11111, "dont send Log file", WhoisLog.Client, CategoryLog.Manager, "dont send Log file for support team");
 

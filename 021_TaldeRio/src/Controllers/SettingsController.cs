@@ -453,7 +453,7 @@ namespace TaldeRio.Controllers
         /// </summary>
         private void SetDisplaySettingsFromConfig()
         {
-            var config = ViewModelCore.Configuration.VideoPrefrences;
+            var videoPreference = ViewModelCore.Configuration.VideoPrefrences;
 
             // Every flag is cleared first, so at most one top-level option ends up selected.
             ViewModelCore.Display.IsBestSelected = false;
@@ -468,25 +468,25 @@ namespace TaldeRio.Controllers
             // when a preset or an unlisted preference is active.
             ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = true;
 
-            if (config == VideoPreferences.BEST_QUALITY)
+            if (videoPreference == VideoPreferences.BEST_QUALITY)
             {
                 ViewModelCore.Display.IsBestSelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.BEST_FRAMERATE)
+            if (videoPreference == VideoPreferences.BEST_FRAMERATE)
             {
                 ViewModelCore.Display.IsHighestFrameCountSelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.BEST_RESOLUTION)
+            if (videoPreference == VideoPreferences.BEST_RESOLUTION)
             {
                 ViewModelCore.Display.IsHighestDisplaySelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.LIMITED_BANDWIDTH)
+            if (videoPreference == VideoPreferences.LIMITED_BANDWIDTH)
             {
                 ViewModelCore.Display.IsLimitedBandwidthSelected = true;
                 return;
@@ -494,28 +494,28 @@ namespace TaldeRio.Controllers
 
             // Any preference other than the four presets and these three leaves every top-level
             // option unselected.
-            if (!(config == VideoPreferences.ADVANCED_450p30
-                || config == VideoPreferences.ADVANCED_720p15
-                || config == VideoPreferences.ADVANCED_720p30)) return;
+            if (!(videoPreference == VideoPreferences.ADVANCED_450p30
+                || videoPreference == VideoPreferences.ADVANCED_720p15
+                || videoPreference == VideoPreferences.ADVANCED_720p30)) return;
 
             ViewModelCore.Display.IsAdvancedSettingSelected = true;
 
             // This mapping must mirror SetDisplayConfigFromSettings: ADVANCED_450p30, _720p15 and _720p30 pair with
             // the 30 per second VGA, 15 per second HD and 30 per second HD flags.
-            if (config == VideoPreferences.ADVANCED_450p30)
+            if (videoPreference == VideoPreferences.ADVANCED_450p30)
             {
                 ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = true;
                 return;
             }
 
-            if (config == VideoPreferences.ADVANCED_720p15)
+            if (videoPreference == VideoPreferences.ADVANCED_720p15)
             {
                 ViewModelCore.Display.IsAdvanced15PerSecondHDSelected = true;
                 ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = false;
                 return;
             }
 
-            if (config == VideoPreferences.ADVANCED_720p30)
+            if (videoPreference == VideoPreferences.ADVANCED_720p30)
             {
                 ViewModelCore.Display.IsAdvanced30PerSecondHDSelected = true;
                 ViewModelCore.Display.IsAdvanced30PerSecondVGASelected = false;
@@ -656,16 +656,16 @@ namespace TaldeRio.Controllers
 
         private void RestartApp()
         {
-            var mydoc = AppDomain.CurrentDomain.BaseDirectory;
+            var baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             // BaseDirectory normally ends with a separator, so plain concatenation gives a folder
             // such as C:\App\midaDex. The loader file inside it has the same name
             // as the folder.
-            var loaderPath = string.Format("{0}{1}", mydoc, "midaDex");
+            var loaderPath = string.Format("{0}{1}", baseDirectory, "midaDex");
             var info = new ProcessStartInfo
             {
                 FileName = System.IO.Path.Combine(loaderPath, string.Format("{0}", "midaDex")),
                 WorkingDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.Combine(loaderPath, string.Format("{0}", "midaDex"))),
-                Arguments = string.Format("\"{0}\" -r", mydoc.Replace('\\', '/'))
+                Arguments = string.Format("\"{0}\" -r", baseDirectory.Replace('\\', '/'))
             };
             Process.Start(info);
             // Kill ends the process at once, with no shutdown and no finally blocks. The loader
@@ -755,10 +755,10 @@ namespace TaldeRio.Controllers
         /// <returns></returns>
         private async Task LoadUserProfile()
         {
-            UserProfile userProfileModel;
+            UserProfile userProfile;
             try
             {
-                userProfileModel = await Task<UserProfile>.Factory.StartNew(() =>
+                userProfile = await Task<UserProfile>.Factory.StartNew(() =>
                 {
                     var service = (IUserProfileService)_vbsService;
                     return service.GetUserProfile(ViewModelCore.MobileNumber);
@@ -772,7 +772,7 @@ namespace TaldeRio.Controllers
             }
 
             // When the service returns no profile, the shown fields keep their current values.
-            if (userProfileModel == null)
+            if (userProfile == null)
             {
                 ViewModelCore.IsBusy = false;
                 return;
@@ -782,9 +782,9 @@ namespace TaldeRio.Controllers
             try
             {
                 // A missing or unparsable birth date is shown as today.
-                birthDate = string.IsNullOrEmpty(userProfileModel.BirthDate)
+                birthDate = string.IsNullOrEmpty(userProfile.BirthDate)
                     ? new PersianDate(DateTime.Today)
-                    : PersianDate.Parse(userProfileModel.BirthDate);
+                    : PersianDate.Parse(userProfile.BirthDate);
             }
             catch (Exception)
             {
@@ -792,12 +792,12 @@ namespace TaldeRio.Controllers
             }
 
             ViewModelCore.UserProfileModel.BirthDate = birthDate;
-            ViewModelCore.UserProfileModel.Email = userProfileModel.EmailAddress;
-            ViewModelCore.UserProfileModel.FirstName = userProfileModel.FirstName;
-            ViewModelCore.UserProfileModel.LastName = userProfileModel.LastName;
+            ViewModelCore.UserProfileModel.Email = userProfile.EmailAddress;
+            ViewModelCore.UserProfileModel.FirstName = userProfile.FirstName;
+            ViewModelCore.UserProfileModel.LastName = userProfile.LastName;
             // A missing Sex leaves both IsFemale and IsMale false.
-            ViewModelCore.UserProfileModel.IsFemale = (userProfileModel.Sex.HasValue && userProfileModel.Sex.Value.Equals(0)) ? true : false;
-            ViewModelCore.UserProfileModel.IsMale = (userProfileModel.Sex.HasValue && userProfileModel.Sex.Value.Equals(1)) ? true : false;
+            ViewModelCore.UserProfileModel.IsFemale = (userProfile.Sex.HasValue && userProfile.Sex.Value.Equals(0)) ? true : false;
+            ViewModelCore.UserProfileModel.IsMale = (userProfile.Sex.HasValue && userProfile.Sex.Value.Equals(1)) ? true : false;
             ViewModelCore.IsBusy = false;
         }
 

@@ -234,7 +234,7 @@ namespace TaldeRio.Host
 
         private void NetworkStatusEventHandler(NetworkStatusBase networkEvent)
         {
-            DateTime dt1 = default(DateTime);
+            DateTime startTime = default(DateTime);
             Minolor.Common.Loggers.Log.SetInfolog(1016, "MainController_NetworkStatusEventHandler", WhoisLog.Ip,
                 CategoryLog.PerformanceMeasurement, "start NetworkStatusEventHandler");
 
@@ -288,7 +288,7 @@ namespace TaldeRio.Host
                     }
                 }
             }
-            Minolor.Common.Loggers.Log.SetInfolog(1016, dt1, "MainController_NetworkStatusEventHandler", WhoisLog.Ip,
+            Minolor.Common.Loggers.Log.SetInfolog(1016, startTime, "MainController_NetworkStatusEventHandler", WhoisLog.Ip,
                 CategoryLog.PerformanceMeasurement, "End NetworkStatusEventHandler");
         }
        
@@ -375,7 +375,7 @@ namespace TaldeRio.Host
 
         private void GetConfirmationCodeAction(ConfirmCodeModel confirmCodeModel)
         {
-            DateTime dt1 = default(DateTime);
+            DateTime startTime = default(DateTime);
             Minolor.Common.Loggers.Log.SetInfolog(1020, "MainController_GetConfirmationCodeAction", WhoisLog.Ip,
                 CategoryLog.PerformanceMeasurement, "start GetConfirmationCodeAction");
 
@@ -430,7 +430,7 @@ namespace TaldeRio.Host
                 ViewCore.MainContentUserControl = IocContainer.Instance.Resolve<IConfirmCodeView>();
             });
             ViewModelCore.IsBusy = false;
-            Minolor.Common.Loggers.Log.SetInfolog(1020, dt1, "MainController_GetConfirmationCodeAction", WhoisLog.Ip,
+            Minolor.Common.Loggers.Log.SetInfolog(1020, startTime, "MainController_GetConfirmationCodeAction", WhoisLog.Ip,
                 CategoryLog.PerformanceMeasurement, "End GetConfirmationCodeAction");
         }
     }

@@ -165,7 +165,7 @@ namespace TaldeRio.Host
                     // The session key sent to the server is the area code and mobile number parsed
                     // as longs and joined by a dash, so leading zeros are dropped: "021" and
                     // "12345678" become "21-12345678". Session must also parse as a long.
-                    var res = await System.Threading.Tasks.Task.Factory.StartNew(() => 
+                    var sessionCheckResult = await System.Threading.Tasks.Task.Factory.StartNew(() => 
                         _vbsService.CheckSession(string.Format("{0}-{1}",
                         long.Parse(ViewModelCore.GetConfirmationCodeModel.AreaCode),
                         long.Parse(ViewModelCore.GetConfirmationCodeModel.MobileNumber)), 
@@ -174,14 +174,14 @@ namespace TaldeRio.Host
                         long.Parse(appSetting.Session)));
 
 
-                    if (res == (int)VbsActionMessage.AcceptedSession)
+                    if (sessionCheckResult == (int)VbsActionMessage.AcceptedSession)
                     {
                         await InitializeSession(appSetting, user);
                         GotoMainUserControl();
                         Host.HideBusyIndicator();
                         return;
                     }
-                    else if (res== (int)VbsActionMessage.CloseSession)
+                    else if (sessionCheckResult== (int)VbsActionMessage.CloseSession)
                     {
                         // A closed session means the installation is re-registered. On success the
                         // regenerated values in appSetting are saved before the session is
@@ -306,7 +306,7 @@ namespace TaldeRio.Host
             var mobileNumber =string.Format("{0}-{1}",
                     long.Parse(ClientContext.Current.Session["AreaCode"].ToString()),
                     long.Parse(ClientContext.Current.Session["mobile"].ToString()));
-            if (mobileNumber.ToString().Length < 8 &&mobileNumber.ToString().Length > 18)
+            if (mobileNumber.Length < 8 &&mobileNumber.Length > 18)
             {
                 LogManager.Instance.LogInfo(new LogData("core", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.",
                "MainController , GotoMainUserControl ", "Empty", mobileNumber)));

@@ -31,7 +31,7 @@ namespace TaldeRio.Host
         /// </summary>
         async Task InitializeSession(Setting appSetting, Minolor.Common.Data.Model.User userEntity)
         {
-            DateTime _time = default(DateTime);
+            DateTime startTime = default(DateTime);
             Log.SetInfolog((int)InfoLogCode.MainController_InitializeSession, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "start InitializeSession");
             ClientContext.Current.Session["appId"] = appSetting.AppId;
             ClientContext.Current.Session["sessionId"] = appSetting.Session;
@@ -43,24 +43,23 @@ namespace TaldeRio.Host
             appSetting.CanRecordMicrophone = true;
             appSetting.RecordFramePerSecond = 15;
             ApplicationSettingHelper.SaveSetting(appSetting);
-            UserProfile _profileResult = null;
 
             // Parsing to long drops leading zeros, so an area code "021" and mobile "0912" give
             // "21-912" as the profile lookup key.
-            string MobileNumber = string.Format("{0}-{1}", long.Parse(userEntity.AreaCode), long.Parse(userEntity.MobileNumber));
+            string mobileNumber = string.Format("{0}-{1}", long.Parse(userEntity.AreaCode), long.Parse(userEntity.MobileNumber));
 
             // The profile call runs on a worker task so the UI thread is not blocked while the
             // service answers.
-            _profileResult = await Task.Factory.StartNew<UserProfile>(() => { return _vbsService.GetUserProfile(MobileNumber); });
+            UserProfile profile = await Task.Factory.StartNew<UserProfile>(() => { return _vbsService.GetUserProfile(mobileNumber); });
 
             // A null profile is not an error: the title falls back to a fixed placeholder name and
             // the session keeps no display name or email.
-            if (_profileResult != null)
+            if (profile != null)
             {
-                Log.SetInfolog((int)InfoLogCode.Profile_Result, string.Format("Profile name {0}", _profileResult.DisplayName), WhoisLog.TaldeRio, CategoryLog.Common, string.Format("Profile name {0}", _profileResult.DisplayName));
-                ClientContext.Current.Session["displayName"] = _profileResult.DisplayName;
-                ClientContext.Current.Session["emailaddress"] = _profileResult.EmailAddress;
-                ViewModelCore.TitleViewModel.UserName = _profileResult.DisplayName;
+                Log.SetInfolog((int)InfoLogCode.Profile_Result, string.Format("Profile name {0}", profile.DisplayName), WhoisLog.TaldeRio, CategoryLog.Common, string.Format("Profile name {0}", profile.DisplayName));
+                ClientContext.Current.Session["displayName"] = profile.DisplayName;
+                ClientContext.Current.Session["emailaddress"] = profile.EmailAddress;
+                ViewModelCore.TitleViewModel.UserName = profile.DisplayName;
             }
             else
             {
@@ -78,7 +77,7 @@ namespace TaldeRio.Host
             // value parsed just above only if the refresh has not yet replaced it.
             ClientContext.Current.Session["date"] = ViewModelCore.TitleViewModel.CurrentDate;
             Host.AppStatus = ApplicationStatus.ApplicationAvailable;
-            Log.SetInfolog((int)InfoLogCode.MainController_InitializeSession, _time, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "End InitializeSession");
+            Log.SetInfolog((int)InfoLogCode.MainController_InitializeSession, startTime, "MainController_InitializeSession", WhoisLog.TaldeRio, CategoryLog.Debug, "End InitializeSession");
         }
 
         /// <summary>
@@ -88,7 +87,7 @@ namespace TaldeRio.Host
         /// </summary>
         async void ReInitializeConfigAction(object obj)
         {
-            DateTime _time = default(DateTime);
+            DateTime startTime = default(DateTime);
             try
             {
                 Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio, CategoryLog.Debug, "start ReInitializeConfigAction");
@@ -104,7 +103,7 @@ namespace TaldeRio.Host
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, startTime, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }
@@ -129,7 +128,7 @@ namespace TaldeRio.Host
                        Minolor.UI.WPF.Controls.Interfaces.DialogMessageType.Error, "", false);
                             });
                             ViewModelCore.IsBusy = false;
-                            Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                            Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, startTime, "MainController_ReInitializeConfigAction",
                                 WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                             return;
                         }
@@ -137,7 +136,7 @@ namespace TaldeRio.Host
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, startTime, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }
@@ -156,13 +155,13 @@ namespace TaldeRio.Host
                             await SignOffUser();
                         else
                             GotoMainUserControl();
-                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio,
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, startTime, "MainController_ReInitializeConfigAction", WhoisLog.TaldeRio,
                                                 CategoryLog.Debug, "End ReInitializeConfigAction");
                     }
                     else
                     {
                         ViewModelCore.IsBusy = false;
-                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, _time, "MainController_ReInitializeConfigAction",
+                        Log.SetInfolog((int)InfoLogCode.MainController_ReInitializeConfigAction, startTime, "MainController_ReInitializeConfigAction",
                             WhoisLog.TaldeRio, CategoryLog.Debug, "End ReInitializeConfigAction");
                         return;
                     }

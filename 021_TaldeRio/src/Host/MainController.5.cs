@@ -36,7 +36,7 @@ namespace TaldeRio.Host
             Log.SetInfolog(1004 , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "start CustomAuthentication");
             ViewModelCore.IsBusy = true;
             #region Local Variable
-            DateTime DurationTime = new DateTime();
+            DateTime startTime = new DateTime();
             var appSetting = ApplicationSettingHelper.GetSetting();
 
             if (appSetting == null)
@@ -58,7 +58,7 @@ namespace TaldeRio.Host
                 // are.
                 int checkExitApplicationStaus = await Task.Factory.StartNew((Func<int>)appSetting.CheckExitApplication);
 
-                if (checkExitApplicationStaus.Equals(1))
+                if (checkExitApplicationStaus.Equals((int)VbsActionMessage.AcceptedApplication))
                 {
                     // long.Parse drops leading zeros and throws on empty or non-numeric input, so
                     // the area code and mobile must already be digits. For example "0098" and
@@ -70,13 +70,13 @@ namespace TaldeRio.Host
                     // A session status change of 1 means the stored AppId, installation code and
                     // session are still usable, so the user goes straight to the main view without
                     // a server login.
-                    if (changeStatusSessionResponseCode.Equals(1))
+                    if (changeStatusSessionResponseCode.Equals((int)VbsActionMessage.AcceptedSession))
                     {
                         await (this.InitializeSession(appSetting , user));
                         this.GotoMainUserControl();
                         ApplicationSettingHelper.SaveUser(user);
                         ApplicationSettingHelper.SaveSetting(appSetting);
-                        Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                        Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                         return;
                     }
                     // The stored session was refused, so all three values are blanked. This makes
@@ -90,11 +90,11 @@ namespace TaldeRio.Host
             #endregion Data Local Systems
             // Same "area-mobile" key as above, built from the raw security fields; a non-numeric
             // value throws here and ends this async void method.
-            string security = string.Format("{0}-{1}" , long.Parse(AreaCodeSecurity) , long.Parse(UserNameSecurity));
+            string securityMobileNumber = string.Format("{0}-{1}" , long.Parse(AreaCodeSecurity) , long.Parse(UserNameSecurity));
             // The result code of Logout selects the path: 1 goes on to AcceptToLogin, 2 asks for a
             // profile, 3 or 4 retries after a delay, and any other value also retries.
             int logoutResponseCode = await Task.Factory.StartNew(
-                                               () => { return WindowsConnect.Logout(security);
+                                               () => { return WindowsConnect.Logout(securityMobileNumber);
                 });
             // Codes 3 and 4 are handled the same way as an unknown code, a delayed return to the
             // confirmation-code page. The check stays separate only because it comes before the
@@ -103,13 +103,13 @@ namespace TaldeRio.Host
             {
                 this.GotoRetryCustomLoginPage(true);
                 ViewModelCore.IsBusy = false;
-                Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                 return;
             }
             int acceptedResponseCode = 0;
             if (logoutResponseCode.Equals(1))
             {
-                acceptedResponseCode = await (Task.Factory.StartNew(() => WindowsConnect.AcceptToLogin(security)));
+                acceptedResponseCode = await (Task.Factory.StartNew(() => WindowsConnect.AcceptToLogin(securityMobileNumber)));
                 if (acceptedResponseCode.Equals(1))
                 {
                     // Missing identifiers mean a new installation code has to be made. When both
@@ -121,7 +121,7 @@ namespace TaldeRio.Host
                         {
                             this.GotoRetryCustomLoginPage(true);
                             ViewModelCore.IsBusy = false;
-                            Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                            Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                             return;
                         }
                     }
@@ -138,7 +138,7 @@ namespace TaldeRio.Host
                             ApplicationSettingHelper.SaveSetting(appSetting);
                             this.GotoRetryCustomLoginPage(true);
                             ViewModelCore.IsBusy = false;
-                            Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                            Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                             return;
                         }
                     }
@@ -158,14 +158,14 @@ namespace TaldeRio.Host
                     this.GotoMainUserControl();
                     ApplicationSettingHelper.SaveUser(user);
                     ApplicationSettingHelper.SaveSetting(appSetting);
-                    Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                    Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                     return;
                 }
                 if (acceptedResponseCode.Equals(3) || acceptedResponseCode.Equals(4))
                 {
                     this.GotoRetryCustomLoginPage(true);
                     ViewModelCore.IsBusy = false;
-                    Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                    Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                     return;
                 }
                 // Code 2 from AcceptToLogin calls for a profile. The form starts with today's date
@@ -184,13 +184,13 @@ namespace TaldeRio.Host
                         this.ViewModelCore.LastView = LastViewType.CustomInformationUserControl;
                     });
                     ViewModelCore.IsBusy = false;
-                    Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                    Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                     return;
                 }
 
                 this.GotoRetryCustomLoginPage(true);
                 ViewModelCore.IsBusy = false;
-                Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                 return;
             }
             if (logoutResponseCode.Equals(2))
@@ -207,13 +207,13 @@ namespace TaldeRio.Host
                     this.ViewModelCore.LastView = LastViewType.CustomInformationUserControl;
                 });
                 ViewModelCore.IsBusy = false;
-                Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+                Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
                 return;
             }
 
             this.GotoRetryCustomLoginPage(true);
             ViewModelCore.IsBusy = false;
-            Log.SetInfolog(1004 , DurationTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
+            Log.SetInfolog(1004 , startTime , "MainController_CustomAuthentication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End CustomAuthentication");
             #endregion Validation
         }
         /// <summary>
@@ -281,7 +281,7 @@ namespace TaldeRio.Host
             var mobileNumber = string.Format("{0}-{1}" , long.Parse(ClientContext.Current.Session["AreaCode"].ToString()) , long.Parse(ClientContext.Current.Session["mobile"].ToString()));
             // The formatted "area-mobile" string, dash included, must be 8 to 18 characters long.
             // For example "98-9121234567" is 13 characters.
-            if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+            if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
             {
                 Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("core" , string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد." , "MainController , SignOffUser " , "Empty" , mobileNumber)));
                 throw new System.Exception(@"شماره موبایل دارای طول مناسب نمی باشد");
@@ -313,7 +313,7 @@ namespace TaldeRio.Host
         /// </summary>
         internal async Task StopApplication()
         {
-            DateTime DurationTime = new DateTime();
+            DateTime startTime = new DateTime();
             Log.SetInfolog(1010 , "MainController_StopApplication" , WhoisLog.ClientWindow , CategoryLog.Controller , "start StopApplication");
             // The date polling is stopped first so it does not run while channels and the session
             // are torn down.
@@ -342,7 +342,7 @@ namespace TaldeRio.Host
                         }
                         finally
                         {
-                            Log.SetInfolog(1010 , DurationTime , "MainController_StopApplication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End StopApplication");
+                            Log.SetInfolog(1010 , startTime , "MainController_StopApplication" , WhoisLog.ClientWindow , CategoryLog.Controller , "End StopApplication");
                             // The process is killed in finally, so the application exits even when
                             // stopping the vendor or host shutdown throws. The end log entry is
                             // written just before the kill.

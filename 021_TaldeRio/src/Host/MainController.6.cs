@@ -93,7 +93,7 @@ namespace TaldeRio.Host
                                 // A formatted number shorter than 8 or longer than 18 characters,
                                 // hyphen included, aborts the close. The outer handler then clears
                                 // the busy flag.
-                                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                                 {
                                     Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("core", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MainController , CloseAction ", "Empty", mobileNumber)));
                                     throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -212,7 +212,7 @@ namespace TaldeRio.Host
                 // dropped by the long parse.
                 string mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
 
-                if (mobileNumber.ToString().Length < 8 || mobileNumber.ToString().Length > 18)
+                if (mobileNumber.Length < 8 || mobileNumber.Length > 18)
                 {
                     Minolor.Common.Log.LogManager.Instance.LogInfo(new Minolor.Common.Log.LogData("core", string.Format("اجرا کننده : {0} - پارامتر : {1} - پیام : شماره موبایل {2} صحیح نمی باشد.", "MainController , Logout ", "Empty", mobileNumber)));
                     throw new Exception("شماره موبایل دارای طول مناسب نمی باشد");
@@ -335,9 +335,9 @@ namespace TaldeRio.Host
                     Directory.CreateDirectory(updaterFolderPath);
                     // BaseDirectory ends with a separator, so simple concatenation produces a
                     // valid path.
-                    string CopyFrom = string.Format("{0}{1}", startUpPath, "midaDex");
+                    string loaderSourcePath = string.Format("{0}{1}", startUpPath, "midaDex");
 
-                    DeepCopy(CopyFrom, updaterFolderPath, true);
+                    DeepCopy(loaderSourcePath, updaterFolderPath, true);
                     // The "runas" verb asks Windows for elevation. If the user declines,
                     // Process.Start throws and the catch shows the download error.
                     Process.Start(new ProcessStartInfo

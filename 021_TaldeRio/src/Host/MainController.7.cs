@@ -41,7 +41,7 @@ namespace TaldeRio.Host
                                                                                 userProfileModel.FirstName, userProfileModel.LastName, userProfileModel.BirthDate.ToString(), 
                                                                                 userProfileModel.IsFemale? 0:1,string.Empty));
 
-                if (retCode != 1)
+                if (retCode != (int)EnumConstants.VBSRetCode.Ok)
                 {
                     this.ViewModelCore.IsBusy = false;
                     this.ViewModelCore.HasErrorProfile = true;
@@ -152,8 +152,6 @@ namespace TaldeRio.Host
 
                     var retCodeExistUser = await Task.Factory.StartNew(() => _vbsService.UserExist(mobileNumber));
 
-                    var user = retCodeExistUser;
-
                     Log.SetInfolog((int)InfoLogCode.MainController_ValidateConfirmationCodeAction + 1111,
                                                         string.Format("retCode exist user = retCode={0}",
                                                             retCodeExistUser),
@@ -162,7 +160,7 @@ namespace TaldeRio.Host
 
 
                     //NoUser
-                    if (user.Equals((int)EnumConstants.VBSRetCode.Error))
+                    if (retCodeExistUser.Equals((int)EnumConstants.VBSRetCode.Error))
                     {
                         #region Set ImExist Wrong
 
@@ -181,7 +179,7 @@ namespace TaldeRio.Host
 
 
                     //HaveUser
-                    if (user.Equals((int)EnumConstants.VBSRetCode.Ok))
+                    if (retCodeExistUser.Equals((int)EnumConstants.VBSRetCode.Ok))
                     {
 
 
@@ -227,8 +225,8 @@ namespace TaldeRio.Host
                             }
                             else
                             {
-                                bool value = await Task.Factory.StartNew(() => RequestLogin(appSetting, appSetting.InstallationCode, long.Parse(appSetting.AppId)));
-                                if (!value)
+                                bool loggedIn = await Task.Factory.StartNew(() => RequestLogin(appSetting, appSetting.InstallationCode, long.Parse(appSetting.AppId)));
+                                if (!loggedIn)
                                 {
                                     #region Set GotoGetNumberUserControl
 
@@ -313,7 +311,7 @@ namespace TaldeRio.Host
                     }
 
                     //GotoProfile
-                    if (user.Equals((int)EnumConstants.VBSRetCode.NotFound))
+                    if (retCodeExistUser.Equals((int)EnumConstants.VBSRetCode.NotFound))
                     {
                         //Goto UserProfile
                         this.ViewModelCore.UserProfileModel = new UserProfileModel();

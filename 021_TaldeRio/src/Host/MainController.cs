@@ -85,8 +85,8 @@ namespace TaldeRio.Host
             ViewModelCore.HeaderViewModel = headerViewModel;
             _conferenceController = conferenceController;
 
-            NetworkManager _manager = NetworkManager.Instance;
-            vbsService.SetURL(_manager.PortalUrl, _manager.PortalPort);
+            NetworkManager networkManager = NetworkManager.Instance;
+            vbsService.SetURL(networkManager.PortalUrl, networkManager.PortalPort);
 
             StartCheckRefreshQualityNetWork();
         }
@@ -189,8 +189,8 @@ namespace TaldeRio.Host
                 if (host != string.Empty)
                     if (new Ping().Send(host).Status.ToString() == "Success")
                     {
-                        long tryagain = new Ping().Send(host).RoundtripTime;
-                        return int.Parse(tryagain.ToString());
+                        long roundtripTime = new Ping().Send(host).RoundtripTime;
+                        return int.Parse(roundtripTime.ToString());
 
                     }
                     else
@@ -233,7 +233,7 @@ namespace TaldeRio.Host
 
                 if (startupElement.Module == null || string.IsNullOrEmpty(startupElement.Module.ControllerType))
                     return;
-                var plugin = (ViewModelCore as IMainViewModel).Pluggins.SingleOrDefault(p => p.ModuleType.Name.Equals(startupElement.Module.ControllerType));
+                var plugin = ViewModelCore.Pluggins.SingleOrDefault(p => p.ModuleType.Name.Equals(startupElement.Module.ControllerType));
                 if (plugin == null)
                     return;
                 RunModuleAction(plugin.ModuleType);
@@ -536,10 +536,10 @@ namespace TaldeRio.Host
                     "start InitializeRabbitMq");
                 if (!ChannelFactory.VerifyRabbitMQChannel())
                     return false;
-                IChannel orCreateChannel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
+                IChannel channel = ChannelFactory.GetChannelIfExists(ChannelTypes.RabbitMQ);
                 Log.SetInfolog(1008, startInit, "MainController_InitializeRabbitMq", WhoisLog.TaldeRioApp, CategoryLog.Contractflow,
                     "End InitializeRabbitMq");
-                return orCreateChannel != null && orCreateChannel.IsOpen;
+                return channel != null && channel.IsOpen;
             }
             catch (Exception ex)
             {
@@ -551,8 +551,7 @@ namespace TaldeRio.Host
 
         private string GetCurrentVersion()
         {
-            var version = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).FileVersion;
-            return version;
+            return FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).FileVersion;
         }
 
         private static void ClearSession()
@@ -577,16 +576,16 @@ namespace TaldeRio.Host
                 cts.Cancel();
         }
 
-        private void RunModuleAction(Type obj)
+        private void RunModuleAction(Type moduleType)
         {
-            CurrentServiceSelect(obj.Assembly.GetName().Name.ToLower(), obj);
-            Host.RunController(obj);
+            CurrentServiceSelect(moduleType.Assembly.GetName().Name.ToLower(), moduleType);
+            Host.RunController(moduleType);
         }
 
-        private void CurrentServiceSelect(string serviceName, Type obj)
+        private void CurrentServiceSelect(string serviceName, Type moduleType)
         {
-            var currentService = (ViewModelCore as IMainViewModel).Pluggins.SingleOrDefault(p => p.ModuleType.Assembly.GetName().Name.Equals(obj.Assembly.GetName().Name));
-            var otherServices = (ViewModelCore as IMainViewModel).Pluggins.Where(p => !p.ModuleType.Assembly.GetName().Name.Equals(obj.Assembly.GetName().Name));
+            var currentService = ViewModelCore.Pluggins.SingleOrDefault(p => p.ModuleType.Assembly.GetName().Name.Equals(moduleType.Assembly.GetName().Name));
+            var otherServices = ViewModelCore.Pluggins.Where(p => !p.ModuleType.Assembly.GetName().Name.Equals(moduleType.Assembly.GetName().Name));
             if (currentService != null)
             {
                 if (currentService.ModuleType.Assembly.GetName().Name.ToLower() == "minolor.module.callcenter")

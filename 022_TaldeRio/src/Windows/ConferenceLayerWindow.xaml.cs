@@ -55,10 +55,10 @@ namespace TaldeRio.Windows
         private void OpacityTimer_Tick(object sender, EventArgs e)
         {
             var transitionTime = 500d;
-            var secondsSinceLastChange = (DateTime.Now - _lastDestinationChange).TotalMilliseconds;
+            var millisecondsSinceLastChange = (DateTime.Now - _lastDestinationChange).TotalMilliseconds;
             // Once the transition is over, hold the destination exactly. This timer keeps ticking
             // every 10 ms.
-            if (secondsSinceLastChange > transitionTime)
+            if (millisecondsSinceLastChange > transitionTime)
             {
                 this.Opacity = _opacityDestination;
                 return;
@@ -66,7 +66,7 @@ namespace TaldeRio.Windows
             // Linear fade over 500 ms from the opacity captured at the last destination change.
             // For example, going from 0.7 to 1, after 250 ms the opacity is 0.5 * 0.3 + 0.7 =
             // 0.85.
-            Opacity = (secondsSinceLastChange / transitionTime) * (_opacityDestination - _opacityBeforeLastDestinationSet) + _opacityBeforeLastDestinationSet;
+            Opacity = (millisecondsSinceLastChange / transitionTime) * (_opacityDestination - _opacityBeforeLastDestinationSet) + _opacityBeforeLastDestinationSet;
         }
 
 

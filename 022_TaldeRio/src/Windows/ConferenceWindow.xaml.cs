@@ -197,10 +197,10 @@ namespace TaldeRio.Windows
             MediaRectangle = new System.Drawing.Rectangle(((int)(location.X - this.Left)), (int)(location.Y - this.Top), (int)_ConferenceFormHost.Width, (int)_ConferenceFormHost.Height);
 
             // MainGrid comes from the WindowBase template and may be missing, so null is allowed.
-            Grid myGrid = (Grid)GetTemplateChild("MainGrid");
-            if (myGrid != null)
+            Grid mainGrid = (Grid)GetTemplateChild("MainGrid");
+            if (mainGrid != null)
             {
-                myGrid.Margin = new Thickness(1);
+                mainGrid.Margin = new Thickness(1);
             }
         }
 
@@ -245,25 +245,25 @@ namespace TaldeRio.Windows
                 var api = new Minolor.DalmevelWrapper.DalmevelAPI.APIHandler();
                 var panel = (System.Windows.Forms.Panel)_ConferenceFormHost.Child;
                 // The layout rectangle is relative to the panel, so its origin is always 0,0.
-                var obj = new Minolor.VideoInfra.Models.WindowRectangleModel
+                var panelRectangle = new Minolor.VideoInfra.Models.WindowRectangleModel
                     {
                         X = 0,
                         Y = 0,
                         Width = panel.Width,
                         Height = panel.Height
                     };
-                api.VideoLayoutResize(obj);
+                api.VideoLayoutResize(panelRectangle);
                 try
                 {
                     // TranslatePoint throws if the host and this window share no visual tree. In
                     // that case the catch keeps the panel size and uses the window origin.
                     System.Windows.Point location = _ConferenceFormHost.TranslatePoint(new System.Windows.Point(0, 0), this);
 
-                    this.MediaRectangle = new System.Drawing.Rectangle((int)location.X, (int)location.Y, obj.Width, obj.Height);
+                    this.MediaRectangle = new System.Drawing.Rectangle((int)location.X, (int)location.Y, panelRectangle.Width, panelRectangle.Height);
                 }
                 catch
                 {
-                    this.MediaRectangle = new System.Drawing.Rectangle(0, 0, obj.Width, obj.Height);
+                    this.MediaRectangle = new System.Drawing.Rectangle(0, 0, panelRectangle.Width, panelRectangle.Height);
                 }
             }
         }
