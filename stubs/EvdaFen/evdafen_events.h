@@ -1,6 +1,6 @@
 /* Part of the EvdaFen stand-in (evdafen.c).
    Numbers of the in-events, requests and out-events: the same as EvdaFen.Net's enums
-   (024_EvdaFenNet/src/Enums/EvdaFenInEvent.cs, EvdaFenRequest.cs, EvdaFenOutEvent.cs). */
+   (EvdaFen.Net/Enums/EvdaFenInEvent.cs, EvdaFenRequest.cs, EvdaFenOutEvent.cs). */
 #ifndef EVDAFEN_EVENTS_H
 #define EVDAFEN_EVENTS_H
 

@@ -1,6 +1,6 @@
 /* Part of the EvdaFen stand-in (evdafen.c).
    The structures that cross the boundary, laid out as EvdaFen.Net marshals them
-   (024_EvdaFenNet/src/Structures): sequential, natural alignment, DalmevelBool one byte,
+   (EvdaFen.Net/Structures): sequential, natural alignment, DalmevelBool one byte,
    enums four bytes, ByValTStr/ByValArray fields inline. */
 #ifndef EVDAFEN_STRUCTS_H
 #define EVDAFEN_STRUCTS_H
