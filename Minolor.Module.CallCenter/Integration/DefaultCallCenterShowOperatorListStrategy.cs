@@ -951,7 +951,8 @@ namespace Minolor.Module.CallCenter.Integration
         /// <summary>
         /// There are three cases. When the caller is in the conference with the operator, the
         /// caller is removed through the vendor. When a caller has been dequeued but has not joined
-        /// yet, a throw-out message is sent over RabbitMQ. Otherwise the method only logs and still reports success.
+        /// yet, a throw-out message is sent over RabbitMQ. Otherwise the method only logs and still
+        /// reports success.
         /// It returns false only on a failed step or an exception.
         /// </summary>
         private bool ThrowOutParticipant()

@@ -175,7 +175,7 @@ namespace Minolor.Module.OranizatinalMeeting.Controllers
         {
             if (group == null) return;
             Host.ShowBusyIndicator();
-            Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("groupID : {0}", group == null ? 0 : group.GroupId), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("groupID : {0}", group == null ? 0 : group.GroupId));
+            Minolor.Common.Loggers.Log.SetInfolog(11111, string.Format("groupID : {0}", group.GroupId), WhoisLog.MINOLOR, CategoryLog.ORGANIZATIONAL_MEETING, string.Format("groupID : {0}", group.GroupId));
             var tempInvitedMember = await Task.Factory.StartNew(() => _vbsService.GetGroupMembers(group.GroupId));
             ObservableCollection<GroupMember> refreshedMembers = new ObservableCollection<GroupMember>(tempInvitedMember);
             // Statuses are copied onto the existing objects, matched by MobileNumber, so selection

@@ -17,7 +17,7 @@ namespace Minolor.Module.OranizatinalMeeting.Converters
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            if (values == null || !values.Any() || values.Length < 2 || values[0] == null
+            if (values == null || values.Length < 2 || values[0] == null
                 || !(values[1] is OrganizationalGroupMember))
             {
                 return ResourceManager.Instance.FindResource("ImgUserOffline");

@@ -260,12 +260,12 @@ namespace TaldeRio.Controllers
 
                 Status = ConferenceStatus.CallingToDynamicGroup;
 
-                CreateCallCenterQueueResponse callToOperatorResponse;
+                CreateCallCenterQueueResponse callToOperatorResponse = null;
                 try
                 {
                 // Same caller number format as DirectCallToMember, built as area code, dash,
-                // mobile from the session with leading zeros dropped. A parse failure goes to
-                // the catch below.
+                // mobile from the session with leading zeros dropped. A parse or service failure
+                // is logged below and ends as a failed call.
                 var mobileNumber = string.Format("{0}-{1}", long.Parse(ClientContext.Current.Session["AreaCode"].ToString()), long.Parse(ClientContext.Current.Session["mobile"].ToString()));
                 if (mobileNumber.Length < 8 ||
                     mobileNumber.Length >
@@ -299,18 +299,12 @@ namespace TaldeRio.Controllers
                 {
                     Log.SetException(1037, "", WhoisLog.icsCurrentMethod, CategoryLog.Exception, exception.Message,
                                 exception.StackTrace);
-                    if (failed != null)
-                    {
-                        failed();
-                    }
-                    Status = ConferenceStatus.Idle;
-                    Host.ShowDialogMessageBox("تماس ناموفق بود. لطفا مجددا تلاش کنید", null);
-                    return;
                 }
 
 
-                // A queue id of zero or less counts as failure even when Success is true.
-                if (!callToOperatorResponse.Success || callToOperatorResponse.CreatedQueueID <= 0)
+                // No answer, or a queue id of zero or less even when Success is true, counts as
+                // failure.
+                if (callToOperatorResponse == null || !callToOperatorResponse.Success || callToOperatorResponse.CreatedQueueID <= 0)
                 {
                     LogInfo("تماس با اپراتور ناموفق بود");                 
                     Log.SetInfolog(11111, "Call To Operator UnSuccessFull", WhoisLog.icsCurrentMethod, CategoryLog.Timing, "Call To Operator  UnSuccessFull.");

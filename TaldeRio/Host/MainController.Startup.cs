@@ -128,11 +128,11 @@ namespace TaldeRio.Host
                 // on the UI thread, so the view-model and navigation calls below run there.
                 // long.Parse throws if the saved AppId is not numeric; that exception, like a failed
                 // service call, is caught here and the number entry screen is shown.
-                var checkAppTask = System.Threading.Tasks.Task.Factory.StartNew(() => 
-                    _vbsService.CheckApp(appSetting.InstallationCode, long.Parse(appSetting.AppId), (long)ApplicationType.Client));
+                int response;
                 try
                 {
-                    await checkAppTask;
+                    response = await System.Threading.Tasks.Task.Factory.StartNew(() => 
+                        _vbsService.CheckApp(appSetting.InstallationCode, long.Parse(appSetting.AppId), (long)ApplicationType.Client));
                 }
                 catch (Exception)
                 {
@@ -141,7 +141,6 @@ namespace TaldeRio.Host
                     Host.HideBusyIndicator();
                     return;
                 }
-                var response = checkAppTask.Result;
                 // The saved session is checked only when the app is accepted and a session value
                 // exists. Any other outcome falls to the final else branch, which also wipes
                 // Session.
