@@ -133,11 +133,14 @@ namespace Minolor.Common.IO
                 _isInRecordingVideo = false;
                 // Sending "q" on standard input lets ffmpeg finish the file cleanly, and its
                 // Exited handler then does the audio stop and the merge.
-                if(IsRecording)
+                var captureRunning = IsRecording;
+                if(captureRunning)
                     _ffmpegProcess.StandardInput.WriteLine("q");
 
-                // These deletions can run while the Exited handler is still merging, because that
-                // handler runs asynchronously after the "q" is sent.
+                // The Exited handler merges the temporary files and deletes them after the merge,
+                // so they are deleted here only when no capture is running to need them.
+                if (captureRunning)
+                    return;
                 var waveIn = Path.Combine(_dataDirectory, "tempWaveIn.wav");
                 var capture = Path.Combine(_dataDirectory, "tempCapture.flv");
                 var loopBack = Path.Combine(_dataDirectory, "tempLoopback.wav");

@@ -4,6 +4,7 @@ using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 using RabbitMQ.Client;
@@ -51,7 +52,7 @@ namespace Minolor.Common.Messaging
             {
                 _rabbitMQConnectionFactory.Ssl.Enabled = true;
                 _rabbitMQConnectionFactory.Ssl.ServerName = this.Options.Host;
-                _rabbitMQConnectionFactory.Ssl.Version = SslProtocols.Tls;
+                _rabbitMQConnectionFactory.Ssl.Version = SslProtocols.Tls12;
                 _rabbitMQConnectionFactory.Ssl.AcceptablePolicyErrors = SslPolicyErrors.None;
             }
 
@@ -123,6 +124,10 @@ namespace Minolor.Common.Messaging
                     Log.LogManager.Instance.LogInfo(new Log.LogData("vbs", "در حال برقراری ارتباط با ربیط"));
                     DateTime currLogTime = default(DateTime);
                     Loggers.Log.SetInfolog(1002, "start OnOpening Method in RabbitMqChannel", WhoisLog.Support, CategoryLog.Methods, null);
+                    // A connection of an earlier try, or the one the timer found broken, is closed
+                    // before it is replaced; Abort does not throw for one that is already closed.
+                    if (rabbitMQConnection != null)
+                        rabbitMQConnection.Abort();
                     rabbitMQConnection = _rabbitMQConnectionFactory.CreateConnection();
                     _rabbitMQModel = rabbitMQConnection.CreateModel();
 
@@ -204,6 +209,9 @@ namespace Minolor.Common.Messaging
                 Loggers.Log.SetInfolog(11111, "Execute RabbitMq Command", WhoisLog.Support, CategoryLog.Information, $"Execute RabbitMq Command");
                 MessageListener.ListenMessage(chanelMessage);
             }
+            // The queue is consumed without automatic acknowledgement, so each handled message is
+            // acknowledged here.
+            ((EventingBasicConsumer)sender).Model.BasicAck(e.DeliveryTag, false);
         }
 
         public void SendMuteCamera(string destination)
@@ -387,17 +395,31 @@ ActionsHelper.CreateDisAllowShareResponseMessage(Options.QueueName));
                 }
                 else
                 {
-                    OnOpening();
+                    ReopenInBackground();
                 }
             }
             catch (Exception)
             {
-                OnOpening();
+                ReopenInBackground();
 
 
 
 
             }
+        }
+
+        // The timer ticks on the UI thread and OnOpening waits between its tries, so it runs on a
+        // worker; the timer waits for it, so no two reopenings overlap, and starts again unless the
+        // channel was closed meanwhile.
+        private void ReopenInBackground()
+        {
+            var timer = _rabbitTimer;
+            timer.Stop();
+            Task.Factory.StartNew(OnOpening).ContinueWith(t =>
+            {
+                if (timer == _rabbitTimer)
+                    timer.Start();
+            });
         }
         private void StopRabbitTimer()
         {

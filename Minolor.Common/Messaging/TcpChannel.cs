@@ -185,9 +185,8 @@ namespace Minolor.Common.Messaging
                 receiveEventArgs.AcceptSocket = acceptedSocket;
                 var objectState = new ObjectState();
                 receiveEventArgs.UserToken = objectState;
-                // Each connection gets one receive into a buffer the size of the listener's
-                // receive buffer; a message longer than that, or split across packets, is cut at
-                // the first read.
+                // Each connection's first receive goes into a buffer the size of the listener's
+                // receive buffer; the completion reads on until the message is whole.
                 receiveEventArgs.SetBuffer(new byte[listener.ReceiveBufferSize], 0, listener.ReceiveBufferSize);
                 // A synchronous completion does not raise Completed, so the handler is invoked
                 // directly.
@@ -211,15 +210,24 @@ namespace Minolor.Common.Messaging
                 if (e.SocketError == SocketError.Success)
                 {
                     // Decodes only the bytes actually received; zero bytes, a closed peer, gives
-                    // an empty string that is still passed on.
+                    // an empty string that is still passed on. A message that comes in several
+                    // reads is read on until its end marker or until the peer closes.
+                    var receivedBytes = new System.IO.MemoryStream();
+                    receivedBytes.Write(e.Buffer, 0, e.BytesTransferred);
                     var receivedText = System.Text.Encoding.UTF8.GetString(e.Buffer, 0, e.BytesTransferred);
+                    for (var read = e.BytesTransferred; read > 0 && !receivedText.EndsWith(Actions.MessageActions.NETWORK_CHANNEL_SELVOTIA_END_MESSAGE_SIMBOLE);)
+                    {
+                        read = e.AcceptSocket.Receive(e.Buffer);
+                        receivedBytes.Write(e.Buffer, 0, read);
+                        receivedText = System.Text.Encoding.UTF8.GetString(receivedBytes.ToArray());
+                    }
                     Log.SetInfolog(11111, string.Format("reciveData : {0}", receivedText), WhoisLog.Support, CategoryLog.Information, string.Format("recive this Message : {0}", receivedText));
                     LogManager.Instance.LogError(new LogData("vbs", string.Format("پیام {0} از توسن دریافت شد", receivedText)));
                     Log.SetInfolog(11111, string.Format("پیام {0} از توسن دریافت شد", receivedText), WhoisLog.Support, CategoryLog.Information, string.Format("پیام {0} از توسن دریافت شد", receivedText));
                     try
                     {
-                        // The connection is one-shot: it is shut down after the single read and no
-                        // reply is sent.
+                        // The connection is one-shot: it is shut down after the message is read and
+                        // no reply is sent.
                         e.AcceptSocket.Shutdown(SocketShutdown.Both);
                         e.AcceptSocket.Close();
                         Log.SetInfolog(11111, "Closed the Port", WhoisLog.Support, CategoryLog.Information, "Closed the Port");

@@ -950,6 +950,7 @@ namespace Minolor.DalmevelWrapper.DalmevelAPI
                 return string.Empty;
             }
 
+            str = ((EvdaFenRequestGetParticipantNameAt) request).name;
             return str;
         }
 

@@ -1279,6 +1279,9 @@ namespace Minolor.Modules.Meeting.Controllers
                 Dispatcher.InvokeAsync(() =>
                 {
                     var participant = ViewModelCore.Participants.SingleOrDefault(p => p.MobileNumber.Equals(mobileNumber));
+                    // A request from a number that is not in the participant list is dropped.
+                    if (participant == null)
+                        return;
                     if (talkRequestMessage.IsCanceled)
                     {
                         participant.TalkRequestAccepted = false;

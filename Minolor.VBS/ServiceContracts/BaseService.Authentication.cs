@@ -251,7 +251,7 @@ namespace Minolor.VBS.ServiceContracts
                 // carries its own retCode. The access checks below read the code from the first
                 // element only.
                 Minolor.VBS.Services.VBS.UserScheduleStatus[] resUserScheduleUsers = GetVbsProxy(Counter).usersOfScheduleStatus(scheduleId, true);
-                while (resUserScheduleUsers.Equals(20) & Counter < 5)
+                while (resUserScheduleUsers[0].retCode.Equals(20) & Counter < 5)
                 {
                     Counter++;
                     resUserScheduleUsers = GetVbsProxy(Counter).usersOfScheduleStatus(scheduleId, true);
@@ -370,9 +370,9 @@ namespace Minolor.VBS.ServiceContracts
                     Minolor.Common.Loggers.Log.SetInfolog(38, startTime, "Result: " + resGetGroupMembers.retCode, Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode : " + resGetGroupMembers.retCode + "Counter" + Counter);
                 }
 
-                if (resGetGroupMembers.Equals(20))
+                if (resGetGroupMembers.retCode.Equals(20))
                     Minolor.Common.Loggers.Log.SetInfolog(38, "VBS_Access_Denied", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode Access Denied");
-                else if (resGetGroupMembers.Equals(40))
+                else if (resGetGroupMembers.retCode.Equals(40))
                     Minolor.Common.Loggers.Log.SetInfolog(38, "VBS_Request_Error", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode Exception");
 
                 // Anything other than code 1, including a missing code, ends with an empty list.
@@ -465,15 +465,15 @@ namespace Minolor.VBS.ServiceContracts
                     Minolor.Common.Loggers.Log.SetInfolog(40, "VBS_Request_Error", Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode Exception");
 
                 Minolor.Common.Loggers.Log.SetInfolog(40, startTime, "Result: " + result, Minolor.Common.WhoisLog.VBS_WEB, Minolor.Common.CategoryLog.INFO, "retCode : " + result);
-                // Code 2 means the conference has not started. Codes 3 and 4 both map to
-                // Exception, code 5 means the conference is unavailable, and code 6 means access
-                // denied.
+                // Code 2 means the conference has not started. Codes 3 and 4, and the request
+                // error 40, map to Exception, code 5 means the conference is unavailable, and code
+                // 6, or 20 after all retries, means access denied.
                 if (result.Equals(2)) return new AddMemberResponse(false, AddMemberReason.ConferenceNotStarted);
-                if (result.Equals(3) || result.Equals(4)) return new AddMemberResponse(false, AddMemberReason.Exception);
+                if (result.Equals(3) || result.Equals(4) || result.Equals(40)) return new AddMemberResponse(false, AddMemberReason.Exception);
                 if (result.Equals(5)) return new AddMemberResponse(false, AddMemberReason.ConferenceUnavailable);
-                if (result.Equals(6)) return new AddMemberResponse(false, AddMemberReason.AccessDenied);
-                // Every other code counts as success with no reason, including 20 after all
-                // retries and 40. Adding a new failure code means adding a check above this line.
+                if (result.Equals(6) || result.Equals(20)) return new AddMemberResponse(false, AddMemberReason.AccessDenied);
+                // Every other code counts as success with no reason. Adding a new failure code
+                // means adding a check above this line.
                 return new AddMemberResponse(true, null);
             }
             catch (Exception ex)

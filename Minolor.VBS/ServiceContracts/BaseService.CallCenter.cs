@@ -157,16 +157,16 @@ namespace Minolor.VBS.ServiceContracts
                 // Logs the caller's mobile, installation code and ids along with the call.
                 Log.SetInfolog(33, LogEvent.Info_VBS_LOGIN_ASYNC, WhoisLog.Services, CategoryLog.DataAccess,
                                "mobile is : " + mobile + "installationcode is : " + installationCode + "applicationid is : " + applicationId + "apptId is : " + apptId);
-                await Task.Factory.StartNew(() =>
+                // The login result is the response's code; a response without one counts as 0.
+                long result = (await Task.Factory.StartNew(() =>
                                GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId,
-                                                      true, apptId, true));
-                long result = 0;
+                                                      true, apptId, true))).retCode ?? 0;
                 while (result.Equals(20) && Counter < 5)
                 {
                     Counter++;
-                    await Task.Factory.StartNew(() =>
+                    result = (await Task.Factory.StartNew(() =>
                                GetVbsProxy(Counter).responseLogin(mobile, installationCode, applicationId,
-                                                      true, apptId, true));
+                                                      true, apptId, true))).retCode ?? 0;
                     Log.SetInfolog(33, startDateTime, "Result: " + result, WhoisLog.Services, CategoryLog.DataAccess,
                                    "Result : " + result + "Counter" + Counter);
                 }

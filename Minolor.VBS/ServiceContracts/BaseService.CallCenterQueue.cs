@@ -22,19 +22,17 @@ namespace Minolor.VBS.ServiceContracts
 				// line from the method uses it. The 98xxx number in the catch block identifies the
 				// exception.
 				Log.SetInfolog(17, "VBS_CHANGE_MILADI_TO_FARSI");
-				// The server returns the converted date as a string. The checks below parse it as
-				// an int only to detect the codes 20 and 40.
+				// The server returns the converted date as a string, or the code 20 or 40 as its
+				// text.
 				string result = GetVbsProxy(Counter).changeMiladiToFarsi(miladiDate);
-				while (result.Equals(20))
+				while (result.Equals("20") && Counter < 5)
 				{
 					Counter++;
 					result = GetVbsProxy(Counter).changeMiladiToFarsi(miladiDate);
 					Log.SetInfolog(17,time, "Result: "+result, WhoisLog.Server, CategoryLog.VbsService, "Result : " + result + "Counter" + Counter);
 				}
-				// int.Parse throws on a string that is not a number. The catch block then returns
-				// an empty string instead of the converted date.
-				if (int.Parse(result).Equals(20)) Log.SetInfolog(17, "VBS_Access_Denied", WhoisLog.Server, CategoryLog.VbsService, "retCode Access Denied ");
-				else if (int.Parse(result).Equals(40)) Log.SetInfolog(17, "VBS_Request_Error", WhoisLog.Server, CategoryLog.VbsService, "retCode Exception ");
+				if (result.Equals("20")) Log.SetInfolog(17, "VBS_Access_Denied", WhoisLog.Server, CategoryLog.VbsService, "retCode Access Denied ");
+				else if (result.Equals("40")) Log.SetInfolog(17, "VBS_Request_Error", WhoisLog.Server, CategoryLog.VbsService, "retCode Exception ");
 				Log.SetInfolog(17, time, "Result: " + result, WhoisLog.Server, CategoryLog.VbsService, "Result : " + result);
 				return result;
 			}
@@ -279,7 +277,7 @@ namespace Minolor.VBS.ServiceContracts
 					Log.SetInfolog(23, "VBS_Access_Denied", WhoisLog.Server, CategoryLog.VbsService, "retCode Access Denied");
 				else if (result.retCode.Equals(40))
 					Log.SetInfolog(23, "VBS_Request_Error", WhoisLog.Server, CategoryLog.VbsService, "retCode Exception");
-				else if (!result.retCode.HasValue || !result.retCode.Value.Equals(1))
+				if (!result.retCode.HasValue || !result.retCode.Value.Equals(1))
 				{
 					Log.SetInfolog(23, time,"Result: -1" +result.retCode, WhoisLog.Server, CategoryLog.VbsService, -1);
 					return -1;

@@ -208,6 +208,8 @@ namespace TaldeRio.Controllers
             else
             {
                 LogInfo("اهراز هویت برای ورود به اتاق اعضا ناموفق بود");
+                FireLoginFailedCallback();
+                Status = ConferenceStatus.Unauthorized;
                 ChangeUserStatus(MemberStatus.NotDec);
                 Host.ShowDialogMessageBox("کاربر شناسایی نشد. لطفا مجددا تلاش کنید");
             }

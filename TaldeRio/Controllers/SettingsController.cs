@@ -197,26 +197,28 @@ namespace TaldeRio.Controllers
 
             var mobile = ClientContext.Current.Session["mobile"];
             var areaCode = ClientContext.Current.Session["AreaCode"];
-            // Without a mobile number there is no profile to load, so the method ends here with
-            // IsBusy cleared. The release date, version, list view and device-change subscription
-            // below are set up only when the session carries a mobile number.
+            // Without a mobile number there is no profile to load, so IsBusy is cleared here. The
+            // release date, version, list view and device-change subscription below are set up
+            // either way.
             if (mobile == null || string.IsNullOrEmpty(mobile.ToString()))
             {
                 ViewModelCore.MobileNumber = string.Empty;
                 ViewModelCore.IsBusy = false;
-                return;
             }
-            // Both parts go through long.Parse, which drops leading zeros and throws when a value
-            // is not numeric. A missing AreaCode throws at ToString. Example: AreaCode "098" and
-            // mobile "09121234567" give "98-9121234567". This string is the key used to load and
-            // save the profile.
-            ViewModelCore.MobileNumber = string.Format("{0}-{1}", long.Parse(areaCode.ToString()), long.Parse(mobile.ToString()));
+            else
+            {
+                // Both parts go through long.Parse, which drops leading zeros and throws when a value
+                // is not numeric. A missing AreaCode throws at ToString. Example: AreaCode "098" and
+                // mobile "09121234567" give "98-9121234567". This string is the key used to load and
+                // save the profile.
+                ViewModelCore.MobileNumber = string.Format("{0}-{1}", long.Parse(areaCode.ToString()), long.Parse(mobile.ToString()));
 
-            // Task.Factory.StartNew with an async method yields a Task<Task>. Awaiting it waits
-            // only until LoadUserProfile reaches its own await, not until the profile is loaded,
-            // so the steps below can run while the service call is still pending. LoadUserProfile
-            // clears IsBusy itself when it finishes.
-            await Task.Factory.StartNew(LoadUserProfile);           
+                // Task.Factory.StartNew with an async method yields a Task<Task>. Awaiting it waits
+                // only until LoadUserProfile reaches its own await, not until the profile is loaded,
+                // so the steps below can run while the service call is still pending. LoadUserProfile
+                // clears IsBusy itself when it finishes.
+                await Task.Factory.StartNew(LoadUserProfile);           
+            }
 
             var releaseDateString = ConfigurationManager.GetProductReleaseDate();
 

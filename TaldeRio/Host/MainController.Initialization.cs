@@ -83,7 +83,7 @@ namespace TaldeRio.Host
         /// <summary>
         /// Reloads one area of configuration named by obj, compared without case: "rabbitmq",
         /// "vendor" or "status". Any other value does nothing but leaves IsBusy set. async void:
-        /// exceptions are only logged here and never reach the caller.
+        /// exceptions are logged here, clear IsBusy and never reach the caller.
         /// </summary>
         async void ReInitializeConfigAction(object obj)
         {
@@ -171,6 +171,7 @@ namespace TaldeRio.Host
             {
                 Log.SetException((int)ExceptionCodes.CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE, "CONTROLLER_INITIALIZE_PREREQUIZITES_EXCEPTION_CODE",
                                                      WhoisLog.TaldeRio, CategoryLog.Exception, exception.Message, exception.StackTrace);
+                ViewModelCore.IsBusy = false;
             }
         }
         #endregion

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using Minolor.Common.Formatters;
 using Minolor.Common.Formatters.Json;
 using Minolor.Common.IO;
@@ -42,6 +45,43 @@ namespace TaldeRio.Tests.Common
             {
                 recorder.VideoFrameCaptured -= handler;
                 recorder.StopCaptureCamera();
+            }
+        }
+
+        /// <summary>
+        /// A stopped screen recording is merged from its temporary capture into the file asked for.
+        /// ffmpeg is played by a script in the recorder directory: the capture writes its file and
+        /// waits for the "q" line, the merge copies its input to its output.
+        /// </summary>
+        [Fact]
+        public void AStoppedScreenRecordingIsMergedIntoTheFileAskedFor()
+        {
+            var directory = CommonSetup.Init();
+            var ffmpeg = Path.Combine(directory, "ffmpeg.exe");
+            File.WriteAllText(ffmpeg, "#!/bin/sh\nfor last; do :; done\n"
+                                      + "if [ \"$2\" = -f ]; then echo frames > \"$last\"; read q; else cp \"$3\" \"$last\"; fi\n");
+            Process.Start("chmod", "+x \"" + ffmpeg + "\"").WaitForExit();
+            var recorder = Recorder.GetInstance();
+            var stopped = new ManualResetEventSlim();
+            EventHandler onStopped = (s, e) => stopped.Set();
+            recorder.RecordStopped += onStopped;
+            try
+            {
+                var target = Path.Combine(directory, "recording.flv");
+                var capture = Path.Combine(directory, "tempCapture.flv");
+                recorder.StartVideoRecording(target, 0, 0, 640, 360, "", "");
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(capture), 5000));
+
+                recorder.StopVideoRecording();
+
+                Assert.True(stopped.Wait(10000));
+                Assert.Equal("frames\n", File.ReadAllText(target));
+                Assert.False(File.Exists(capture));
+            }
+            finally
+            {
+                recorder.RecordStopped -= onStopped;
+                File.Delete(ffmpeg);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Text;
 using Minolor.Common;
 using Minolor.Common.Context;
@@ -67,6 +68,30 @@ namespace TaldeRio.Tests.Messaging
                 me.SendTalkRequest("98-9129999999");
                 Assert.Equal(Peer, Receive<PrivateChatMessage>(() => peer.Channel.SendPrivateChatMessage(Me, "Sara", "hi")).Sender);
                 Assert.Equal(Me, Receive<PrivateChatMessage>(() => me.SendPrivateChatMessage(Peer, "Ali", "hi")).Sender);
+            }
+        }
+
+        /// <summary>
+        /// A handled message is acknowledged, so recovering the unacknowledged ones delivers nothing
+        /// again; opening a channel again closes the connection it replaces.
+        /// </summary>
+        [Fact]
+        public void HandledMessagesAreAcknowledgedAndAReopenedChannelClosesItsFormerConnection()
+        {
+            CommonSetup.Init();
+            var fields = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var me = new PeerClient(Me, new ConferenceMessageHandler()))
+            using (var peer = new PeerClient(Peer))
+            {
+                Assert.False(Receive<TalkRequestMessage>(() => peer.Channel.SendTalkRequest(Me)).IsCanceled);
+                var model = (IModel)typeof(RabbitMQChannel).GetField("_rabbitMQModel", fields).GetValue(me.Channel);
+                model.BasicRecover(true);
+                Assert.True(Receive<TalkRequestMessage>(() => peer.Channel.SendCancelTalkRequest(Me)).IsCanceled);
+
+                var former = (IConnection)typeof(RabbitMQChannel).GetField("rabbitMQConnection", fields).GetValue(me.Channel);
+                me.Channel.Open();
+                Assert.True(me.Channel.IsOpen);
+                Assert.False(former.IsOpen);
             }
         }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Minolor.Common;
 using Minolor.Common.Messaging;
 using Minolor.Common.Messaging.Actions;
@@ -42,6 +43,19 @@ namespace TaldeRio.Tests.Messaging
             });
             Assert.Equal(new object[] { "12", "vtm", "t1", "2", 10, 20, 300, 200 },
                          new object[] { move.RequestId, move.CallerType, move.TerminalCode, move.ScreenId, move.Top, move.Left, move.Width, move.Height });
+
+            // A command that arrives in two parts is read whole.
+            var split = RabbitMQChannelTests.Receive<MoveApplicationMessage, NetworkChannelMessage>(() =>
+            {
+                using (var client = new TcpClient("127.0.0.1", ListenPort))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(command.Replace("\"12\"", "\"13\""));
+                    client.GetStream().Write(bytes, 0, 40);
+                    Thread.Sleep(300);
+                    client.GetStream().Write(bytes, 40, bytes.Length - 40);
+                }
+            });
+            Assert.Equal(new object[] { "13", 300 }, new object[] { split.RequestId, split.Width });
 
             var peer = new TcpListener(IPAddress.Loopback, PeerPort);
             peer.Start();

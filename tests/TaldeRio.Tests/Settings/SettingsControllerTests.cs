@@ -59,6 +59,8 @@ namespace TaldeRio.Tests.Settings
         {
             var screen = Screen.Run(null, null, null);
             var vm = screen.ViewModel;
+            // Without a signed-in number the screen is set up all the same.
+            Assert.Equal("1395/02/10", vm.ProductVersion.ReleaseDate.ToString());
 
             vm.SettingsSecurityCommand.Execute(null);
             Assert.Same(screen.Security, screen.View.SettingContentView);

@@ -44,6 +44,7 @@ namespace TaldeRio.Tests.Vbs
                 Assert.Equal(1, s.CheckApp("install-1", appId, 1));
                 Assert.Equal(2, s.CheckApp("install-2", appId, 1));
 
+                Assert.Equal(1L, s.LoginTaskAsync(Reza, "install-1", appId, 1).Result);
                 long session = s.Login(Reza, "install-1", appId, 1);
                 Assert.True(session > 0);
                 Assert.Equal(1, s.CheckSession(Reza, "install-1", appId, 1, session));
@@ -210,6 +211,17 @@ namespace TaldeRio.Tests.Vbs
                 Assert.Equal(1, vbs.Service.UserExist(Sara));
                 vbs.WaitFor(l => l == "userExist: 1");
                 Assert.Equal(new[] { "userExist: 20", "altLogin: 200", "userExist: 1" }, vbs.Lines.Skip(1));
+            }
+        }
+
+        /// <summary>The date service answers its code 20 as text: the conversion is retried and its date returned.</summary>
+        [Fact]
+        public void ADateIsConvertedAfterTheAccessDeniedRetry()
+        {
+            using (var vbs = VbsStandIn.Start())
+            {
+                Assert.Equal("1403/01/01", vbs.Service.ChangeMiladiToFarsi("2024-03-20"));
+                Assert.Equal(new[] { "changeMiladiToFarsi: 20", "altLogin: 200", "changeMiladiToFarsi: 1403/01/01" }, vbs.Lines.Skip(1));
             }
         }
 

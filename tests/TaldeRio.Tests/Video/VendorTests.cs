@@ -69,6 +69,7 @@ namespace TaldeRio.Tests.Video
             Assert.Equal(2, Expect<ParticipantsChangedEvent>().Participants.Count());
             Assert.Equal(new[] {PortalUser, "Sara"}, Vendor.GetParticipants().Select(p => p.Name));
             Assert.Equal(2u, Vendor.GetParticipantsCount());
+            Assert.Equal("Sara", Vendor.GetParticipantNameAt(1));
 
             Vendor.LeaveConference();
             Expect<ConferenceEndEvent>();
